@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LevelInfo : MonoBehaviour 
+{
+	public int loadedLevel;
+	public string loadedLevelName;
+
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; only its type is shown.
+/// </summary>
+[System.Serializable]
+public class mine : MonoBehaviour {
+
+	
+}

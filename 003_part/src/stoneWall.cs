@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class stoneWall : MonoBehaviour {
+ public virtual void playerEntered () {
+  gameObject.BroadcastMessage("enableRenderer"); 
+ }
+
+ public virtual void Main () {
+  
+ }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class testClipping : MonoBehaviour {
+ public virtual void Main () {
+  
+ }
+}

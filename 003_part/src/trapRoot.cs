@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Receiver for destroyTrapGroup messages; does nothing.
+/// </summary>
+public class trapRoot : MonoBehaviour {
+	
+	public void destroyTrapGroup() 
+	{
+	}
+}
