@@ -1,6 +1,5 @@
 using System.Collections;
 using pririTo;
-using pririTo.Enums;
 using UnityEngine;
 
 public class InGameAdManager : MonoBehaviour
@@ -76,7 +75,7 @@ public class InGameAdManager : MonoBehaviour
 		// Shows an ad only on resume, outside the tutorial scenes, the editor, the open booster or
 		// score screens and purchases, once half the ad interval has passed. For example, 120
 		// seconds between ads allows one after 60. A fresh ad is cached straight after.
-		if (!pause && !BoosterMenu.isOpen && !ScoreScreenLoadLevel.isOpen && !this.purchaseInProgress && !cGlobals.isPlatformEditor() && Singleton<Segmentation>.instance.GetTimeSinceLastAdView() >= Singleton<Preferences>.instance.time.timeBetweenAds / 2f)
+		if (!pause && !BoosterMenu.isOpen && !ScoreScreenLoadLevel.isOpen && !this.purchaseInProgress && !cGlobals.isPlatformEditor() && Singleton<Segmentation>.instance.GetTimeSinceLastAdView() >= Singleton<pririTo.Preferences>.instance.time.timeBetweenAds / 2f)
 		{
 			Singleton<AdManager>.instance.ShowAd("ingame");
 			Singleton<AdManager>.instance.CacheAd("ingame");

@@ -17,7 +17,7 @@ public class RegisterEventTrackers : MonoBehaviour {
 		// tracker initialisieren
 		EventTracker.InitEventTrackers();
 
-		if(Preferences.instance.managers.eventTrackerActive) {
+		if(pririTo.Preferences.instance.managers.eventTrackerActive) {
 			EventTracker.Activate();
 		}
 		else {

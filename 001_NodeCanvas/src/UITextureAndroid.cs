@@ -19,7 +19,7 @@ public class UITextureAndroid : MonoBehaviour {
 			}
 			
 			if(uiTex.material != null) {
-				uiTex.material.shader = pririTo.Singleton<pririTo.Preferences>.instance.androidGuiShader;
+				uiTex.material.shader = pririTo.Singleton<Preferences>.instance.androidGuiShader;
 				
 				// The default name is built before texturePath is checked, so mainTexture must be
 				// set even when texturePath overrides it. The loaded texture goes to the shader's

@@ -43,7 +43,7 @@ public class gameStart : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		currentVersion = pririTo.Singleton<Preferences>.instance.android.appVersion;
+		currentVersion = pririTo.Singleton<pririTo.Preferences>.instance.android.appVersion;
 		
 		startButton.SetActive(false);
 		

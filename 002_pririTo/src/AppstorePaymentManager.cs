@@ -14,7 +14,7 @@ public class AppstorePaymentManager : Singleton<AppstorePaymentManager> {
 	private Http http;
 	private bool done = false;
 	
-	private Timer timer;
+	private pririTo.Timer timer;
 	private string url = "http://cdn.example/static/currentDay.txt";
 	private string result = string.Empty;
 	
@@ -39,7 +39,7 @@ public class AppstorePaymentManager : Singleton<AppstorePaymentManager> {
 
 		// Retry delay of 10 seconds; the timer stays off until a request fails or the network is
 		// unreachable.
-		timer = new Timer("AppstorePaymentManager", 0f, 10f);
+		timer = new pririTo.Timer("AppstorePaymentManager", 0f, 10f);
 		timer.Active = false;
 		
 	}

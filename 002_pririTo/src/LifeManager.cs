@@ -1,6 +1,6 @@
 using UnityEngine;
 using pririTo;
-using pririTo.Enums;
+using static pririTo.Enums;
 
 
 /// <summary>

@@ -99,7 +99,7 @@ public class MessageDispatcher : MonoBehaviour, IExecuteable1
                 if (rData.target == null)
                 {
                     // take objectManagers
-                    if (rData.targetByObjectType != CustomDataType.ObjectType.Undefined)
+                    if (rData.targetByObjectType != CustomDataType.ObjectType.None)
                     {
                         // The enum member's name is used as a type name. This requires enum values
                         // 0, 1, 2… without gaps, and a type of that exact name that Type.GetType
@@ -144,7 +144,7 @@ public class MessageDispatcher : MonoBehaviour, IExecuteable1
                     string typeString = typeArray[(int)rData.sourceByObjectType];
                     Type type = Type.GetType(typeString);
 
-                    var obj = FindObjectOfType(type);
+                    object obj = FindObjectOfType(type);
                     if (obj == null)
                         obj = hlpManager.gObject.initializeManagerAndGetScript(type);
                     rData.sourceObject = obj;

@@ -5,7 +5,7 @@ public class OnTextValue : MessageDispatcher
 {
     public cUILabel label;
 
-    public CustomDataType.CompareType compareType = CustomDataType.CompareType.isEqual;
+    public CustomDataType.CompareType compareType = CustomDataType.CompareType.Equal;
     public string compareText;
 
     protected void Awake()
@@ -22,7 +22,7 @@ public class OnTextValue : MessageDispatcher
         if (label != null)
         {
             // Any compare type other than isEqual is treated as not-equal.
-            if (compareType == CustomDataType.CompareType.isEqual)
+            if (compareType == CustomDataType.CompareType.Equal)
             {
                 if (label.text == compareText)
                     dispatchMessage();

@@ -79,7 +79,7 @@ public class UniBillManager : Singleton<UniBillManager>
         Init();
     }
 
-    public void Init()
+    public override void Init()
     {
         DiagnosticManager.StartBegin(this);
 
@@ -159,7 +159,7 @@ public class UniBillManager : Singleton<UniBillManager>
         if (cGlobals.isInternetReachable() == false)
             return;
 
-        productId += Singleton<Preferences>.instance.strings.iapSuffix;
+        productId += Singleton<pririTo.Preferences>.instance.strings.iapSuffix;
 
         if (iapInitialized)
         {

@@ -15,7 +15,7 @@ public class UniBillProduct : MonoBehaviour
         {
             productId = this.gameObject.name;
         }
-        productId += Singleton<Preferences>.instance.strings.iapSuffix;
+        productId += Singleton<pririTo.Preferences>.instance.strings.iapSuffix;
         updateObject();
 
         DiagnosticManager.StartEnd(this);

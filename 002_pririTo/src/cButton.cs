@@ -395,7 +395,7 @@ public class cButton : MessageDispatcher {
             return;
         }
 		if (loadLevel.notNullOrEmpty()) {       
-            cGlobals.loadLevel(loadLevel);
+            cGlobals.instance.loadLevel(loadLevel);
             return;
         }
 		if (dialogBoxResult.notNullOrEmpty()) {

@@ -48,6 +48,12 @@ DiagnosticManager.AwakeEnd(this);
 		EventTracker.LogEvent(eventName, flurryParams);
 	}
 
+	// Send an event without level data
+	public void sendBaseEvent(string eventName)
+	{
+		EventTracker.LogEvent(eventName);
+	}
+
 
 	//
 	// Send Timed Events via Analytics Services

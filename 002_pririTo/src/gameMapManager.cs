@@ -1033,7 +1033,7 @@ public class gameMapManager : MonoBehaviour
     {
         // Outside development mode, non-premium players with zero lives are sent to the medikit
         // offer and the level does not start.
-        if (!Singleton<Preferences>.instance.development.developmentMode && !PremiumAccount.IsPremiumUser() && Singleton<LifeManager>.instance.GetLifeCount() == 0)
+        if (!Singleton<pririTo.Preferences>.instance.development.developmentMode && !PremiumAccount.IsPremiumUser() && Singleton<LifeManager>.instance.GetLifeCount() == 0)
         {
             ViewManager.GetViewManager("GUI-FSM").SendEvent("moreMedikits");
             yield break;

@@ -7,7 +7,7 @@ using Boo.Lang.Runtime;
 public class KidNappingLevel : UnityEngine.MonoBehaviour
 {
     private globals global;
-    public dBoxManager dBoxGUI;
+    public dBoxCreate dBoxGUI;
     public UnityEngine.GameObject knParticleType;
     public UnityEngine.GameObject blobShadowType;
     public UnityEngine.GameObject tractorBeamType;

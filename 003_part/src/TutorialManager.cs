@@ -9,7 +9,7 @@ using UnityScript.Lang;
 public class TutorialManager : MonoBehaviour
 {
 	private globals global;
-	public dBoxManager dBoxGUI;
+	public dBoxCreate dBoxGUI;
 	private dBoxCreate dBox;
 	public GameObject dummyHint;
 	public int currentMarker;

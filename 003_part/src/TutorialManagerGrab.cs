@@ -5,7 +5,7 @@ using System.Collections;
 public class TutorialManagerGrab : MonoBehaviour
 {
     private globals global;
-    public dBoxManager dBoxGUI;
+    public dBoxCreate dBoxGUI;
     public GUITexture grabTex;
     public GUITexture aimTex;
     public GUITexture shootTex;

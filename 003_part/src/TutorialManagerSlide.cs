@@ -9,7 +9,7 @@ using pririTo;
 public class TutorialManagerSlide : MonoBehaviour
 {
     private globals global;
-    public dBoxManager dBoxGUI;
+    public dBoxCreate dBoxGUI;
     public GUITexture slideLeftTex;
     public GUITexture slideRightTex;
     public Texture2D slideLeftTex_Trans_de;

@@ -5,7 +5,7 @@ using System.Collections;
 public class TutorialManagerUppercut : MonoBehaviour
 {
 	private globals global;
-    public dBoxManager dBoxGUI;
+    public dBoxCreate dBoxGUI;
     public GUITexture slideLeftTex;
     public Texture2D slideLeftTex_de;
     public Texture2D slideLeftTex_en;

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Random = UnityEngine.Random;
 
 /// <summary>
 /// Spins about y at rotationSpeed degrees per second, optionally only while one of two renderers is

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Random = UnityEngine.Random;
 
 /// <summary>
 /// Moves the object by its own velocity with gravity and z-only air drag, rotating it by

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Base attack with a distance that can be changed and restored; attack() does nothing by default.
@@ -22,4 +23,18 @@ public class baseAttack : MonoBehaviour
 	/// </summary>
 	public virtual void resetAttackDistance(){attackDistance = attackDistanceBase;}
 	
+	public virtual void addAttackDistance(float dist){}
+	
+	// Unity messages and the messages enemyBase and the player send to the attack; each attack
+	// overrides those it answers.
+	public virtual void Awake(){}
+	public virtual void Start(){}
+	public virtual void OnEnable(){}
+	public virtual void Update(){}
+	public virtual void Main(){}
+	public virtual void resetObject(){}
+	public virtual void angry(){}
+	public virtual void abortAttack(){}
+	public virtual void grabDefeat(){}
+	public virtual IEnumerator fallImpact(){yield break;}
 }

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class dialogEventManager : MonoBehaviour
 {
     private globals global;
-    public dBoxManager dBoxGUI;
+    public dBoxCreate dBoxGUI;
     public Texture2D[] boxTextures;
     public GameObject realGroup;
     public GameObject virtGroup;

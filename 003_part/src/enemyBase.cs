@@ -238,7 +238,7 @@ public class enemyBase : MonoBehaviour {
                 pBarScript = (progressBar) nBar.GetComponent(typeof(progressBar));
             }
         }
-        ef sObj = (ef) gameObject.GetComponent(typeof(ef));
+        explosionScript sObj = (explosionScript) gameObject.GetComponent(typeof(explosionScript));
         if ((bool)sObj) sObject = true;
         if (attackManager == null && gameObject.name == "pusherB") attackManager = (pusherAttack) GetComponent(typeof(pusherAttack));
         baseControllerRadius = chController.radius;

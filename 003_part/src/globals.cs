@@ -99,6 +99,13 @@ public class globals : MonoBehaviour
     
     public bool doNotAllowRoll;
     
+    // Set once the player controller has started.
+    [HideInInspector]
+    public bool hedgyController;
+    
+    // playerController gameplay modes for rides: running, waiting (auto look and align), spline slider.
+    public readonly int STD = 1, FOLLOW = 6, SPLINEMOVER = 3;
+    
     [HideInInspector]
     public int menuStatus;
     

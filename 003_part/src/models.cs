@@ -16,7 +16,8 @@ public enum rType
 	GEM,
 	COIN,
 	HARD,
-	SPECIALGEM
+	SPECIALGEM,
+	NONE
 }
 
 [Serializable]

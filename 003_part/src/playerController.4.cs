@@ -287,25 +287,43 @@ public partial class playerController : MonoBehaviour {
 	// stickyMovement, player sticks to surface and can be released with a button in a specefic time
 	//-------------------------------------------------------------------------------------------------------------------
     public virtual IEnumerator stickyMovement() {
-        //calculate direction
-        clearBuffers();
-        // The impulse points forward on normal ground and into the surface when on a wall.
-        if (!gravityMovement)
-            directAcceleration = transform.forward * 4.5f;
-        else
-            directAcceleration = -transform.up * 4.5f;
-        finalDirectionBuffer.y = 10;
-        float timerStart = Time.time;
-        // Loops until Jump is pressed, nudging upward each step. The 0.001 s wait effectively
-        // resumes every frame.
-        while (!Input.GetButtonDown("Jump")) {
-            chController.Move(new Vector3(0,0.001f,0));
-            yield return new WaitForSeconds(0.001f);
-            // timerStart is reset only on the first pass, when the global flag is still false.
-            if (!global.stickyMovementStarted)  timerStart = Time.time;
-            global.stickyMovementStarted = true;            
+        // Update starts this every frame in mode 9: one step of movement along the surface, or,
+        // on Jump or a touch on the right half of the screen, the launch off the surface.
+        bool release = Input.GetButtonDown("Jump");
+        // A right-half touch launches along the surface normal only within about 32 degrees of
+        // the parent's up (dot > 0.85); the jump button allows about 45 degrees (0.7).
+        float upLimit = 0.7f;
+        for (int touchIndex = 0; touchIndex < Input.touches.Length && !release; touchIndex++)
+            if (!(Input.touches[touchIndex].position.x < global.screenWidth / 2)) {
+                release = true;
+                upLimit = 0.85f;
+            }
+        if (!release) {
+            // The child rolls with speed, backwards when moving against the look direction.
+            mainChild.transform.Rotate((Vector3.right * Mathf.Abs(finalDirectionBuffer.z) * rotationSpeed) * -Mathf.Sign(Vector3.Dot(chController.velocity, lookDirection)) * Time.deltaTime);
+            applyGroundFriction();
+            updateForwardSpeed();
+            Vector3 forwardDirAbsolut = aParent.transform.TransformDirection(Vector3.forward);
+            lookDirection = transform.rotation * Vector3.forward;
+            // Looking along the surface gives full speed, sideways none, facing back reverses.
+            float horizontalMovementPower = Vector3.Dot(forwardDirAbsolut, lookDirection);
+            finalDirection = forwardDirAbsolut * (finalDirectionBuffer.z * horizontalMovementPower);
+            chController.Move(finalDirection * Time.deltaTime);
+            yield break;
         }
-        global.stickyMovementStarted = false;
+        releasePlayerTransform();
+        clearBuffers();
+        if (Vector3.Dot(transform.up, aParent.transform.up) > upLimit)
+            directAcceleration = aParent.transform.up * 10;
+        else
+            directAcceleration = transform.up * 10;
+        resetPlayerRotation();
+        gameplayMode = 1;
+        // Locked so that the player cannot stick again straight after leaving the surface.
+        stickyMoveLocked = true;
+        stickyMoveTimer = 0;
+        yield return new WaitForSeconds(0.15f);
+        balloonAllowed = true;
     }
     
     public virtual void dodgeMovement() {

@@ -490,15 +490,171 @@ public partial class playerController : MonoBehaviour {
 		
 		allowExit = true;
 			
-		// Mode 6 keeps the player waiting until letsRoll changes the mode.
-		gameplayMode = 6;
-
 		lastRotNorm = transform.up;
 
 		if(isHeadless())
 		{
 			speedUp = true;
 		}
+	}
+	
+	// The set-up that the level start needs besides the lookups in Start: touch and button areas,
+	// helmet, balloon, honey and fists, bones, respawn point, physics values and the magnet.
+	private void initAimObjects()
+	{
+		cGlobals.hideActivityView();
+		// pB1..pB3 and pJ1..pJ3 are the corners of the box and jump triangles; both share the
+		// vertical line at width / screenDivisor, wider on screens with a ratio above 1.5.
+		float screenDivisor = 2.2f;
+		if (lodInfo.getScreenRatio() > 1.5f)
+			screenDivisor = 2.5f;
+		pB1 = new Vector2(Screen.width / screenDivisor, Screen.height);
+		pB2 = new Vector2(Screen.width / screenDivisor, 0);
+		pB3 = new Vector2(Screen.width, 0);
+		pJ1 = new Vector2(Screen.width / screenDivisor, Screen.height);
+		pJ2 = new Vector2(Screen.width, 0);
+		pJ3 = new Vector2(Screen.width, Screen.height);
+		if (global.levelG.movesStatus > 0)
+			grabMask = (rbMask | enemyMask) | enemyOptExMask;
+		// Every cooldown starts at -1, which counts as ready.
+		gumSlapCoolDownTimer = -1;
+		crazyPotionCoolDownTimer = -1;
+		powerSlamCoolDownTimer = -1;
+		moveAllowed = true;
+		actionLockedDuration = 0;
+		honeyInteractive = GameObject.Find("honeyInteractive");
+		// GameObject.Find only returns active objects, so all four helmets are looked up before
+		// the three not chosen by helmetStatus (0..3) are destroyed.
+		GameObject[] helmets = { GameObject.Find("iHelmet0"), GameObject.Find("iHelmet1"), GameObject.Find("iHelmet2"), GameObject.Find("iHelmet3") };
+		GameObject[] helmetAnims = { helmetAnim0, helmetAnim1, helmetAnim2, helmetAnim3 };
+		int helmetType = global.levelG.helmetStatus;
+		for (int i = 0; i < 4; i++)
+		{
+			helmets[i].renderer.enabled = true;
+			if (i == helmetType)
+				continue;
+			Destroy(helmets[i]);
+			Destroy(helmetAnims[i]);
+		}
+		honeyInteractive.renderer.enabled = true;
+		currentHelmet = helmets[helmetType];
+		currentHelmetDest = (GameObject)Resources.Load("hItems/helmetDest" + helmetType, typeof(GameObject));
+		currentHelmetAnim = helmetAnims[helmetType];
+		currentHelmet.active = false;
+		currentHelmetAnim.active = false;
+		balloonInteractive = GameObject.Find("balloonInstant");
+		lHand = GameObject.Find("hand_l_1").transform;
+		rHand = GameObject.Find("hand_r_1").transform;
+		// Golden gloves override the stored fist status with index 4.
+		if (pririTo.Singleton<ValueManagerIO>.instance.GetValue("useGoldenGloves") == 1)
+			global.levelG.fistStatus = 4;
+		// Each fist is parented to its hand bone and zeroed, so it follows the hand exactly.
+		GameObject fistLeft = Instantiate(hedgyFistL[global.levelG.fistStatus]) as GameObject;
+		fistLeft.transform.parent = lHand;
+		fistLeft.transform.localPosition = Vector3.zero;
+		fistLeft.transform.localRotation = Quaternion.identity;
+		GameObject fistRight = Instantiate(hedgyFistR[global.levelG.fistStatus]) as GameObject;
+		fistRight.transform.parent = rHand;
+		fistRight.transform.localPosition = Vector3.zero;
+		fistRight.transform.localRotation = Quaternion.identity;
+		hedgyEnergyBallL.active = false;
+		hedgyEnergyBallR.active = false;
+		hedgyFistL = null;
+		hedgyFistR = null;
+		// Both sweep zones are named "sweepAttack", the name the enemies' attack switch knows.
+		sweepAttackL.name = "sweepAttack";
+		sweepAttackR.name = "sweepAttack";
+		balloonExploderA = GameObject.Find("balloonA");
+		hipBone = transform.Find("hedgy_anims/HedgyMesh/mainChildRenderer/j1");
+		headBone = transform.Find("hedgy_anims/HedgyMesh/mainChildRenderer/j1/head");
+		hedgyMesh = transform.Find("hedgy_anims/HedgyMesh");
+		initHedgyMeshPos = hedgyMesh.localPosition;
+		// The fixed hip and head rotations are the rest pose for the bone deformation.
+		initHipRotation = Quaternion.Euler(17, 0, 0);
+		initHeadRotation = Quaternion.Euler(288, 0, 0);
+		deformBones = true;
+		blobDirt.active = false;
+		punchAttack.active = false;
+		powerSlam.active = false;
+		powerAttack.active = false;
+		sweepAttackR.active = false;
+		sweepAttackL.active = false;
+		upperCutAttack.active = false;
+		balloonExploderA.active = false;
+		crazyBackHitAttack.active = false;
+		lookAtSpeed = 4f;
+		// The spawn point is the first respawn point, until setRespawnTransform or autoRotate
+		// changes it.
+		respawnPos = startPos;
+		respawnRot = transform.rotation;
+		rotDirection = new Vector3(0, 0, -1);
+		balloonActive = true;
+		honeyActive = true;
+		gravityActive = true;
+		touchId = -1;
+		// Running mode, the only one from which letsRoll starts the roll.
+		gameplayMode = 1;
+		resetHurtStatus();
+		playerGravity = 30;
+		rotationSpeed = 280;
+		rotIntFactor = 4.5f;
+		maxAccelSpeed = 8;
+		maxRotSpeed = 225;
+		// Forward bounce speed is 12 in the OS X editor and 12.5 elsewhere; vertical speed is 12.
+		trampolinSpeedY = 12;
+		trampolinSpeedZ = Application.platform == RuntimePlatform.OSXEditor ? 12 : 12.5f;
+		megaTrampolinSpeedZ = 22;
+		playerKillAble = true;
+		balloonExploderA.renderer.enabled = true;
+		// The menu and achievement areas sit at the bottom edge, one eighth of the width high.
+		int areaY = global.screenHeight - (global.screenWidth / 8);
+		menuArea = new Rect((int)(0.0125f * global.screenWidth), areaY, global.screenWidth / 8.5f, (global.screenWidth / 8));
+		achArea = new Rect((int)(0.11f * global.screenWidth), areaY, global.screenWidth / 8.5f, (global.screenWidth / 8));
+		// The three power buttons are buttonSize squares at y = 0, centred on 36 %, 50 % and
+		// 64 % of the width.
+		int buttonSize = (int)Mathf.Round(global.screenWidth / 8);
+		gumSlapArea = new Rect((0.36f * global.screenWidth) - (buttonSize / 2), 0, buttonSize, buttonSize);
+		crazyPotionArea = new Rect((0.50f * global.screenWidth) - (buttonSize / 2), 0, buttonSize, buttonSize);
+		powerSlamArea = new Rect((0.64f * global.screenWidth) - (buttonSize / 2), 0, buttonSize, buttonSize);
+		showSkinnedPlayer();
+		resetAnimationMeshes();
+		distanceLodObjects = GameObject.FindGameObjectsWithTag("distanceLOD");
+		currentBlobPlane = blobShadow;
+		setBlobPlanes();
+		// magnetStatus 0..3 selects radius and strength; any other value leaves both untouched.
+		float[] magnetRadii = { 1f, 1.5f, 2.25f, 3.5f };
+		float[] magnetStrengths = { 0.55f, 1.5f, 1.6f, 1.65f };
+		if (global.levelG.magnetStatus >= 0 && global.levelG.magnetStatus < 4)
+		{
+			magnetRadius = magnetRadii[global.levelG.magnetStatus];
+			magnetStrength = magnetStrengths[global.levelG.magnetStatus];
+		}
+		// In the OS X editor only, an optional "testStartPos" object moves the spawn and respawn
+		// point and starts the roll at once.
+		if (Application.platform == RuntimePlatform.OSXEditor)
+		{
+			GameObject testStartPos = GameObject.Find("testStartPos");
+			if (testStartPos)
+			{
+				transform.position = testStartPos.transform.position;
+				transform.rotation = testStartPos.transform.rotation;
+				setRespawnTransform(testStartPos.transform);
+				StartCoroutine(letsRoll());
+			}
+		}
+		// The "ohNo" and "whaaa" sounds are kept only in the "Tutorial" level.
+		if (Application.loadedLevelName != "Tutorial")
+		{
+			sManager.deleteSound("ohNo");
+			sManager.deleteSound("whaaa");
+		}
+		pririTo.Singleton<cGlobals>.instance.LogTimedEventWithLevelData("Game_LevelStart");
+	}
+
+	// True when the game runs without a graphics device (a batch or server run).
+	private bool isHeadless()
+	{
+		return SystemInfo.graphicsDeviceID == 0;
 	}
 	
 	public void calculateStickLength()

@@ -45,7 +45,7 @@ namespace pririTo{
 		}
 
 		public enum EnableState {
-			Enable,
+			On,
 			Disable
 		}
 		/// <summary>

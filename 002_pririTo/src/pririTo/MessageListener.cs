@@ -18,7 +18,7 @@ namespace pririTo
 		{
 			// Exactly one listener is registered, chosen by parameterType. OnDisable removes it by
 			// the same name and type, so change neither while the component is enabled.
-			if(parameterType == pririTo.Enums.SystemType.Null)
+			if(parameterType == pririTo.Enums.SystemType.None)
 				Messenger.AddListener(messageName, Execute);
 			
 			if(parameterType == pririTo.Enums.SystemType.Int)
@@ -42,7 +42,7 @@ namespace pririTo
 		/// </summary>
 		void OnDisable()
 		{
-			if(parameterType == pririTo.Enums.SystemType.Null)
+			if(parameterType == pririTo.Enums.SystemType.None)
 				Messenger.RemoveListener(messageName, Execute);
 			
 			if(parameterType == pririTo.Enums.SystemType.Int)

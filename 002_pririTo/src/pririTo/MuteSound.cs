@@ -12,7 +12,7 @@ namespace pririTo
 		/// </summary>
 		public override void Execute()
 		{
-			if(muteState == Enums.ActiveState.Active)
+			if(muteState == Enums.ActiveState.Activate)
 				Singleton<SoundVolumeManager>.instance.muteOn();
 			else
 				Singleton<SoundVolumeManager>.instance.muteOff();

@@ -106,7 +106,7 @@ public class OpenGraphManager : Singleton<OpenGraphManager> {
 	/// <param name="postStory">If set to <c>true</c> post story.</param>
 	/// <param name="addDataToMe">If set to <c>true</c> add data to me.</param>
 	/// <param name="description">Description.</param>
-	public void registerUserOwnedObject (bool reRequest, OpenGraphManager.privacy privacySetting, string name, string title, Dictionary<string, object> dataObject, bool postStory, bool addDataToMe, string description = null) {
+	public void registerUserOwnedObject (bool reRequest, OpenGraphManager.privacy privacySetting, string name, string title, Dictionary<string, object> dataObject, bool postStory = true, bool addDataToMe = true, string description = null) {
 		DebugManager.Log(this, "registerUserOwnedObject");
 		if (!SocialNetworkingInterface.instance.isFacebookUseable()) {
 			DebugManager.Log (this, "Facebook not useable!");

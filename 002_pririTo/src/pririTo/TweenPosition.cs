@@ -11,7 +11,7 @@ namespace pririTo {
 		public Transform tweenObject = null;
 		public bool setStartPosition = false;
 		public Vector3 startPosition = Vector3.zero;
-		public Enums.Operation operation = Enums.Operation.SET;
+		public Enums.Operation operation = Enums.Operation.NONE;
 		public Vector3 endValue = Vector3.zero;
 		public float duration = 1f;
 		public float delay = 0f;

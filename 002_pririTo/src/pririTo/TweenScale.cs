@@ -11,7 +11,7 @@ namespace pririTo {
 		public Transform tweenObject = null;
 		public bool setStartScale = false;
 		public Vector3 startScale = Vector3.zero;
-		public Enums.Operation operation = Enums.Operation.SET;
+		public Enums.Operation operation = Enums.Operation.NONE;
 		public Vector3 endValue = Vector3.one;
 		public float duration = 1f;
 		public float delay = 0f;

@@ -40,7 +40,7 @@ namespace NodeCanvas.Actions
         {
             // SendMessage here uses RequireReceiver, so a methodName no component implements logs
             // an error.
-            if (parameterType == Enums.SystemType.NoParameter && agent.gameObject.activeInHierarchy)
+            if (parameterType == Enums.SystemType.None && agent.gameObject.activeInHierarchy)
                 agent.SendMessage(methodName);
 
             if (parameterType == Enums.SystemType.Int && agent.gameObject.activeInHierarchy)

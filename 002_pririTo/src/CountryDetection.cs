@@ -1,0 +1,15 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+
+/// <summary>
+/// Tells its listeners the country of the device's region settings (two-letter code) on Start.
+/// </summary>
+public class CountryDetection : MonoBehaviour {
+	public static event Action<string> countryLoadedEvent;
+
+	void Start () {
+		if (countryLoadedEvent != null)
+			countryLoadedEvent(RegionInfo.CurrentRegion.TwoLetterISORegionName);
+	}
+}

@@ -1,0 +1,6 @@
+public class GameServiceScore {
+	public string id;
+	public string alias;
+	public long value;
+	public string formattedValue;
+}

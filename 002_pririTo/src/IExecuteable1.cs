@@ -1,0 +1,3 @@
+public interface IExecuteable1 {
+	void Execute();
+}

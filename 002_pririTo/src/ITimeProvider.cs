@@ -1,0 +1,6 @@
+public interface ITimeProvider {
+	void SaveTime();
+	void LoadLastTime();
+	long GetTime();
+	float GetOfflineTime();
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Null-safe string tests, usable as extension methods.
+/// </summary>
+public static class StringExtension {
+	public static bool notNullOrEmpty(this string s) {
+		return !string.IsNullOrEmpty(s);
+	}
+
+	public static bool isNullOrEmpty(this string s) {
+		return string.IsNullOrEmpty(s);
+	}
+}

@@ -1,0 +1,6 @@
+namespace pririTo {
+	public interface IActivateable {
+		void Activate();
+		void Deactivate();
+	}
+}

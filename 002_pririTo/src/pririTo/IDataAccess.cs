@@ -1,0 +1,4 @@
+namespace pririTo {
+	public interface IDataAccess {
+	}
+}

@@ -1,0 +1,5 @@
+namespace pririTo {
+	public interface IDataSource {
+		object GetData(object id);
+	}
+}

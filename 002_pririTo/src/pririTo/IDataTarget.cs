@@ -1,0 +1,5 @@
+namespace pririTo {
+	public interface IDataTarget {
+		void SetData(object id, object value);
+	}
+}

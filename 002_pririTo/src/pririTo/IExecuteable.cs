@@ -1,0 +1,5 @@
+namespace pririTo {
+	public interface IExecuteable {
+		void Execute();
+	}
+}

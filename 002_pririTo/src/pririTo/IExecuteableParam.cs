@@ -1,0 +1,5 @@
+namespace pririTo {
+	public interface IExecuteableParam {
+		void Execute(object value);
+	}
+}
