@@ -15,6 +15,7 @@ static class Program
 		FirstInit boot = new GameObject("FirstInit").AddComponent<FirstInit>();
 		boot.loadLevel = "mainMenu";
 		boot.delaySeconds = 0f;
+		Console.WriteLine("host: boot scene started with FirstInit (platform " + Application.platform + ")");
 
 		for (int i = 0; i < frames && !EngineHost.QuitRequested; i++)
 			EngineHost.Step(1f / 30f);

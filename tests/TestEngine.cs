@@ -5,13 +5,16 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from a fresh engine with its own PlayerPrefs folder, on Android as the host runs.
+// Each test starts from a fresh engine with its own PlayerPrefs folder, on Android as the host runs,
+// with no event listeners and no paid purchases left by another test.
 public abstract class EngineTest
 {
 	protected EngineTest()
 	{
 		EngineHost.Reset(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
 		EngineHost.Platform = RuntimePlatform.Android;
+		Messenger.Cleanup();
+		Unibiller.testPurchasesSucceed = false;
 	}
 
 	protected static void Frames(int n)

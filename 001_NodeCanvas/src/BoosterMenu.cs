@@ -146,7 +146,7 @@ public class BoosterMenu : pririTo.Singleton<BoosterMenu> {
 			temp.SetActive(false);
 		}
 		
-		// Covers indices 0 to 2; each buy handler removes its own index from this selector.
+		// Covers indices 0 to 2; each buy handler removes its own booster from this selector.
 		randomBooster = new RandomSelector(0,3);
 		randomBooster.isShrinkList = true;
 		
@@ -446,7 +446,7 @@ public class BoosterMenu : pririTo.Singleton<BoosterMenu> {
 			chewGumReceived = true;
 			
 			// Removed before any reward draw, so the video cannot pick this booster again.
-			randomBooster.RemoveObjectAt(0);
+			randomBooster.RemoveObject(0);
 			
 			pririTo.Singleton<ResourceManager>.instance.subResourceValue("totalGemCount", chewGumCost.eValue);
 			
@@ -475,7 +475,7 @@ public class BoosterMenu : pririTo.Singleton<BoosterMenu> {
 		if(gemCountPlayer >= crazyPotionCost.eValue) {
 			crazyPotionReceived = true;
 			
-			randomBooster.RemoveObjectAt(1);
+			randomBooster.RemoveObject(1);
 
 			pririTo.Singleton<ResourceManager>.instance.subResourceValue("totalGemCount", crazyPotionCost.eValue);
 			
@@ -502,7 +502,7 @@ public class BoosterMenu : pririTo.Singleton<BoosterMenu> {
 		if(gemCountPlayer >= powerSlamCost.eValue) {
 			powerSlamReceived = true;
 			
-			randomBooster.RemoveObjectAt(2);
+			randomBooster.RemoveObject(2);
 
 			pririTo.Singleton<ResourceManager>.instance.subResourceValue("totalGemCount", powerSlamCost.eValue);
 			

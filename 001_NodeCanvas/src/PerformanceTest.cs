@@ -233,7 +233,7 @@ public class PerformanceTest : MonoBehaviour {
 			}
 			else if(!glowTestDone) {
                 glowScript.enabled = true;
-                
+                grassTest = false;
 				glowTest = true;   
 			}
 			

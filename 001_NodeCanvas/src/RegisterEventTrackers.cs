@@ -3,7 +3,7 @@ using UnityEngine;
 using pririTo;
 
 /// <summary>
-/// Flurry is registered and initialised before the preference decides whether tracking is active.
+/// Flurry and Adjust are registered and initialised before the preference decides whether tracking is active.
 /// </summary>
 public class RegisterEventTrackers : MonoBehaviour {
 	
@@ -13,6 +13,7 @@ public class RegisterEventTrackers : MonoBehaviour {
 
 		// tracker registrieren
 		EventTracker.AddEventTracker("FlurryTracker",FlurryTracker.instance);
+		EventTracker.AddEventTracker("AdjustIoTracker",AdjustIoTracker.instance);
 
 		// tracker initialisieren
 		EventTracker.InitEventTrackers();

@@ -107,7 +107,7 @@ public class minigamesManager : MonoBehaviour {
 		bool tutor = false;
 		Hashtable valTable = gCodec.load("sval");
 		string tutorScene = string.Empty;
-		// A new table is created and saved as "sval", so only values added before save are kept.
+		// Nothing is added, so saving "sval" keeps it as it is.
 		gCodec.createNewTable();
 		if(valTable != null && valTable.Contains("nextTutor") ){
 			int val = (int)valTable["nextTutor"];
@@ -141,11 +141,11 @@ public class minigamesManager : MonoBehaviour {
 	}
 	
 	public void restartGame(forwardFuncDef param){
-		// paramInt[0] of 1 confirms the reset: rounds for "ghArenaR" go to 0 and the game starts;
+		// paramInt[0] of 1 confirms the reset: the chosen game's rounds go to 0 and the game starts;
 		// any other answer brings the menu back.
 		if(param.paramInt[0] == 1){
 			gCodec.createNewTable();
-			gCodec.addValue("ghArenaR", 0);
+			gCodec.addValue(iEntry[currentIndex].name + "R", 0);
 			gCodec.save("sval");
 			hideMenu();
 			startGame();

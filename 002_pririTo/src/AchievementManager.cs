@@ -36,6 +36,7 @@ public class AchievementManager : Singleton<AchievementManager>
 	
 	public override void Init()
 	{
+		if(initialized) return;
 		DiagnosticManager.StartBegin(this);
 
         // The manager has to survive scene loads, because OnLevelWasLoaded resets per-level
@@ -174,6 +175,7 @@ public class AchievementManager : Singleton<AchievementManager>
         }
         
         completeAchievement(ach);
+        this.activeAchievements = getNextAchievements(maxActivceAchievements);
 	}
 	
 	public cAchievement getAchievement(string achId)

@@ -327,9 +327,9 @@ public class AdManager : pririTo.Singleton<AdManager>
 								videoAdProviderFallback = adProviders[entry.videoAdFallback];
 							}	
 							
-							// If entry.id is "null", this indexer throws and the catch below ends
-							// parsing. The main-provider lines after the loop are then skipped.
-							adProviders[entry.id].SetFallbackProvider(imageAdProviderFallback, videoAdProviderFallback);
+							if(entry.id != "null"){
+								adProviders[entry.id].SetFallbackProvider(imageAdProviderFallback, videoAdProviderFallback);
+							}
 						}else{
 							pririTo.DebugManager.LogError(this, entry.videoAdFallback + " is not a valid AdProvider Id");
 						}

@@ -15,7 +15,8 @@ public class AppstorePaymentManager : Singleton<AppstorePaymentManager> {
 	private bool done = false;
 	
 	private pririTo.Timer timer;
-	private string url = "http://cdn.example/static/currentDay.txt";
+	// The server is a setting of the scene object.
+	public string url = "http://cdn.example/static/currentDay.txt";
 	private string result = string.Empty;
 	
 	

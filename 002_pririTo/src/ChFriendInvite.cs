@@ -61,7 +61,10 @@ public class ChFriendInvite : Singleton<ChFriendInvite>
 
     void OnGameReset()
     {
-
+        invitedFriends.Clear();
+        successfullyInvitedFriends.Clear();
+        unseenSuccessfullyInvitedFriends.Clear();
+        savePlayerPrefsData();
     }
 
     /// <summary>
@@ -271,7 +274,8 @@ public class ChFriendInvite : Singleton<ChFriendInvite>
     }
 
     /// <summary>
-    /// Returns a stored name, not a uid; an index out of range gives an empty string.
+    /// Returns the uid of the friend with the stored name (the name while that friend is not
+    /// loaded); an index out of range gives an empty string.
     /// </summary>
     public string getSuccessfullyInvitedUidByIndex(int index)
     {
@@ -280,7 +284,10 @@ public class ChFriendInvite : Singleton<ChFriendInvite>
         {
 
             if (count == index)
-                return successfullyUid;
+            {
+                fbFriend friend = Singleton<FacebookFriends>.instance.getUserByName(successfullyUid);
+                return friend != null ? friend.uid : successfullyUid;
+            }
             count++;
         }
         return string.Empty;

@@ -333,9 +333,7 @@ public class ChartboostManager : pririTo.Singleton<ChartboostManager>, IAdProvid
 	// show another interstitial for your user
 	void didDismissInterstitial(CBLocation location) {
 		Debug.Log("didDismissInterstitial: " + location);
-		// Re-caches using the location's ToString text, which goes back through the string
-		// MapLocation; text that is not one of the listed names resolves to CBLocation.Default.
-		CacheAd(location.ToString());
+		CacheAd(MapLocation(location));
 	}
 	
 	// This is called when an impression is closed

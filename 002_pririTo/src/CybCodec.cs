@@ -18,9 +18,8 @@ public class CybCodec
 		{
 			char actChar = myString[x];
 			int actPos = alphaStr.IndexOf(actChar);
-			// A character not in the table gives IndexOf -1 and reads past the end of the table,
-			// which throws.
-			bufString += alphaStr[alphaStr.Length-1-actPos];
+			// A character not in the table is kept as it is.
+			bufString += actPos < 0 ? actChar : alphaStr[alphaStr.Length-1-actPos];
 		}
 		return (bufString);
 	}

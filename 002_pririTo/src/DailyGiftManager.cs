@@ -176,14 +176,12 @@ public class DailyGiftManager : Singleton<DailyGiftManager> {
 	}	
 
 	/// <summary>
-	/// Day, month and year are joined without padding: 5 Dec 2023 gives 5122023. The number is only
-	/// compared for equality.
+	/// Day, month and year as ddMMyyyy: 5 Dec 2023 gives 5122023. The number is only compared for
+	/// equality.
 	/// </summary>
 	int MakeTime(DateTime time)
 	{
-		string singleTime = time.Day.ToString()+time.Month.ToString()+time.Year.ToString();
-
-		return int.Parse(singleTime);
+		return time.Day * 1000000 + time.Month * 10000 + time.Year;
 	}	
 
 

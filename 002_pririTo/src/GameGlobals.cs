@@ -85,8 +85,7 @@ public class GameGlobals : Singleton<GameGlobals>
 	
 	void Update()
 	{
-		// GetKey fires each frame while held, so the alert may be requested repeatedly.
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			masterGamePauseOn();
 			EtceteraAndroid.showAlert( 	langManager.instance.getText("button","quitAlart","title"),

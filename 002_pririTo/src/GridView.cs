@@ -77,8 +77,7 @@ public class GridView : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Resources are loaded only once; once this is set, later path setters change the path but
-	/// never reload.
+	/// Resources are loaded once; the path setters load again.
 	/// </summary>
 	private bool loadet;
 	private void Awake(){
@@ -103,23 +102,24 @@ public class GridView : MonoBehaviour {
 			}
 		}
 		
-		// Set even when nothing was loaded, so the setters below only take effect before the first
-		// load.
 		loadet = true;
 	}
 	
 	public void setGridElementPath(string path){
 		gridPath = path;
+		loadet = false;
 		getElementsFromResource();
 	}
 	
 	public void setElementPath(string path){
 		elementPath = path;
+		loadet = false;
 		getElementsFromResource();
 	}
 	
 	public void setSeperatorPath(string path){
 		seperatorPath = path;
+		loadet = false;
 		getElementsFromResource();
 	}
 	
@@ -292,6 +292,7 @@ public class GridView : MonoBehaviour {
 				}else{
 					// Pooled objects are used regardless of element exceptions.
 					newElement = elementPool.getNextObject();
+					newElement.SetActive(true);
 				}
 				
 				newElement.transform.parent = currentParentObject.transform;
@@ -394,7 +395,7 @@ public class GridView : MonoBehaviour {
 						GridViewDeactButtonRequestTimer gVDBRT1 = one.GetComponent<GridViewDeactButtonRequestTimer>();
 						if(gVDBRT1 != null && dV.Table.Columns.Contains("uid")){
 						  if(dV.Table.Columns.Contains("isMe")){
-							gVDBRT1.set(r["uid"].ToString(),(bool)r["isMe"]);
+							gVDBRT1.set(r["uid"].ToString(),System.Convert.ToBoolean(r["isMe"]));
 						  }else{
 							  gVDBRT1.set(r["uid"].ToString());
 						  }
@@ -540,7 +541,11 @@ public class GridView : MonoBehaviour {
 	public void destroy(){
 		foreach (spawnedElement one in elements.Values)
 		{
-			if(one.gO != null){
+			// Pooled elements (those inside a grid) go back to the pool, which hands them out again.
+			if(elementPool != null && one.gO != null && one.gO.transform.parent != contentParent.transform){
+				one.gO.SetActive(false);
+				one.gO.transform.parent = elementPool.transform;
+			}else if(one.gO != null){
 				Destroy(one.gO);	
 			}
 		}

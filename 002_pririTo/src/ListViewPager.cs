@@ -20,22 +20,32 @@ public class ListViewPager : ListView
 
         // since data can be provided from several ways and have to be initialized at different times, the data is not created yet
         base.Init();
+        // Create sets up the pages for static elements or data that came before Start.
+        if (pager == null)
+        {
+            pager = new Pager(0, elements.Count, loopPages);
+        }
 
+        DiagnosticManager.StartEnd(this);
+    }
+
+    /// <summary>
+    /// Rebuilds the list and sets the pager and the indicator to the new element count.
+    /// </summary>
+    public override void Create(object[] objects)
+    {
+        base.Create(objects);
+        pageIndex = lastPageIndex = 0;
         // only show the first page
         hideAllElements();
         // Elements are keyed by integer strings here, so this works only when ids are indices, as
         // with static elements or useIntegerId.
         showElement(pageIndex);
-
-        // The pager is built from the element count that exists after Init, so elements created
-        // later through Create leave the pager with the old count.
         pager = new Pager(0, elements.Count, loopPages);
         if (dotIndicator)
         {
             dotIndicator.createIndicator(elements.Count);
         }
-
-        DiagnosticManager.StartEnd(this);
     }
 
 

@@ -101,12 +101,11 @@ public class MessageDispatcher : MonoBehaviour, IExecuteable1
                     // take objectManagers
                     if (rData.targetByObjectType != CustomDataType.ObjectType.None)
                     {
-                        // The enum member's name is used as a type name. This requires enum values
-                        // 0, 1, 2… without gaps, and a type of that exact name that Type.GetType
-                        // can find.
+                        // The enum member's name is used as a type name in any case, in the global
+                        // or the pririTo namespace. This requires enum values 0, 1, 2… without gaps.
                         string[] typeArray = Enum.GetNames(typeof(CustomDataType.ObjectType));
                         string typeString = typeArray[(int)rData.targetByObjectType];
-                        Type type = Type.GetType(typeString);
+                        Type type = Type.GetType(typeString, false, true) ?? Type.GetType("pririTo." + typeString, false, true);
 
                         var mb = FindObjectOfType(type) as MonoBehaviour;
                         if (mb != null)
@@ -142,7 +141,7 @@ public class MessageDispatcher : MonoBehaviour, IExecuteable1
                     // left at its default.
                     string[] typeArray = Enum.GetNames(typeof(CustomDataType.ObjectType));
                     string typeString = typeArray[(int)rData.sourceByObjectType];
-                    Type type = Type.GetType(typeString);
+                    Type type = Type.GetType(typeString, false, true) ?? Type.GetType("pririTo." + typeString, false, true);
 
                     object obj = FindObjectOfType(type);
                     if (obj == null)

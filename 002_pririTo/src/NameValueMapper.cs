@@ -28,6 +28,7 @@ public class NameValueMapper : MonoBehaviour {
 	/// </summary>
 	void Awake()
 	{
+		if(valueMappers.Count > 0) return;
 		foreach(NameValueList nameValueList in nameValueLists)
 		{
 
@@ -52,6 +53,8 @@ public class NameValueMapper : MonoBehaviour {
 	public Dictionary<string, string> getMapper(string identifier)
 	{
 		pririTo.DebugManager.Log(this, "getMapper");
+		// A caller's Awake may run before this one.
+		Awake();
 		if(valueMappers.ContainsKey(identifier))
 		{
 			return valueMappers[identifier];

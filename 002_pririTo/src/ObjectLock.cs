@@ -105,7 +105,7 @@ public class ObjectLock : MonoBehaviour
         Hashtable ht = gCodec.load("sval");
         // The object counts as locked only when the saved entry equals exactly 1; a reset stores
         // 0.
-        if (ht != null && ht.ContainsKey(fileNameEntry) && (int)ht[fileNameEntry] == 1)
+        if (ht != null && ht.ContainsKey(fileNameEntry + "ed") && (int)ht[fileNameEntry + "ed"] == 1)
         {
             return true;
         }       
@@ -148,6 +148,7 @@ public class ObjectLock : MonoBehaviour
             if (isLocked())
             {
                 Debug.Log("checkObjectLock-locked: " + this.gameObject.name);
+                TimerManager.createTimer(fileNameEntry, 0, lockForSeconds, true).addOnUpdate = true;
 
                 //If value is locked exceute this check:
                 if (TimerManager.hasTimerFinished(fileNameEntry))
@@ -200,7 +201,7 @@ public class ObjectLock : MonoBehaviour
             // A new table containing only this entry is written to the same save file, so this
             // path holds this one key.
             gCodec.createNewTable();
-            gCodec.addValue(fileNameEntry, 0);
+            gCodec.addValue(fileNameEntry + "ed", 0);
             gCodec.save("sval");
 
             TimerManager.resetTimer(fileNameEntry);
@@ -219,7 +220,7 @@ public class ObjectLock : MonoBehaviour
         if (oneTimeUse)
         {
             gCodec.createNewTable();
-            gCodec.addValue(fileNameEntry, 1);
+            gCodec.addValue(fileNameEntry + "ed", 1);
             gCodec.save("sval");
             this.lockObject();       
         }
@@ -228,11 +229,11 @@ public class ObjectLock : MonoBehaviour
         {
             Debug.Log(1);
             gCodec.createNewTable();
-            gCodec.addValue(fileNameEntry, 1);
+            gCodec.addValue(fileNameEntry + "ed", 1);
             gCodec.save("sval");
 
-            // The timer is keyed by the same string as the saved flag, which lets checkObjectLock
-            // find it on the next start.
+            // The flag is saved as fileNameEntry + "ed", because the timer saves its seconds
+            // under fileNameEntry.
             TimerManager.createTimer(fileNameEntry, 0, lockForSeconds, true).addOnUpdate = true;
             this.lockObject();
         }

@@ -46,6 +46,11 @@ public class RandomSelector
             randomList.RemoveAt(index);
     }
 
+    public void RemoveObject(object value)
+    {
+        randomList.Remove(value);
+    }
+
     public object GetObject()
     {
         int count = randomList.Count;

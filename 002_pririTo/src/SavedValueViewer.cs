@@ -55,8 +55,7 @@ public class SavedValueViewer : Singleton<SavedValueViewer>
             }
             if (GUILayout.Button("give 25000 resource"))
             {
-                // Adds to "coin", a different key from "coinCount" used in ResourceManagerConsole.
-                Singleton<ResourceManager>.instance.addResourceValue("coin",25000);
+                Singleton<ResourceManager>.instance.addResourceValue("coinCount",25000);
                 Singleton<ResourceManager>.instance.saveResources();
             }
 

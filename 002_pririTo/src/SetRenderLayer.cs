@@ -57,7 +57,7 @@ public class SetRenderLayer : MonoBehaviour {
             Renderer[] childRenders = gameObject.GetComponentsInChildren<Renderer>();
             foreach (Renderer jx in childRenders)
             {
-                jx.gameObject.layer = layer;
+                jx.gameObject.layer = setLayer;
             }
         }
     }

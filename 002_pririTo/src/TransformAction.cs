@@ -18,10 +18,8 @@ public class TransformAction : MonoBehaviour {
 		if (this.targetTransform == null) {
 			this.targetTransform = this.transform;
 		}
-		// The base values are read from this object's own transform, not from the target's. Reset
-		// therefore restores this object's values.
-		this.baseLocalPosition = this.transform.localPosition;
-		this.baseLocalScale = this.transform.localScale;
+		this.baseLocalPosition = this.targetTransform.localPosition;
+		this.baseLocalScale = this.targetTransform.localScale;
 	}
 	
 	public void offsetPosition()

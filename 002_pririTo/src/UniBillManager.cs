@@ -159,10 +159,9 @@ public class UniBillManager : Singleton<UniBillManager>
         if (cGlobals.isInternetReachable() == false)
             return;
 
-        productId += Singleton<pririTo.Preferences>.instance.strings.iapSuffix;
-
         if (iapInitialized)
         {
+            productId += Singleton<pririTo.Preferences>.instance.strings.iapSuffix;
             DebugManager.Log(this, "PurchaseProduct: " + productId);
             Messenger.Broadcast(EventName.InAppPurchase.PurchaseInProgress);
             Unibiller.initiatePurchase(productId, "");
@@ -243,6 +242,7 @@ public class UniBillManager : Singleton<UniBillManager>
     private void PurchaseComplete(Unibill.PurchaseEvent e)
     {
         DebugManager.Log(this, "PurchaseComplete: " + e.PurchasedItem.Id);
+        Messenger.Broadcast(EventName.InAppPurchase.PurchaseProgressEnded);
         if (CheckReceipt)
         {
             ValidateReceipt(e);
@@ -256,6 +256,7 @@ public class UniBillManager : Singleton<UniBillManager>
     private void PurchaseFailed(Unibill.PurchaseFailedEvent fail)
     {
         DebugManager.Log(this, "PurchaseFailed: " + fail.Reason);
+        Messenger.Broadcast(EventName.InAppPurchase.PurchaseProgressEnded);
 
         if (fail.Reason == Unibill.PurchaseFailureReason.USER_CANCELLED)
         {

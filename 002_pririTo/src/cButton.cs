@@ -109,6 +109,7 @@ public class cButton : MessageDispatcher {
 		DiagnosticManager.StartBegin(this);
 		guiManager = FindObjectOfType(typeof (GUIManager)) as GUIManager;
 		windowManager = FindObjectOfType(typeof (WindowManager)) as WindowManager;
+		isCheckBox = GetComponent<UICheckbox>();
 
 		// The collider is only enabled by Activate, so a button disabled on start keeps whatever
 		// collider state it already had.
@@ -124,19 +125,9 @@ public class cButton : MessageDispatcher {
 		setInitScale();
 
 		setChildren();
-		
-		// Without an ObjectLock the button is always activated, which overrides disableOnStart.
-		if (gameObject.GetComponent<ObjectLock>() == null) {
-			Activate();
-		}
-
 
 		//to avoid destroying by coliders overplay
 		StartCoroutine(startDelayed());
-		
-		if(GetComponent<UICheckbox>()) {
-			isCheckBox = true;
-		}
 		
 		DiagnosticManager.StartEnd(this);
 	}

@@ -26,8 +26,7 @@ public class controlsManager : MonoBehaviour {
 		
 		invCtrl = PlayerPrefs.GetInt("invCtrl", 0);
 		if(invCtrl == 1) {
-			// Saved inversion is applied by sending a toggle; invertControls only flips the local
-			// value and saveValues never stores it.
+			// Saved inversion is applied by sending a toggle.
 			optionObject.SendMessage("changeBtnOpt");
 		}
 		tiltCtrl = PlayerPrefs.GetInt("tiltCtrl", 0);
@@ -64,9 +63,10 @@ public class controlsManager : MonoBehaviour {
 	}
 
 	void saveValues() {
-		// Only the sensitivities are written here; the tilt mode stays in memory.
 		PlayerPrefs.SetFloat("sen", sensibility);
 		PlayerPrefs.SetFloat("stickSen", stickSensibility);
+		PlayerPrefs.SetInt("invCtrl", invCtrl);
+		PlayerPrefs.SetInt("tiltCtrl", tiltCtrl);
 		PlayerPrefs.Save();
 		
 		Dictionary<string, string> details = new Dictionary<string, string>();

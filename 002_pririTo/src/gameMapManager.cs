@@ -945,7 +945,7 @@ public class gameMapManager : MonoBehaviour
         // the real buttons.
         for (int i = levelRenderCount; i < 35; i++)
         {
-            if (i == 12 || i == 26 || i == 35)
+            if (i == 11 || i == 25 || i == 34)
             {
                 continue;
             }

@@ -46,7 +46,7 @@ public class GameServiceManager : Singleton<GameServiceManager> {
 		
 		DontDestroyOnLoad(this);
          
-        // On an Amazon build no service is created, so any call that uses gameService throws.
+        // On an Amazon build no service is created, so every call to gameService is skipped.
         if(Preferences.instance.isAmazonBuild){
             
         } else {
@@ -63,7 +63,7 @@ public class GameServiceManager : Singleton<GameServiceManager> {
 	}
 	
 	public void initProvider(){
-		gameService.Init(this.gameObject);
+		gameService?.Init(this.gameObject);
 	}
 	
 	
@@ -79,10 +79,10 @@ public class GameServiceManager : Singleton<GameServiceManager> {
 	}
 	
 	public bool IsPlayerAuthenticated(){
-		return gameService.IsPlayerAuthenticated();
+		return gameService?.IsPlayerAuthenticated() == true;
 	}
 	public bool IsPlayerUnderage(){
-		return gameService.IsPlayerUnderage();
+		return gameService?.IsPlayerUnderage() == true;
 	}
 	
 	/// <summary>
@@ -99,7 +99,7 @@ public class GameServiceManager : Singleton<GameServiceManager> {
 		
 		// Friends come from the leaderboard named by standartLeaderboardForAndroidFriends, which
 		// must exist in the score mapper.
-		gameService.GetFriends(standartLeaderboardForAndroidFriends);
+		gameService?.GetFriends(standartLeaderboardForAndroidFriends);
 	}
 	
 	public void GameFriendsReceived(List<GameServicePlayer> _friends){
@@ -117,12 +117,12 @@ public class GameServiceManager : Singleton<GameServiceManager> {
 	}
 	
 	public void ShowNativeLeaderboard(string leaderboard){
-		gameService.ShowNativeLeaderboard(leaderboard);
+		gameService?.ShowNativeLeaderboard(leaderboard);
 	}
 	
 	public void PostScore( int score, string leaderboard ){
 		DebugManager.Log(this,"PostScore(int "+score+",string "+leaderboard+")");
-		gameService.PostScore(score,leaderboard);
+		gameService?.PostScore(score,leaderboard);
 	}
 	
 	public void PostScoreSuccessfully(string msg){
@@ -141,7 +141,7 @@ public class GameServiceManager : Singleton<GameServiceManager> {
 			return;
 		}
 		scoreCallback = _scoreCallback;
-		gameService.GetScores(leaderboard);
+		gameService?.GetScores(leaderboard);
 	}
 	
 	public void GameServiceScoresReceived(List<GameServiceScore> _scores){
@@ -160,12 +160,12 @@ public class GameServiceManager : Singleton<GameServiceManager> {
 	/// </summary>
 	public void  PostAchievement(string name, float percent, Action _postAchSuccessEvent){
 		postAchSuccessEvent = _postAchSuccessEvent;
-		gameService.PostAchievement(name,percent);
+		gameService?.PostAchievement(name,percent);
 	}
 	
 	public void  PostAchievement(string name, float percent){
 		DebugManager.Log(this,"PostAchievement(string "+name+",float "+percent+")");
-		gameService.PostAchievement(name,percent);
+		gameService?.PostAchievement(name,percent);
 	}
 	
 	public void PostAchievementSuccess(string msg){
@@ -177,10 +177,10 @@ public class GameServiceManager : Singleton<GameServiceManager> {
 	}
 	
 	public void ShowNativeAchivement(){
-		gameService.ShowNativeAchievement();
+		gameService?.ShowNativeAchievement();
 	}
 	
 	public Texture2D GetGameServiceIcon(){
-		return gameService.GetGameServiceIcon();
+		return gameService?.GetGameServiceIcon();
 	}
 }

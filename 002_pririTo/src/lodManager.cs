@@ -26,8 +26,7 @@ public class lodManager : MonoBehaviour {
 		DiagnosticManager.AwakeBegin(this) ;
 		if(lodMaterials.Length > 0)
 		{
-			// Uses the unclamped detail, so lodMaterials needs an entry for every detail level.
-			renderer.sharedMaterial = lodMaterials[lodInfo.getRenderDetail()];
+			renderer.sharedMaterial = lodMaterials[lodInfo.getRenderDetail(lodMaterials.Length)];
 		}
 		if(lodMeshes.Length > 0){
 			MeshFilter mFilter = (MeshFilter)gameObject.GetComponent( typeof( MeshFilter )) ;

@@ -346,8 +346,7 @@ public class shopManager : MonoBehaviour, IDataProvider
         ResourceManager.instance.setResourceValue("totalGemCount", tgc);
         ResourceManager.instance.saveResources();
 
-        // createNewTable starts an empty table before saving "sval", so the saved table holds only
-        // this item's "<name>St" key.
+        // save merges this item's "<name>St" key into "sval".
         gCodec.createNewTable();
         gCodec.addValue(iEntry[currentItem].name + "St", iStatus);
         gCodec.save("sval");

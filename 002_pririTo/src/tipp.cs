@@ -75,8 +75,7 @@ public class tipp : MonoBehaviour
 		nTipp ++ ;
 		if ( nTipp >= tipps.Length ) nTipp = 0 ;
 		
-		// createNewTable starts an empty table, so "sval" is rewritten holding only "nTipp" and
-		// the old "nextLevel" is dropped after this read.
+		// save merges "nTipp" into "sval"; the other keys stay.
 		gCodec.createNewTable() ;
 		gCodec.addValue( "nTipp" , nTipp ) ;
 		gCodec.save("sval") ;

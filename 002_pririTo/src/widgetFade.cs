@@ -58,11 +58,11 @@ public class widgetFade : MonoBehaviour {
 
     void fading() {
         // A step of deltaTime/duration takes about duration seconds to go from 0 to 1; a zero
-        // duration jumps straight to visible, even when fading out.
+        // duration jumps straight to the end of the fade.
         if(duration != 0)
             alphaFade += Time.deltaTime * fadeDirection * (1/duration);
         else
-            alphaFade = 1;
+            alphaFade = fadeDirection;
             
         // Clamping and collider toggling happen before the colour write so the final frame shows
         // exactly 0 or 1.

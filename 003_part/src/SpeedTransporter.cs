@@ -68,6 +68,8 @@ public class SpeedTransporter : MonoBehaviour
 	tActive = false;
 	currentRotationZ = 0f;
 	rBackForce = 0f;
+	smoothSpeedUp = 0f;
+	rFriction = 1.25f;
 	
 	enableColliders();
 	

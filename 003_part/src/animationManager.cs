@@ -47,12 +47,9 @@ public class animationManager : MonoBehaviour
                 // Clips that are missing from animObject are skipped rather than throwing.
                 if(animObject[x.anims[y]])
                     animObject[x.anims[y]].speed = x.animSpeed;
-
-                // This sits inside the clip loop, so an event is added once for each variation and
-                // the same clip gets duplicates.
-                if(x.@event.functionName != string.Empty)
-                    createEvent(x);
             }
+            if(x.@event.functionName != string.Empty)
+                createEvent(x);
         }
         // Only htAnims is used after Awake; calling Awake again would throw on the null array.
         enterAnims = null;

@@ -29,7 +29,7 @@ public class cMine : MonoBehaviour
     /// <summary>
     /// Explodes only once; mineActive stays set until the object is destroyed.
     /// </summary>
-    public virtual IEnumerator explode()
+    public virtual IEnumerator triggerObject()
     {
         if(!mineActive)
         {

@@ -21,14 +21,6 @@ public class enemyClipping : MonoBehaviour
 		enemyObjects = GameObject.FindGameObjectsWithTag("enemy");
 		enemiesPerFrame = enemyObjects.Length;
 		clippingActive = true;
-		// The first pass covers every enemy before the per-frame count is cut to epf.
-		clipEnemies();
-		
-		if(global.epf > enemyObjects.Length ){
-			global.epf = enemyObjects.Length;
-		}
-		enemiesPerFrame = global.epf;
-		
 		// nP is also taken from the far plane, so both limits share one value, lowered by 3 at
 		// detail level 1.
 		fP = global.farClippingPlane;
@@ -37,6 +29,14 @@ public class enemyClipping : MonoBehaviour
 			fP = fP - 3;
 			nP = nP - 3;
 		}
+		// The first pass covers every enemy before the per-frame count is cut to epf.
+		clipEnemies();
+		
+		if(global.epf > enemyObjects.Length ){
+			global.epf = enemyObjects.Length;
+		}
+		enemiesPerFrame = global.epf;
+		
 		DiagnosticManager.StartEnd(this);
 	}
 

@@ -647,11 +647,13 @@ public class globals : MonoBehaviour
         gameScoreObject.SendMessage("setScore", levelScore);
         gameScoreObject.SendMessage("setHighScore", levelHighScore);
         gameScoreObject.SendMessage("setCoins", coinCount);
+        gameScoreObject.SendMessage("Init");
         gHud.hideHudHeader();
         Singleton<langManager>.instance.setLabelText();
         Singleton<langManager>.instance.swapFonts();
         yield return new WaitForSeconds(0.1f);
         gameScoreObject.SendMessage("startAnim");
+        gameScoreObject.SendMessage("startHighscoreAnim");
     }
     
     public virtual IEnumerator setPostData()

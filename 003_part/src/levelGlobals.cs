@@ -350,7 +350,7 @@ public class levelGlobals : gLevelGlobals
 				}
 				showAchIconInHud = true;
 			}
-			currentLang = PlayerPrefs.GetInt("cl", 0);
+			currentLang = langManager.getLangID();
 			codecVal = 1;
 			// Each heart upgrade adds 2 to max health: status 0 gives 6, up to status 3 giving 12.
 			// Any other status leaves maxHealth unchanged.
@@ -371,7 +371,7 @@ public class levelGlobals : gLevelGlobals
 				maxHealth = 12;
 			}
 			health = maxHealth;
-			if (LevelIndexManager.loadedLevelName == "First Spankos")
+			if (LevelIndexManager.loadedLevelName == "First_Spankos")
 			{
 				health = (int)Mathf.Round(maxHealth - 1);
 			}

@@ -49,8 +49,7 @@ public class objectEnteredCollider : MonoBehaviour {
 	//------------------ INIT GLOBAL VARS
 	global = (globals)GameObject.FindWithTag("globals").GetComponent("globals");
  	triggerActive = true;
-	// An empty tag falls back to "Player". objectTag is never checked on collision, though, so any
-	// collision fires the trigger.
+	// An empty tag falls back to "Player".
 	if (objectTag == "") { objectTag = "Player"; }
  }
 
@@ -68,8 +67,8 @@ public class objectEnteredCollider : MonoBehaviour {
 	foreach (GameObject target in deactivateRecursivelyOnDestroy) { target.SetActiveRecursively(false); }
  }
 
- public void OnCollisionEnter (){
-   if (triggerActive == true) {
+ public void OnCollisionEnter (Collision collision){
+   if (triggerActive == true && collision.gameObject.tag == objectTag) {
 	triggerObject(callFunction);
    }
  } // OnCollisionEnter

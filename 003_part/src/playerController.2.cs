@@ -83,15 +83,12 @@ public partial class playerController : MonoBehaviour {
 			}
 			
 			
-			// The power slam and balloon checks test lastTouchPos, which holds the previous touch,
-			// not finalPosition, so with several fingers down the area is tested against a
-			// different finger than the crazy potion check.
-			if (global.powerSlamBoosterActivated && powerSlamArea.Contains(lastTouchPos) && powerSlamCoolDownTimer == -1)
+			if (global.powerSlamBoosterActivated && powerSlamArea.Contains(finalPosition) && powerSlamCoolDownTimer == -1)
 			{
 				powerSlamCoolDownTimer = 60;
 				StartCoroutine(tmp.doPowerSlam());
 			}
-			if (global.balloonBoosterActivated && gumSlapArea.Contains(lastTouchPos) && gumSlapCoolDownTimer == -1)
+			if (global.balloonBoosterActivated && gumSlapArea.Contains(finalPosition) && gumSlapCoolDownTimer == -1)
 			{
 				tmp.launchBalloonExploder();
 			}

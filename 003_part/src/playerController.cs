@@ -943,6 +943,7 @@ public partial class playerController : MonoBehaviour {
 		throwObject();
 
 		crazyModusDuration = 15;
+		crazyModusTimer = 0;
 		sManager.playSound("crazyPotion");
 		playAnimation("cPotion");
 		
@@ -976,6 +977,7 @@ public partial class playerController : MonoBehaviour {
 	public IEnumerator getCrazyFree(float roundDuration)
 	{
 		crazyModusDuration = roundDuration;
+		crazyModusTimer = 0;
 
 		sManager.playSound("crazyPotion");
 		playAnimation("cPotion");

@@ -54,7 +54,7 @@ public class setOcclusionPositions : MonoBehaviour {
    */
   if(colliderArray.Length != 0) {
    /*
-    * Only pass a number of targets that match our specified number of positions
+    * Only pass the nearest targets, as many as our specified number of positions
     * in the scene
     */
    int limitedArrayCount = maxOcclusionPositions;
@@ -64,7 +64,7 @@ public class setOcclusionPositions : MonoBehaviour {
    Array enemyDistArr = new Array();
    Array returnArray = null;
    Hashtable enemyPosHT = new Hashtable();
-   for(int j = 0; j < limitedArrayCount; j++) {
+   for(int j = 0; j < colliderArray.Length; j++) {
     // Scaling by a million keeps sub-unit differences in the integer key, and colliders with equal
     // keys keep only the first.
     int eDist = (int)((colliderArray[j].transform.position - transform.position).sqrMagnitude * 1000000);
@@ -77,7 +77,7 @@ public class setOcclusionPositions : MonoBehaviour {
    returnArray = new Array((IEnumerable)enemyDistArr);
    returnArray.Sort();
 
-   for(int k = 0; k < returnArray.length; k++) {
+   for(int k = 0; k < Mathf.Min(returnArray.length, limitedArrayCount); k++) {
     int tSkey = (int)returnArray[k];
     int tKey = (int)enemyPosHT[tSkey];
     Vector4 tPos = (Vector4)colliderArray[tKey].transform.position;

@@ -47,8 +47,7 @@ public class shooterAttack : baseAttack
 	{
 		if (enemy.getTargetDistance() <= attackDistance && enemy.getTargetSight() >= enemy.getSight())
 		{
-			// Counting starts at -1, so after the loop the index equals the number of cannons with
-			// ammunition minus one.
+			// Starts at -1; after the loop it is the last cannon with ammunition.
 			shoot = false;
 			attackTimer = 0;
 			attacking = true;
@@ -57,7 +56,7 @@ public class shooterAttack : baseAttack
 			for (int i = 0; i < attackList.Length; i++)
 			{
 				Attack attackEntry = attackList[i];
-				// Entries without a cannon component are skipped and add nothing to the count.
+				// Entries without a cannon component are skipped.
 				if (attackEntry)
 				{
 					cannon script = (cannon) attackEntry.attackObject.GetComponent(typeof(cannon));
@@ -65,7 +64,7 @@ public class shooterAttack : baseAttack
 					{
 						if (script.attackAmunition > 0)
 						{
-							attackIndex ++;
+							attackIndex = i;
 						}
 					}
 				}

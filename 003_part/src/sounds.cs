@@ -30,7 +30,7 @@ public class sounds : MonoBehaviour {
  	//-------------- DETERMINE HIT STRENGTH
 	if(collision.relativeVelocity.magnitude > 2) {
    		audio.clip = sound2;
-	}
+	} else audio.clip = sound1;
    audio.Play();
  }
 

@@ -49,6 +49,9 @@ public class textCom : MonoBehaviour
 		fadeDuration = 1f;
 		bgRender.enabled = false;
 		bgText.enabled = false;
+		char[] lines = { '\r', '\n' };
+		commonTextArray = commonText ? commonText.text.Split(lines, StringSplitOptions.RemoveEmptyEntries) : new string[0];
+		levelTextArray = @global.levelG.levelText ? @global.levelG.levelText.text.Split(lines, StringSplitOptions.RemoveEmptyEntries) : new string[0];
 	}
 	/// <summary>
 	/// Skips only when no fade is running and a touch or Jump follows a frame with no touches, so
@@ -257,6 +260,25 @@ public class textCom : MonoBehaviour
 		{
 			self.fadeScreen();
 		}
+		// Each text shows for its seconds, then the next; after the last one textCom is free again.
+		if (showTextNow == tempBool)
+		{
+			if (textTimer == 0)
+			{
+				setText(textArray[textCounter]);
+				showText();
+			}
+			textTimer += Time.deltaTime;
+			if (textTimer > timeArray[textCounter])
+			{
+				textTimer = 0;
+				if (++textCounter >= textArray.Length)
+				{
+					hideText();
+					showTextNow = false;
+				}
+			}
+		}
 	}
 	/// <summary>
 	/// Gives control back to gameplay. The camera is reset first, then the last scene's flags
@@ -365,11 +387,10 @@ public class textCom : MonoBehaviour
 					}
 					if (!RuntimeServices.EqualityOperator(currentAnimInfo.cutScene, null))
 					{
-						// The zero-length branch indexes element 0 of an empty array, so the scene
-						// list must not be empty when this branch runs.
+						// A trigger with no scenes fades and shows its textAfterAnim.
 						if (Extensions.get_length(currentAnimInfo.cutScene) == 0)
 						{
-							createText(currentAnimInfo.cutScene[0].textId);
+							createText(currentAnimInfo.textAfterAnim);
 							fadeNow = true;
 						}
 						else

@@ -1,6 +1,6 @@
 // Stand-in for the AdColony SDK: no ad network is reached. Configure makes the given zones available (reported
 // through OnAdAvailabilityChange); a V4VC show plays the video to nobody, so it reports started and finished
-// and the reward as not earned (OnV4VCResult with success false).
+// and the reward as not earned (OnV4VCResult with success false), unless a test has set AdColony.testVideoWatched.
 using System;
 using System.Collections.Generic;
 
@@ -8,6 +8,7 @@ public static class AdColony
 {
 	static readonly HashSet<string> zones = new HashSet<string>();
 
+	public static bool testVideoWatched;
 	public static Action OnVideoStarted;
 	public static Action<bool> OnVideoFinished;
 	public static Action<bool, string, int> OnV4VCResult;
@@ -30,7 +31,7 @@ public static class AdColony
 			return false;
 		if (OnVideoStarted != null) OnVideoStarted();
 		if (OnVideoFinished != null) OnVideoFinished(true);
-		if (OnV4VCResult != null) OnV4VCResult(false, string.Empty, 0);
+		if (OnV4VCResult != null) OnV4VCResult(testVideoWatched, string.Empty, testVideoWatched ? 1 : 0);
 		return true;
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unibill (in-app billing): no store is reached and nobody pays. Initialise reports the biller
-// ready; a product is known by the id it is asked for (a consumable). A purchase answers unpaid, through
+// ready; a product is known by the id it is asked for (a consumable). A purchase answers on the next frame unpaid, through
 // onPurchaseFailed as USER_CANCELLED, unless a test has set Unibiller.testPurchasesSucceed; then it
 // completes through onPurchaseCompleteEvent with an empty receipt. A restore finds nothing to restore.
 using System;
@@ -72,11 +72,14 @@ public static class Unibiller
 	public static void initiatePurchase(string purchasableId, string developerPayload = "")
 	{
 		PurchasableItem item = GetPurchasableItemById(purchasableId);
-		if (testPurchasesSucceed) {
-			if (onPurchaseCompleteEvent != null)
-				onPurchaseCompleteEvent(new Unibill.PurchaseEvent(item, string.Empty));
-		} else if (onPurchaseFailed != null)
-			onPurchaseFailed(new Unibill.PurchaseFailedEvent(item, Unibill.PurchaseFailureReason.USER_CANCELLED));
+		bool paid = testPurchasesSucceed;
+		new UnityEngine.GameObject("UnibillStore").AddComponent<UnibillStore>().answer = () => {
+			if (paid) {
+				if (onPurchaseCompleteEvent != null)
+					onPurchaseCompleteEvent(new Unibill.PurchaseEvent(item, string.Empty));
+			} else if (onPurchaseFailed != null)
+				onPurchaseFailed(new Unibill.PurchaseFailedEvent(item, Unibill.PurchaseFailureReason.USER_CANCELLED));
+		};
 	}
 
 	public static void restoreTransactions()
@@ -84,4 +87,11 @@ public static class Unibiller
 		if (onTransactionsRestored != null)
 			onTransactionsRestored(true);
 	}
+}
+
+// The store's answer comes after initiatePurchase has returned, on the next frame.
+public class UnibillStore : UnityEngine.MonoBehaviour
+{
+	public Action answer;
+	void Update() { answer(); Destroy(gameObject); }
 }

@@ -64,7 +64,7 @@ namespace pririTo {
 		}
 
 		/// <summary>
-		/// Writes nothing when the table is empty, so the previous stored string stays in place.
+		/// An empty table removes the stored string.
 		/// </summary>
 		public void Save() {
 			StringBuilder saveLine = new StringBuilder();			
@@ -87,6 +87,7 @@ namespace pririTo {
 				
 				P31Prefs.setString(table, saveStr);
 			}
+			else P31Prefs.removeObjectForKey(table);
 		}
 		
 		public T GetData<T>(string name) {

@@ -66,10 +66,9 @@ namespace pririTo
 		{
 			active = true;
 			
-			// Example: start 0, end 100, steps 10 gives 10 per frame. The step is rounded; without
-			// adaptiveStepsize, stepValue keeps the value it already has.
-			if(adaptiveStepsize)
-				stepValue = Mathf.Round((endValue - startValue)/steps);
+			// Example: start 0, end 100, steps 10 gives 10 per frame; without adaptiveStepsize,
+			// steps is the step itself.
+			stepValue = adaptiveStepsize ? Mathf.Ceil((endValue - startValue)/steps) : steps;
 		}
 		
 		public void Finish()

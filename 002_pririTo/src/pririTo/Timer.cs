@@ -83,7 +83,7 @@ namespace pririTo {
 		
 		
 		public static void SavePersistence() {
-			data.Save();
+			if (data != null) data.Save();
 		}
 		
 		
@@ -93,7 +93,7 @@ namespace pririTo {
 				data.Load();
 				// Values persist in whole seconds, so the sub-second part is lost: 5700 ms is
 				// saved as 5 and loads as 5000.
-				time = data.GetData<int>(name) * 1000;
+				if (data.HasKey(name)) time = data.GetData<int>(name) * 1000;
 			}
 		}
 		

@@ -30,16 +30,15 @@ namespace pririTo {
 				tweenObject = this.gameObject.transform;
 			}
 			
-			// The base position is read once in Awake, from this transform rather than
-			// tweenObject. For example, ADD with base (1,0,0) and end value (0,2,0) tweens to
-			// (1,2,0).
+			// The base position is read once in Awake. For example, ADD with base (1,0,0) and end
+			// value (0,2,0) tweens to (1,2,0).
 			Vector3 tmpPos = Vector3.zero;
 			if(this.setStartPosition) {
 				tmpPos = this.startPosition;
 			} else if(this.useLocalPosition) {
-				tmpPos = this.transform.localPosition;
+				tmpPos = tweenObject.localPosition;
 			} else {
-				tmpPos = this.transform.position;
+				tmpPos = tweenObject.position;
 			}
 			
 			// ADD and SUB overwrite endValue in Awake, so later calls to Execute reuse the same

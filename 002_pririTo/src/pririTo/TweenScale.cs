@@ -29,9 +29,9 @@ namespace pririTo {
 				tweenObject = this.gameObject.transform;
 			}
 			
-			// The base scale is this transform's localScale, or startScale if that is set. For
+			// The base scale is tweenObject's localScale, or startScale if that is set. For
 			// example, SUB with base (1,1,1) and end value (0.5,0.5,0.5) gives (0.5,0.5,0.5).
-			Vector3 tmpScale = this.transform.localScale;
+			Vector3 tmpScale = tweenObject.localScale;
 			
 			if(this.setStartScale) {
 				tmpScale = this.startScale;

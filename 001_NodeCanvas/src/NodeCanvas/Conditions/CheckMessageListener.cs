@@ -61,6 +61,16 @@ namespace NodeCanvas.Conditions
 			}
 		}
 
+		// The task hears its messages through the MessageListener it names.
+		protected override string OnInit()
+		{
+			if (this.messageListener != null)
+			{
+				this.messageListener.AddTarget(this);
+			}
+			return null;
+		}
+
 		public void ResetValues()
 		{
 			this.conditionChecked = false;

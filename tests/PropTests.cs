@@ -1,0 +1,105 @@
+using UnityEngine;
+using Xunit;
+
+// J43 Props, explosions and effects.
+public class PropTests : EngineTest
+{
+	static GameObject Body(string name, float x)
+	{
+		GameObject b = new GameObject(name);
+		b.transform.position = new Vector3(x, 0f, 0f);
+		b.AddComponent<BoxCollider>();
+		b.AddComponent<Rigidbody>();
+		return b;
+	}
+
+	[Fact]
+	public void ATntBarrelExplodesAndPushesTheBodiesInReach()
+	{
+		Lvl.Make();
+		GameObject near = Body("crate", 2f), far = Body("barrel", 9f);
+		GameObject tnt = new GameObject("tnt");
+		tnt.SetActive(false);
+		explosion ex = tnt.AddComponent<explosion>();
+		ex.meshObject = new GameObject("mesh");
+		ex.meshObject.transform.parent = tnt.transform;
+		ex.exRadius = 5f; ex.exPower = 100f; ex.destroyAfter = 1f;
+		tnt.SetActive(true);
+		Frames(1);
+		tnt.SendMessage("triggerObject");
+		Frames(4);
+		Assert.False(ex.meshObject.activeSelf);
+		Assert.True(near.rigidbody.velocity.x > 0f);
+		Assert.Equal(Vector3.zero, far.rigidbody.velocity);
+		Frames(30);
+		Assert.False(tnt);
+	}
+
+	[Fact]
+	public void AMineGoesOffOnceWhenAnEnemyStepsOnIt()
+	{
+		Lvl.Make();
+		GameObject m = new GameObject("mine") { tag = "cMine" };
+		m.SetActive(false);
+		m.AddComponent<SphereCollider>();
+		m.AddComponent<AudioSource>();
+		cMine c = m.AddComponent<cMine>();
+		c.mineMesh = new GameObject("mesh"); c.decalMesh = new GameObject("decal"); c.exKiller = new GameObject("exKiller");
+		c.decalMesh.SetActive(false);
+		m.SetActive(true);
+		Frames(1);
+		m.SendMessage("triggerObject");
+		Frames(1);
+		Assert.True(c.decalMesh.activeSelf);
+		Assert.True(c.exKiller.activeSelf);
+		Assert.False(c.mineMesh);
+		Assert.Equal(100f, m.GetComponent<SphereCollider>().center.y);
+		Frames(10);
+		Assert.False(c.exKiller.activeSelf);
+		Frames(70);
+		Assert.False(m);
+	}
+
+	[Fact]
+	public void BulletTimeSwapsTheSpeedTrapGroups()
+	{
+		globals gl = Lvl.Make();
+		gl.timeCtrl = gl.transform.Find("timeController").gameObject.AddComponent<timeController>();
+		GameObject g = new GameObject("speedTrap");
+		g.SetActive(false);
+		speedTrapGroup st = g.AddComponent<speedTrapGroup>();
+		st.slowGroup = new GameObject("slow"); st.fastGroup = new GameObject("fast");
+		g.SetActive(true);
+		Frames(2);
+		gl.timeCtrl.startBulletTime(0.5f);
+		Frames(2);
+		Assert.True(st.slowGroup.activeSelf);
+		Assert.False(st.fastGroup.activeSelf);
+		Frames(30);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(st.slowGroup.activeSelf);
+		Assert.True(st.fastGroup.activeSelf);
+	}
+
+	public class Door : MonoBehaviour { public int opened; public void open() { opened++; } }
+
+	[Fact]
+	public void ACollisionTriggerFiresOnlyForItsTag()
+	{
+		Lvl.Make();
+		GameObject t = new GameObject("plate");
+		t.SetActive(false);
+		objectEnteredCollider oc = t.AddComponent<objectEnteredCollider>();
+		Door d = new GameObject("door").AddComponent<Door>();
+		oc.targetObject = d.gameObject; oc.callFunction = "open"; oc.sendMessage = true; oc.deactivateOnEnter = true;
+		t.SetActive(true);
+		Frames(1);
+		GameObject crate = new GameObject("crate"), player = new GameObject("p") { tag = "Player" };
+		crate.AddComponent<BoxCollider>(); player.AddComponent<BoxCollider>();
+		EngineHost.SendCollision(t, crate);
+		Assert.Equal(0, d.opened);
+		EngineHost.SendCollision(t, player);
+		EngineHost.SendCollision(t, player);
+		Assert.Equal(1, d.opened);
+	}
+}
