@@ -49,7 +49,7 @@ public class AchievementTests : EngineTest
 		start.hedgyTouched();
 		Assert.Equal(50, ResourceManager.instance.getResourceValue("coinCount"));
 		Assert.Contains("hedgyTouch=1", PlayerPrefs.GetString("achval"));
-		Assert.Contains("achMult=11", PlayerPrefs.GetString("sval"));
+		Assert.Equal(11, gCodec.load("sval")["achMult"]);
 		Assert.Equal(new[] { "PlayGameServices achievement: gp_hedgyTouch" }, posts);
 		Assert.DoesNotContain("hedgyTouch", Active());
 	}

@@ -65,8 +65,8 @@ public class AwardTests : EngineTest
 		Messenger.Broadcast<string>(EventName.InAppPurchase.PurchaseComplete, "bundle");
 		Messenger.Broadcast<string>(EventName.DailyGiftManager.GiveGift, "glove");
 		awards.awardById("noSuchAward");
-		Assert.Contains("coinCount=100", PlayerPrefs.GetString("sval"));
-		Assert.Contains("totalGemCount=5", PlayerPrefs.GetString("sval"));
+		Assert.Equal(100, gCodec.load("sval")["coinCount"]);
+		Assert.Equal(5, gCodec.load("sval")["totalGemCount"]);
 		Assert.Contains("useGoldenGloves=1", PlayerPrefs.GetString("ValueManagerIO"));
 	}
 

@@ -139,6 +139,7 @@ public class ConsoleTests : EngineTest
 			Press("Post Debug");
 			Wait(posts, 3);
 			Assert.DoesNotContain("level started", posts[2]);
+			Press("Close Game Console");
 		}
 	}
 }

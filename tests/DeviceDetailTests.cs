@@ -2,8 +2,11 @@ using UnityEngine;
 using Xunit;
 
 // J30 Device detail and rendering set-up.
-public class DeviceDetailTests : EngineTest
+public class DeviceDetailTests : EngineTest, System.IDisposable
 {
+	// lodInfo's values are static: back to the device defaults for the tests that follow.
+	public void Dispose() { PlayerPrefs.DeleteAll(); lodInfo.setAndroidSettings(); }
+
 	// The benchmark scene: the device runs at 30 fps up to the given detail level, slower above it.
 	static void Benchmark(int fastUpTo, bool glowFast = true)
 	{

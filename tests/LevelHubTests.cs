@@ -1,15 +1,12 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 // A level as its scene lays it out: LevelInfo, player, LEVEL_GLOBALS, camera, and globals with textCom,
 // gameHud2 (its prefabs, digit meshes and GUI textures as the inspector sets them) and the sound objects.
 public static class Hub
 {
-	public static List<string> Log = new List<string>();
 	public static GameObject Go(string n, Transform p = null) { GameObject g = new GameObject(n); g.transform.parent = p; return g; }
 	public static T Fill<T>(T c) where T : Component
 	{
@@ -45,9 +42,7 @@ public static class Hub
 	}
 	public static globals Level(string name, int index, Action<globals, gameHud2> set = null)
 	{
-		Log.Clear();
 		Application.LoadLevel(name);
-		Application.RegisterLogCallback((s, st, t) => Log.Add(t + ": " + s + (t == LogType.Exception ? " @ " + st.Split('\n')[0] : "")));
 		LevelInfo li = Go("LevelInfo").AddComponent<LevelInfo>(); li.loadedLevelName = name; li.loadedLevel = index;
 		EngineHost.RegisterResource("GUI/jumpBoxButtons", Go("jumpBoxButtons"));
 		GameObject r = Go("ResourceManager"); r.SetActive(false);
@@ -217,5 +212,23 @@ public class LevelHubTests : EngineTest
 		pririTo.Singleton<ValueManagerIO>.instance.SetValue("gemDoublerFlag", 1);
 		Assert.Equal(new[] { false, true, false }, Shown());
 		Assert.Equal(new[] { false, true, false }, Shown());
+	}
+
+	[Fact]
+	public void EnemyHealthBarSlidesWithTheDamageAndFloatsAboveTheEnemy()
+	{
+		globals gl = Hub.Level("level05", 5);
+		GameObject bar = Hub.Go("pBar"); bar.AddComponent<MeshFilter>().mesh.uv = new[] { new Vector2(0, 0), new Vector2(0.5f, 1) }; bar.AddComponent<progressBar>();
+		EngineHost.RegisterResource("pBar", bar);
+		enemyBase e = EnemyTests.Enemy<boxerAttack>("boxer", new Vector3(2, 0, 5));
+		e.pBarType = bar;
+		Frames(3);
+		progressBar pb = e.GetComponentInChildren<progressBar>();
+		e.setHitsUntilDeath(0.5f);
+		Vector2[] uv = pb.GetComponent<MeshFilter>().mesh.uv;
+		Assert.Equal(1f / 6f, uv[0].x, 4);
+		Assert.Equal(0.5f + 1f / 6f, uv[1].x, 4);
+		e.transform.position = new Vector3(4, 0, 5); Frames(1);
+		Assert.Equal(new Vector3(4, 1, 5), pb.transform.position);
 	}
 }

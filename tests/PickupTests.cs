@@ -4,9 +4,9 @@ using Xunit;
 public class PickupTests : EngineTest
 {
 	// A pickup as the levels place it: a sphere trigger with its fade script, tagged by kind.
-	public static GameObject Item(string tag, string name = "item")
+	public static GameObject Item(string tag)
 	{
-		GameObject g = new GameObject(name); g.tag = tag; g.SetActive(false);
+		GameObject g = new GameObject(tag); g.tag = tag; g.SetActive(false);
 		g.AddComponent<SphereCollider>(); g.AddComponent<MeshRenderer>(); g.AddComponent<fadeItem>();
 		g.SetActive(true);
 		return g;
@@ -52,7 +52,7 @@ public class PickupTests : EngineTest
 		GameObject gem = Item("gemA"); gem.layer = 14;
 		gem.transform.position = pc.transform.position + new Vector3(0, 0, 1f);
 		Frames(5);
-		Assert.True((gem.transform.position - pc.transform.position).magnitude < 1.2f);
+		Assert.True((gem.transform.position - pc.transform.position).magnitude < 0.8f);
 		GameObject s = Item("speedUp");
 		EngineHost.SendTrigger(pc.gameObject, s);
 		Frames(2);

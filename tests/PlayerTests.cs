@@ -202,7 +202,8 @@ public class PlayerTests : EngineTest
 		Assert.False(pc.punchAttack.activeSelf);
 	}
 
-	// The booster buttons fire on the frame they are tapped: potion, balloon rocket, and the slam that blasts rigidbodies on landing.
+	// The booster buttons fire on the frame they are tapped: potion, the balloon rocket that flies and bursts on a hit,
+	// and the slam that blasts rigidbodies on landing.
 	[Fact]
 	public void BoosterButtonsFireOnTheirTap()
 	{
@@ -212,9 +213,15 @@ public class PlayerTests : EngineTest
 		Tap(640, 80);
 		Assert.True(g.crazyModus);
 		Frames(10);
+		GameObject rocket = new GameObject("rocket"), area = new GameObject("area"); area.transform.parent = rocket.transform;
+		balloonRocket br = rocket.AddComponent<balloonRocket>(); br.areaAttack = area; br.bParticle = new GameObject("burst");
+		EngineHost.RegisterResource("rocket", rocket); pc.balloonRockets[0] = rocket;
 		Tap(460, 80);
-		Frames(1);
-		Assert.NotNull(GameObject.Find("bR0"));
+		Frames(10);
+		GameObject bR = GameObject.Find("bR0");
+		Assert.True(bR.transform.position.z > 0.5f);
+		EngineHost.SendTrigger(bR, Hazard("enemy", "enemy"));
+		Assert.NotNull(GameObject.Find("area"));
 		GameObject box = new GameObject("box"); box.AddComponent<BoxCollider>(); Rigidbody rb = box.AddComponent<Rigidbody>();
 		box.transform.position = pc.transform.position + new Vector3(0, 0, 2);
 		Tap(819, 80);

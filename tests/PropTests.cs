@@ -102,4 +102,60 @@ public class PropTests : EngineTest
 		EngineHost.SendCollision(t, player);
 		Assert.Equal(1, d.opened);
 	}
+
+	[Fact]
+	public void ACrateBreaksOnItsLastHitAndThrowsItsPieces()
+	{
+		Lvl.Make();
+		GameObject c = new GameObject("crate") { tag = "crate" };
+		c.SetActive(false);
+		c.AddComponent<BoxCollider>(); c.AddComponent<Rigidbody>(); c.AddComponent<AudioSource>();
+		destroyObject d = Lvl.Fill(c.AddComponent<destroyObject>());
+		d.hitCount = 2; d.rbPower = 50f; d.audioClips = new[] { new AudioClip() };
+		d.baseObject.transform.parent = d.rbObject.transform.parent = c.transform;
+		d.rbObjects = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			d.rbObjects[i] = new GameObject("piece" + i, typeof(BoxCollider), typeof(Rigidbody), typeof(MeshRenderer));
+			d.rbObjects[i].transform.parent = d.rbObject.transform;
+			d.rbObjects[i].transform.localPosition = new Vector3(i * 2 - 1, 0.5f, 0f);
+			d.rbObjects[i].renderer.sharedMaterial = new Material(Shader.Find("Diffuse"));
+		}
+		c.SetActive(true);
+		Frames(1);
+		Assert.False(d.rbObject.activeSelf);
+		c.SendMessage("hitObject");
+		Frames(1);
+		Assert.True(d.baseObject);
+		c.SendMessage("hitObject");
+		Frames(1);
+		Assert.False(d.baseObject);
+		Assert.Equal("Untagged", c.tag);
+		Assert.Null(d.rbObjects[0].transform.parent);
+		Assert.True(d.rbObjects[0].rigidbody.velocity.x < 0f && d.rbObjects[1].rigidbody.velocity.x > 0f);
+		Frames(60);
+		Assert.False(d.rbObjects[0]);
+	}
+
+	[Fact]
+	public void ABombEmitterDropsBombsAndMarksWhereTheyFall()
+	{
+		Lvl.Make().pauseOff();
+		GameObject e = new GameObject("bomber");
+		e.SetActive(false);
+		bombEmitter b = e.AddComponent<bombEmitter>();
+		b.bombTarget = new GameObject("target", typeof(MeshRenderer)); b.bombObstacle = new GameObject("obstacle"); b.bombType = new GameObject("bomb");
+		e.SetActive(true);
+		Frames(1);
+		e.BroadcastMessage("setBombDelay", new Vector2(1f, 1f));
+		Frames(30 * 17);
+		GameObject bomb = GameObject.Find("bomb(Clone)");
+		Assert.NotNull(bomb);
+		Assert.True(b.bombTarget.renderer.enabled && b.bombObstacle.activeSelf);
+		e.SendMessage("stop");
+		Frames(2);
+		Assert.False(b.bombTarget.renderer.enabled || b.bombObstacle.activeSelf);
+		Frames(40);
+		Assert.NotNull(GameObject.Find("bomb(Clone)"));
+	}
 }

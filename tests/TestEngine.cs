@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test starts from a fresh engine with its own PlayerPrefs folder, on Android as the host runs,
-// with no event listeners and no paid purchases left by another test.
+// with no event listeners, open menus or paid purchases left by another test (as in a new process).
 public abstract class EngineTest
 {
 	protected EngineTest()
@@ -15,6 +15,7 @@ public abstract class EngineTest
 		EngineHost.Platform = RuntimePlatform.Android;
 		Messenger.Cleanup();
 		Unibiller.testPurchasesSucceed = false;
+		BoosterMenu.isOpen = ScoreScreenLoadLevel.isOpen = false;
 	}
 
 	protected static void Frames(int n)

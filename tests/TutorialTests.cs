@@ -89,6 +89,27 @@ public class TutorialTests : EngineTest
 	}
 
 	[Fact]
+	public void GrabTutorialMovesOnOnlyOnceThePlayerHoldsTheSpankoAndFallsBackToTipps()
+	{
+		TutorialManagerGrab m = null;
+		globals gl = Hub.Level("Tutorial_Grab", 42, (g, h) =>
+		{
+			g.tutorial = true;
+			GameObject t = UiScene.Boxes().gameObject; t.SetActive(false);
+			foreach (string b in new[] { "grabDownArea_trans", "aimTouchArea_tilt", "shootTouchArea" }) UiScene.BoxPrefab(b);
+			m = Hub.Fill(t.AddComponent<TutorialManagerGrab>()); GameObject s = Hub.Go("step"); Hub.Go("grabSpanko", s.transform); m.stepObjects = new[] { s }; m.currentStepObject = null;
+			h.tManagerGrab = m; t.SetActive(true);
+		});
+		Frames(60);
+		UiScene.Press(Box("stdBox"), "ok"); Frames(60);
+		Assert.True(Box("grabDownArea_trans") && gl.grabAllowed && !Box("shootTouchArea"));
+		m.currentStepObject.transform.Find("grabSpanko").parent = gl.playerCtrl.transform; Frames(100);
+		Assert.True(Box("shootTouchArea") && !Box("grabDownArea_trans") && !gl.grabAllowed && !gl.gamePause);
+		m.SendMessage("nextStep", 1); Frames(80);
+		Assert.Equal("tipps", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void TextTriggersShowTheirTextsInTurnAndFreeTextComAfterwards()
 	{
 		globals gl = Hub.Level("Tutorial", 1, (g, h) =>
