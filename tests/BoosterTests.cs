@@ -9,7 +9,6 @@ public class BoosterTests : EngineTest
 	// The pre-level menu under globals as the level scene has it; its buttons send their buy message to it.
 	globals Level(int gems, int reached = 5)
 	{
-		typeof(pririTo.nGuiButton).GetField("touchTime", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, 0f);
 		PlayerScene.Save("reachedLevel", reached, "totalGemCount", gems);
 		PlayerScene.Make();
 		globals g = GameObject.FindWithTag("globals").GetComponent<globals>();

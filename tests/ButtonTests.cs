@@ -3,7 +3,7 @@ using Xunit;
 using pririTo;
 
 // J24 Buttons and screens.
-public class ButtonTests : UiTest
+public class ButtonTests : EngineTest
 {
 	static void Tap(GameObject button, float drag = 0f)
 	{

@@ -82,18 +82,8 @@ static class UiScene
 	}
 }
 
-// Button input is global in the game and another test may leave it off or leave a later last-press time.
-public abstract class UiTest : EngineTest
-{
-	protected UiTest()
-	{
-		cGlobals.enableAllButtonInteraction();
-		typeof(pririTo.nGuiButton).GetField("touchTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0f);
-	}
-}
-
 // J04 Dialog boxes.
-public class DialogTests : UiTest
+public class DialogTests : EngineTest
 {
 	[Fact]
 	public void AskBoxShowsItsTextAndSendsTheAnswerToTheCaller()

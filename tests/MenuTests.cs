@@ -4,14 +4,8 @@ using Xunit;
 using pririTo;
 
 // J02 Main menu and J03 Options and reset.
-public class MenuTests : UiTest, System.IDisposable
+public class MenuTests : EngineTest
 {
-	// The menu marks the important save values for the rest of the run; other tests start without them.
-	public void Dispose()
-	{
-		((System.Collections.IDictionary)typeof(gCodec).GetField("importantValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
-	}
-
 	static gameStart Menu()
 	{
 		GameObject go = new GameObject("mainMenu");

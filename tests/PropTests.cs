@@ -158,4 +158,26 @@ public class PropTests : EngineTest
 		Frames(40);
 		Assert.NotNull(GameObject.Find("bomb(Clone)"));
 	}
+
+	[Fact]
+	public void ThePlayerSplashesIntoTheWaterUnlessItFallsFast()
+	{
+		globals gl = Lvl.Make();
+		GameObject w = new GameObject("water");
+		w.SetActive(false);
+		waterSplasher ws = Lvl.Fill(w.AddComponent<waterSplasher>());
+		ws.waterPlane.transform.position = new Vector3(0f, 2f, 0f);
+		w.SetActive(true);
+		Frames(1);
+		gl.playerCtrl.chController.velocity = new Vector3(0f, -3f, 0f);
+		w.BroadcastMessage("waterInteraction", new Vector3(5f, 0f, 7f));
+		Assert.Equal(new Vector3(5f, 2.1f, 7f), ws.specPlane.transform.position);
+		GameObject emitter = GameObject.Find("emitterInstance(Clone)");
+		Assert.Equal(new Vector3(5f, 2.25f, 7f), emitter.transform.position);
+		Assert.Same(w.transform, emitter.transform.parent);
+		ws.specPlane.SetActive(false);
+		gl.playerCtrl.chController.velocity = new Vector3(0f, -6f, 0f);
+		w.BroadcastMessage("waterInteraction", Vector3.zero);
+		Assert.False(ws.specPlane.activeSelf);
+	}
 }

@@ -1,12 +1,15 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test starts from a fresh engine with its own PlayerPrefs folder, on Android as the host runs,
-// with no event listeners, open menus or paid purchases left by another test (as in a new process).
+// with no event listeners, open menus, button locks, save codes or paid purchases left by another test
+// (as in a new process).
 public abstract class EngineTest
 {
 	protected EngineTest()
@@ -16,6 +19,9 @@ public abstract class EngineTest
 		Messenger.Cleanup();
 		Unibiller.testPurchasesSucceed = false;
 		BoosterMenu.isOpen = ScoreScreenLoadLevel.isOpen = false;
+		cGlobals.enableAllButtonInteraction();
+		typeof(pririTo.nGuiButton).GetField("touchTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
+		((IDictionary)typeof(gCodec).GetField("importantValues", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 	}
 
 	protected static void Frames(int n)

@@ -5,7 +5,7 @@ using Xunit;
 using pririTo;
 
 // J25 Views.
-public class ViewTests : UiTest
+public class ViewTests : EngineTest
 {
 	// A ViewManager "Main" with a plain view "menu" and a GUIView "options" (label "title", button "ok").
 	static ViewManager Screen()

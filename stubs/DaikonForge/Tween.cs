@@ -16,11 +16,10 @@ namespace DaikonForge.Tween {
 		public int LoopCount = 1;
 		public TweenLoopType LoopType;
 		public TweenEasingCallback Easing = t => t;
-		public bool IsPlaying;
 		protected TweenCallback completed;
 		float elapsed;
 
-		protected void Start() { elapsed = 0; IsPlaying = true; TweenManager.Add(this); }
+		protected void Start() { elapsed = 0; TweenManager.Add(this); }
 		protected abstract void Evaluate(float e);
 
 		// Applies the value for this frame; false once the last loop has ended.
@@ -34,7 +33,7 @@ namespace DaikonForge.Tween {
 			float f = done ? 1f : t / Duration - pass;
 			if(LoopType == TweenLoopType.Pingpong && pass % 2 == 1) f = 1 - f;
 			Evaluate(Easing(f));
-			if(done) { IsPlaying = false; completed?.Invoke(this); }
+			if(done) completed?.Invoke(this);
 			return !done;
 		}
 	}
