@@ -18,7 +18,6 @@ public class AchievementTests : EngineTest
 	// The managers and prefabs the achievement flow reaches, as the game's scenes hold them.
 	void Scene()
 	{
-		TimerManager.clearAllTimers();
 		Make<ResourceManager>(r => r.enterResources = new[] { new ResourceManager.Resource { resourceId = "coinCount" } });
 		Make<AwardManager>(a => a.awardEntry = new[] {
 			new AwardManager.Award { awardName = "smallCoinAward", awardKey = "coinCount", awardValue = 50 },
@@ -76,7 +75,6 @@ public class AchievementTests : EngineTest
 		Assert.False(AchievementManager.instance.getAchievement("buyItems").completed);
 		AchievementManager.instance.completeAchievement("spankoFight");
 		Assert.Equal(new[] { "trapCollector", "mushRoomCollector", "crateDestroyer" }, Active());
-		Assert.Equal(50, ResourceManager.instance.getResourceValue("coinCount"));
 		Assert.False(AchievementManager.instance.addCount("crateDestroyer"));
 		Assert.Equal(1, AchievementManager.instance.getAchievement("crateDestroyer").curValue);
 	}

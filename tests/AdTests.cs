@@ -93,7 +93,6 @@ public class AdTests : EngineTest
 		typeof(pririTo.Preferences.Time).GetField("_timeBetweenAds", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(pririTo.Preferences.instance.time, 60f);
 		var opened = Heard(pririTo.EventName.AdManager.AdOpened);
 		Scene<InGameAdManager>(i => { });
-		BoosterMenu.isOpen = ScoreScreenLoadLevel.isOpen = false;
 		Time.maximumDeltaTime = 40f;
 		Frames(1);
 		EngineHost.ApplicationPause(false);

@@ -24,7 +24,6 @@ public class AwardTests : EngineTest
 	// The game map's offer set-up: popups, the mega offer button's place and the top menu grid.
 	AwardManager Offers(params string[] richCountries)
 	{
-		TimerManager.clearAllTimers();
 		EngineHost.Platform = RuntimePlatform.WindowsEditor;
 		Make<Preferences>(p => { p.isOfferActivated = true; p.isMegaOfferActivated = true; });
 		popups = new GameObject("StartPopUpBoxes").AddComponent<ViewManager>();
@@ -56,7 +55,6 @@ public class AwardTests : EngineTest
 	[Fact]
 	public void AwardsPayResourcesValuesAndBundlesByName()
 	{
-		TimerManager.clearAllTimers();
 		Make<ResourceManager>(r => r.enterResources = new[] { new ResourceManager.Resource { resourceId = "coinCount" }, new ResourceManager.Resource { resourceId = "totalGemCount" } });
 		AwardManager awards = Make<AwardManager>(a => a.awardEntry = new[] {
 			Aw("smallCoinAward", "coinCount", 50), Aw("gems", "totalGemCount", 5),

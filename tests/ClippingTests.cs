@@ -47,4 +47,21 @@ public class ClippingTests : EngineTest
 		Assert.Equal(new Vector4(0f, 0f, 2f, 1f), Shader.GetGlobalVector("_OcclusionPos2"));
 		Assert.Equal(new Vector4(0f, 0f, 4f, 1f), Shader.GetGlobalVector("_OcclusionPos3"));
 	}
+
+	[Fact]
+	public void MinesAreSwitchedOnOnlyNearTheCamera()
+	{
+		globals gl = Lvl.Make();
+		gl.nearClippingPlane = 10f; gl.aOpF = 5;
+		GameObject near = new GameObject("mineNear") { tag = "cMine" }, far = new GameObject("mineFar") { tag = "cMine" };
+		far.transform.position = new Vector3(0f, 0f, 40f);
+		GameObject.FindWithTag("MainCamera").AddComponent<objectDistanceActivator>();
+		Frames(2);
+		Assert.True(near.activeSelf);
+		Assert.False(far.activeSelf);
+		Assert.Equal(2, gl.aOpF);
+		far.transform.position = new Vector3(0f, 0f, 25f);
+		Frames(2);
+		Assert.True(far.activeSelf);
+	}
 }

@@ -16,7 +16,6 @@ public class DailyGiftTests : EngineTest
 
 	static DailyGiftManager Gifts(bool serverTime)
 	{
-		TimerManager.clearAllTimers();
 		Make<ResourceManager>(r => r.enterResources = new[] { new ResourceManager.Resource { resourceId = "totalGemCount" } });
 		Make<AwardManager>(a => a.awardEntry = new[] { new AwardManager.Award { awardName = "dailyGemAward", awardKey = "totalGemCount", awardValue = 3 } });
 		Make<TimeManager>(t => { });

@@ -15,7 +15,7 @@ public static class Lvl
 		EngineHost.Step();
 		EngineHost.RegisterResource("GUI/jumpBoxButtons", new GameObject("jumpBoxButtons"));
 		GameObject i = new GameObject("LevelInfo"); i.AddComponent<LevelInfo>().loadedLevelName = "level" + level; i.GetComponent<LevelInfo>().loadedLevel = level;
-		GameObject p = new GameObject("Player"); p.tag = "Player";
+		GameObject p = new GameObject("Player") { tag = "Player", layer = 20 };
 		p.SetActive(false);
 		playerController pc = p.AddComponent<playerController>();
 		pc.enabled = false; pc.chController = p.AddComponent<CharacterController>(); Fill(pc);
@@ -73,7 +73,7 @@ public class EnemyTests : EngineTest
 	readonly ITestOutputHelper o;
 	public EnemyTests(ITestOutputHelper o) { this.o = o; }
 
-	public static enemyBase Enemy<T>(string name, Vector3 pos) where T : baseAttack
+	public static enemyBase Enemy<T>(string name, Vector3 pos, System.Action<T> setup = null) where T : baseAttack
 	{
 		GameObject e = new GameObject(name) { tag = "enemy", layer = 15 };
 		e.transform.position = pos;
@@ -87,6 +87,7 @@ public class EnemyTests : EngineTest
 		enemyBase eb = e.AddComponent<enemyBase>();
 		eb.mainChild = body; eb.rotChild = rot; eb.baseHitsUntilDeath = 3; eb.baseHitCount = 3; eb.baseGemValue = 5; eb.enemyMass = 1f; eb.dieFast = true;
 		eb.attackManager = e.AddComponent<T>();
+		if (setup != null) setup((T)eb.attackManager);
 		e.SetActive(true);
 		return eb;
 	}
@@ -189,5 +190,29 @@ public class EnemyTests : EngineTest
 		Assert.Equal(0, cs[1].attackAmunition);
 		Assert.True(sa.attack());
 		Assert.Equal(new[] { 1, 1 }, new[] { cs[0].attackAmunition, cs[1].attackAmunition });
+	}
+
+	[Fact]
+	public void AnEnemySensesThePlayerAndAttacksThroughItsAttackClass()
+	{
+		globals gl = Lvl.Make();
+		enemyBase eb = Enemy<pusherAttack>("pusherA", new Vector3(0f, 0f, 6f), a =>
+		{
+			a.attackDistance = 2f; a.attackDuration = 0.2f; a.attackPause = 0.5f;
+			a.attackObject = new GameObject("pushAttack") { tag = "attack" };
+			a.attackObject.transform.parent = a.transform;
+		});
+		eb.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
+		pusherAttack pa = (pusherAttack)eb.attackManager;
+		Frames(2);
+		gl.pauseOff();
+		eb.freezeEnemy = true;
+		Frames(20);
+		Assert.False(pa.attackObject.activeSelf);
+		gl.playerCtrl.transform.position = new Vector3(0f, 0f, 4.5f);
+		Frames(4);
+		Assert.True(pa.attackObject.activeSelf);
+		Frames(10);
+		Assert.False(pa.attackObject.activeSelf);
 	}
 }

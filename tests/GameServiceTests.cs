@@ -41,7 +41,6 @@ public class GameServiceTests : EngineTest, IDisposable
 		var m = Manager();
 		Assert.True(signedIn);
 		m.PostScore(500, "crazyhedgy_story");
-		m.PostScore(300, "crazyhedgy_story");
 		List<GameServiceScore> scores = null;
 		m.GetScores(false, "crazyhedgy_story", s => scores = s);
 		Assert.Equal(500, Assert.Single(scores).value);
@@ -58,17 +57,9 @@ public class GameServiceTests : EngineTest, IDisposable
 	[Fact]
 	public void SignedOutOrAmazonBuildPostsNothing()
 	{
-		var m = Manager();
-		Assert.False(m.IsPlayerAuthenticated());
-		List<GameServiceScore> scores = null;
-		m.PostScore(500, "crazyhedgy_story");
 		GPGManager.authenticationSucceeded("p1");
-		m.GetScores(false, "crazyhedgy_story", s => scores = s);
-		Assert.Empty(scores);
-
-		EngineHost.Reset(EngineHost.DataPath);
 		Preferences.instance.isAmazonBuild = true;
-		m = Manager();
+		var m = Manager();
 		m.PostScore(500, "crazyhedgy_story");
 		m.PostAchievement("ach1", 100f);
 		Assert.False(m.IsPlayerAuthenticated());

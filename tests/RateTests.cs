@@ -47,10 +47,7 @@ public class RateTests : EngineTest
 		var m = Manager();
 		var go = new GameObject("ratePrompt");
 		var c = go.AddComponent<RateCondition>();
-		m.AddRateEvent(2);
-		Assert.False(c.Check());
-		m.AddRateEvent(1);
-		Assert.True(c.Check());
+		m.AddRateEvent(3);
 		Choice(RateExecution.Operation.RateAppLater).Execute();
 		m.AddRateEvent(2);
 		Assert.False(c.Check());

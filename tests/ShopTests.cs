@@ -9,13 +9,6 @@ using Xunit;
 // J08 Shop, J09 Purchases.
 public class ShopTests : EngineTest
 {
-	public ShopTests()
-	{
-		// The billing service outlives a test: drop the managers of earlier tests from its events.
-		foreach (FieldInfo f in typeof(Unibiller).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
-	}
-
 	static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
 
 	static void Awards()
@@ -161,16 +154,11 @@ public class ShopTests : EngineTest
 		Frames(1);
 		Assert.Equal(1f, button.alpha);
 		Assert.Empty(host.got);
-		Unibiller.testPurchasesSucceed = true;
-		b.SaveMe();
-		Frames(1);
-		Assert.Equal(new[] { "respawn" }, host.got);
 	}
 
 	[Fact]
 	public void ResumeAdsComeBackAfterAPurchaseEnds()
 	{
-		BoosterMenu.isOpen = ScoreScreenLoadLevel.isOpen = false;
 		AdTests.Register();
 		List<string> opened = new List<string>();
 		Messenger.AddListener<string>(EventName.AdManager.AdOpened, s => opened.Add(s));

@@ -8,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test starts from a fresh engine with its own PlayerPrefs folder, on Android as the host runs,
-// with no event listeners, open menus, button locks, save codes or paid purchases left by another test
-// (as in a new process).
+// with no event listeners, timers, open menus, button locks, save codes, billing subscribers or paid
+// purchases left by another test (as in a new process).
 public abstract class EngineTest
 {
 	protected EngineTest()
@@ -18,6 +18,9 @@ public abstract class EngineTest
 		EngineHost.Platform = RuntimePlatform.Android;
 		Messenger.Cleanup();
 		Unibiller.testPurchasesSucceed = false;
+		foreach (FieldInfo f in typeof(Unibiller).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
+		TimerManager.clearAllTimers();
 		BoosterMenu.isOpen = ScoreScreenLoadLevel.isOpen = false;
 		cGlobals.enableAllButtonInteraction();
 		typeof(pririTo.nGuiButton).GetField("touchTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);

@@ -50,7 +50,6 @@ public class TimerTests : EngineTest
 	[Fact]
 	public void TimedLockHoldsThroughSavesAndARestartThenOpens()
 	{
-		TimerManager.clearAllTimers();
 		Make<TimerManager>(t => { });
 		LockTarget button = Make<LockTarget>(b => { });
 		ObjectLock gift = Make<ObjectLock>(l => { l.objectId = "gift"; l.timedUse = true; l.lockForSeconds = 60; l.lockTarget = button.gameObject; });
@@ -61,7 +60,6 @@ public class TimerTests : EngineTest
 		gift.checkObjectLock();
 		Assert.Equal("Deactivate", button.calls[button.calls.Count - 1]);
 
-		TimerManager.clearAllTimers();
 		gift.checkObjectLock();
 		EngineHost.Step(150, 0.25f);
 		gift.checkObjectLock();
@@ -75,7 +73,6 @@ public class TimerTests : EngineTest
 	[Fact]
 	public void RequestCooldownsRunOutAndSurviveARestart()
 	{
-		TimerManager.clearAllTimers();
 		Make<TimerManager>(t => { });
 		RequestTimers requests = Make<RequestTimers>(r => r.startTime = 60);
 		requests.setTimer("ann_gkit");
@@ -84,7 +81,6 @@ public class TimerTests : EngineTest
 		Assert.True(requests.hasTimerFinished("bob_gkit"));
 		EngineHost.ApplicationPause(true);
 
-		TimerManager.clearAllTimers();
 		UnityEngine.Object.DestroyImmediate(requests.gameObject);
 		requests = Make<RequestTimers>(r => r.startTime = 60);
 		Application.LoadLevel("gameMap");

@@ -5,9 +5,7 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static string op_Addition(string lhs, string rhs) { return lhs + rhs; }
 		public static string op_Addition(string lhs, object rhs) { return lhs + rhs; }
-		public static string op_Addition(object lhs, string rhs) { return lhs + rhs; }
 
 		// Numbers compare by value across their types; a destroyed Unity object equals null.
 		public static bool EqualityOperator(object lhs, object rhs)

@@ -1,4 +1,5 @@
-// Replacement for NGUI: slider, checkbox and event forwarding (2.x style). Values change for real and the receivers get NGUI's messages; nothing is drawn.
+// Replacement for NGUI: slider and checkbox (2.x style), whose values change for real and whose receivers get NGUI's messages, and the
+// fields of the event forwarder (the game's subclass forwards the drag itself); nothing is drawn.
 using UnityEngine;
 
 public class UISlider : MonoBehaviour {
@@ -24,14 +25,12 @@ public class UICheckbox : MonoBehaviour {
 	public UISprite checkSprite;
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
-	public Transform radioButtonRoot;
-	public bool optionCanBeNone = false;
 	[SerializeField] bool startsChecked = true;
 	bool mChecked = true, mStarted;
 
 	public bool isChecked {
 		get { return mChecked; }
-		set { if (radioButtonRoot == null || value || optionCanBeNone || !mStarted) Set(value); }
+		set { Set(value); }
 	}
 
 	void Awake() { if (checkSprite != null) checkSprite.alpha = startsChecked ? 1f : 0f; }
@@ -45,16 +44,13 @@ public class UICheckbox : MonoBehaviour {
 
 	void OnClick() { if (enabled) isChecked = !isChecked; }
 
-	// Checking one box of a radio group unchecks the others; the check mark is shown at once (no fade).
+	// The check mark is shown at once (no fade).
 	void Set(bool state) {
 		if (!mStarted) {
 			mChecked = startsChecked = state;
 			if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
 		}
 		else if (mChecked != state) {
-			if (radioButtonRoot != null && state)
-				foreach (UICheckbox cb in radioButtonRoot.GetComponentsInChildren<UICheckbox>(true))
-					if (cb != this && cb.radioButtonRoot == radioButtonRoot) cb.Set(false);
 			mChecked = state;
 			if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
 			if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
@@ -65,9 +61,5 @@ public class UICheckbox : MonoBehaviour {
 
 public class UIForwardEvents : MonoBehaviour {
 	public GameObject target;
-	public bool onPress, onClick, onDrag;
-
-	void OnPress(bool pressed) { if (onPress && target != null) target.SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver); }
-	void OnClick() { if (onClick && target != null) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); }
-	void OnDrag(Vector2 delta) { if (onDrag && target != null) target.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver); }
+	public bool onDrag;
 }

@@ -1,16 +1,13 @@
-// Replacement for NGUI: UIGrid (2.x style). Reposition lays the children out in cells for real.
+// Replacement for NGUI: UIGrid (2.x style). Reposition lays the active children out in rows of cells for real.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour {
-	public enum Arrangement { Horizontal, Vertical }
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public bool repositionNow = false;
 	public bool sorted = false;
-	public bool hideInactive = true;
 	bool mStarted;
 
 	void Start() { mStarted = true; Reposition(); }
@@ -24,12 +21,12 @@ public class UIGrid : MonoBehaviour {
 		if (!mStarted) { repositionNow = true; return; }
 		List<Transform> list = new List<Transform>();
 		foreach (Transform t in transform)
-			if (!hideInactive || t.gameObject.activeInHierarchy) list.Add(t);
+			if (t.gameObject.activeInHierarchy) list.Add(t);
 		if (sorted) list.Sort((a, b) => string.Compare(a.name, b.name));
 		int x = 0, y = 0;
 		foreach (Transform t in list) {
 			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, z) : new Vector3(cellWidth * y, -cellHeight * x, z);
+			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, z);
 			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
 		}
 	}

@@ -7,12 +7,10 @@ public abstract class UITweener : MonoBehaviour {
 	public enum Style { Once, Loop, PingPong }
 	public Method method = Method.Linear;
 	public Style style = Style.Once;
-	public float delay = 0f;
 	public float duration = 1f;
 	public GameObject eventReceiver;
 	public string callWhenFinished;
-	bool mStarted;
-	float mStartTime, mDuration, mAmountPerDelta = 1000f, mFactor;
+	float mDuration, mAmountPerDelta = 1000f, mFactor;
 
 	float amountPerDelta {
 		get {
@@ -22,8 +20,6 @@ public abstract class UITweener : MonoBehaviour {
 	}
 
 	void Update() {
-		if (!mStarted) { mStarted = true; mStartTime = Time.time + delay; }
-		if (Time.time < mStartTime) return;
 		mFactor += amountPerDelta * Time.deltaTime;
 		if (style == Style.Loop) {
 			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
@@ -60,9 +56,8 @@ public abstract class UITweener : MonoBehaviour {
 		val -= 0.9545454f; return 7.5625f * val * val + 0.984375f;
 	}
 
-	// Back to the start of the current direction, waiting for the delay again.
+	// Back to the start of the current direction.
 	public void Reset() {
-		mStarted = false;
 		mFactor = mAmountPerDelta < 0f ? 1f : 0f;
 		Sample(mFactor, false);
 	}
@@ -72,7 +67,6 @@ public abstract class UITweener : MonoBehaviour {
 	public static T Begin<T>(GameObject go, float duration) where T : UITweener {
 		T comp = go.GetComponent<T>();
 		if (comp == null) comp = go.AddComponent<T>();
-		comp.mStarted = false;
 		comp.duration = duration;
 		comp.mFactor = 0f;
 		comp.mAmountPerDelta = Mathf.Abs(comp.mAmountPerDelta);

@@ -1,5 +1,5 @@
 // Replacement for the NodeCanvas framework: the blackboard, its variables (VariableData components on its
-// GameObject) and the BB variables that tasks read and write by name.
+// GameObject) and the BB variables that tasks read by name.
 using System;
 using NodeCanvas.Variables;
 using UnityEngine;
@@ -40,24 +40,10 @@ namespace NodeCanvas.Variables
 	public class VariableData : MonoBehaviour
 	{
 		public string dataName;
-		private object _value;
+		public virtual object objectValue { get; set; }
 
-		public event Action<object> onValueChanged;
-
-		public virtual object objectValue
-		{
-			get { return _value; }
-			set
-			{
-				_value = value;
-				OnValueChanged(value);
-			}
-		}
-
-		protected void OnValueChanged(object value)
-		{
-			if (onValueChanged != null) onValueChanged(value);
-		}
+		// Nothing listens for value changes here.
+		protected void OnValueChanged(object value) { }
 	}
 
 	// With a dataName the value lives in the task's blackboard under that name, else in the variable itself.
@@ -79,11 +65,6 @@ namespace NodeCanvas.Variables
 		public string value
 		{
 			get { return useBlackboard ? bb.GetDataValue<string>(dataName) : _value; }
-			set
-			{
-				if (useBlackboard) bb.SetDataValue(dataName, value);
-				else _value = value;
-			}
 		}
 	}
 }

@@ -32,14 +32,6 @@ namespace NodeCanvas
 			OnGraphStarted();
 		}
 
-		public void StopGraph()
-		{
-			if (!isRunning) return;
-			isRunning = false;
-			AgentUtilities utilities = agent.GetComponent<AgentUtilities>();
-			if (utilities != null) utilities.graphs.Remove(this);
-			OnGraphStoped();
-		}
 
 		protected void Update()
 		{
@@ -62,7 +54,6 @@ namespace NodeCanvas
 		internal virtual void OnEvent(string eventName) { }
 		protected virtual void OnGraphStarted() { }
 		protected virtual void OnGraphUpdate() { }
-		protected virtual void OnGraphStoped() { }
 	}
 
 	// Sits on a graph's agent and hands the OnCustomEvent message to the graphs running on it.
@@ -102,10 +93,6 @@ namespace NodeCanvas.StateMachines
 			if (currentState != null) currentState.UpdateState();
 		}
 
-		protected override void OnGraphStoped()
-		{
-			EnterState(null);
-		}
 
 		internal override void OnEvent(string eventName)
 		{

@@ -90,14 +90,11 @@ namespace NodeCanvas
 			OnStop();
 		}
 
-		public void PauseAction()
-		{
-			if (status == Status.Running) OnPause();
-		}
 
 		protected virtual void OnExecute() { }
 		protected virtual void OnUpdate() { }
 		protected virtual void OnStop() { }
+		// Nothing pauses an action here; subclasses may still override it.
 		protected virtual void OnPause() { }
 	}
 

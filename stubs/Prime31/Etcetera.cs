@@ -1,6 +1,5 @@
 // Stand-in for Prime31's Etcetera plug-in (Android): no native dialog or activity opens. An alert has no one
-// to press a button, so it answers through EtceteraAndroidManager as dismissed (alertCancelledEvent); the
-// manager's native-callback methods can also be called to answer as the platform would. Web views, the
+// to press a button, so it answers through EtceteraAndroidManager as dismissed (alertCancelledEvent). Web views, the
 // store page and the mail and SMS composers only log what they would open.
 using System;
 using UnityEngine;
@@ -23,14 +22,10 @@ namespace Prime31
 
 	public static class EtceteraAndroidManager
 	{
+#pragma warning disable 67
 		public static event Action<string> alertButtonClickedEvent;
+#pragma warning restore 67
 		public static event Action alertCancelledEvent;
-
-		public static void alertButtonClicked(string positiveButton)
-		{
-			if (alertButtonClickedEvent != null)
-				alertButtonClickedEvent(positiveButton);
-		}
 
 		public static void alertCancelled(string empty)
 		{

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: AnimationCurve and Keyframe, evaluated with Hermite tangents as Unity does.
+// Stand-in for the Unity engine: AnimationCurve and Keyframe, evaluated with Hermite tangents as Unity does (clamped at both ends, the default wrap mode).
 using System;
 using System.Collections.Generic;
 
@@ -17,13 +17,9 @@ namespace UnityEngine
 	public class AnimationCurve
 	{
 		List<Keyframe> k = new List<Keyframe>();
-		public WrapMode preWrapMode = WrapMode.ClampForever, postWrapMode = WrapMode.ClampForever;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 		public AnimationCurve() { }
 		public Keyframe[] keys { get { return k.ToArray(); } set { k = new List<Keyframe>(value ?? new Keyframe[0]); k.Sort((a, b) => a.time.CompareTo(b.time)); } }
-		public int length { get { return k.Count; } }
-		public Keyframe this[int index] { get { return k[index]; } }
-		public int AddKey(float time, float value) { int i = AddKey(new Keyframe(time, value)); if (i >= 0) SmoothTangents(i, 0f); return i; }
 		public int AddKey(Keyframe key)
 		{
 			int i = 0;
@@ -46,18 +42,12 @@ namespace UnityEngine
 			c.inTangent = c.outTangent = m; k[index] = c;
 		}
 		static float Div(float a, float b) { return Mathf.Abs(b) > 0.0001f ? a / b : 0f; }
-		static float Wrap(float t, float a, float b, WrapMode mode)
-		{
-			if (mode == WrapMode.Loop) return a + Mathf.Repeat(t - a, b - a);
-			if (mode == WrapMode.PingPong) return a + Mathf.PingPong(t - a, b - a);
-			return Mathf.Clamp(t, a, b);
-		}
 		public float Evaluate(float time)
 		{
 			if (k.Count == 0) return 0f;
 			if (k.Count == 1) return k[0].value;
 			float a = k[0].time, b = k[k.Count - 1].time;
-			if (time < a) time = Wrap(time, a, b, preWrapMode); else if (time > b) time = Wrap(time, a, b, postWrapMode);
+			time = Mathf.Clamp(time, a, b);
 			int i = 0;
 			while (i < k.Count - 2 && time >= k[i + 1].time) i++;
 			Keyframe k0 = k[i], k1 = k[i + 1];
@@ -73,6 +63,5 @@ namespace UnityEngine
 			float m = (valueEnd - valueStart) / (timeEnd - timeStart);
 			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, m), new Keyframe(timeEnd, valueEnd, m, 0f));
 		}
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) { return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd)); }
 	}
 }

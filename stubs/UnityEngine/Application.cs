@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Application (platform, levels, quit, URLs, log callback) and its enums.
+// Stand-in for the Unity engine: Application (platform, levels, quit, log callback; OpenURL only logs; no copy is genuine) and its enums.
 namespace UnityEngine
 {
 	public static class Application
@@ -8,19 +8,14 @@ namespace UnityEngine
 		public static void RegisterLogCallback(LogCallback handler) { logCallback = handler; }
 		public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.Android;
 		public static bool isPlaying { get { return true; } }
-		public static bool genuine { get { return EngineHost.Genuine; } }
+		public static bool genuine { get { return false; } }
 		public static bool genuineCheckAvailable { get { return EngineHost.GenuineCheckAvailable; } }
 		public static NetworkReachability internetReachability { get { return EngineHost.Reachability; } }
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int loadedLevel { get; internal set; }
 		public static void LoadLevel(string name) { EngineHost.LoadLevel(name); }
-		public static void LoadLevel(int index)
-		{
-			if (index >= 0 && index < EngineHost.LevelNames.Count) EngineHost.LoadLevel(EngineHost.LevelNames[index]);
-			else Debug.LogError("Level '" + index + "' couldn't be loaded because it has not been added to the build settings.");
-		}
 		public static void Quit() { EngineHost.QuitRequested = true; EngineHost.Message(EngineHost.all.ToArray(), "OnApplicationQuit", null, SendMessageOptions.DontRequireReceiver); }
-		public static void OpenURL(string url) { EngineHost.OpenedUrls.Add(url); Debug.Log("OpenURL: " + url); }
+		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, PS3 = 9, XBOX360 = 10, Android = 11, LinuxPlayer = 13, MetroPlayerX86 = 18, MetroPlayerX64 = 19, MetroPlayerARM = 20, WP8Player = 21 }

@@ -1,28 +1,21 @@
-// Stand-in for the Unity engine: Camera (projection computed from its transform and Screen size), Light, GUILayer and the GUI elements; they hold the values set on them.
+// Stand-in for the Unity engine: Camera (perspective projection computed from its transform and Screen size; replacement shaders are ignored, as nothing is drawn), Light, GUILayer, GUITexture and GUIText; they hold the values set on them.
 namespace UnityEngine
 {
 	public sealed class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
-		public bool orthographic;
+		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
 		public int cullingMask = -1;
-		public Color backgroundColor = new Color(0.192156866f, 0.3019608f, 0.4745098f, 0f);
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
-		public float[] layerCullDistances = new float[32];
-		internal Shader replacementShader;
-		internal string replacementTag;
-		public void SetReplacementShader(Shader shader, string replacementTag) { replacementShader = shader; this.replacementTag = replacementTag; }
-		public void ResetReplacementShader() { replacementShader = null; replacementTag = null; }
+		public void SetReplacementShader(Shader shader, string replacementTag) { }
+		public void ResetReplacementShader() { }
 		public static Camera[] allCameras { get { return System.Array.FindAll((Camera[])FindObjectsOfType(typeof(Camera)), c => c.enabled); } }
 		public static Camera main { get { foreach (Camera c in allCameras) if (c.gameObject.tag == "MainCamera") return c; return null; } }
 		public static Camera mainCamera { get { return main; } }
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
-		public float pixelWidth { get { return pixelRect.width; } }
-		public float pixelHeight { get { return pixelRect.height; } }
 		public float aspect { get { Rect r = pixelRect; return r.height > 0f ? r.width / r.height : 1f; } }
 		public Matrix4x4 cameraToWorldMatrix { get { return Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one) * Matrix4x4.Scale(new Vector3(1f, 1f, -1f)); } }
 		public Matrix4x4 worldToCameraMatrix { get { return cameraToWorldMatrix.inverse; } }
-		public Matrix4x4 projectionMatrix { get { return orthographic ? Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, -orthographicSize, orthographicSize, nearClipPlane, farClipPlane) : Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane); } }
+		public Matrix4x4 projectionMatrix { get { return Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane); } }
 		public Vector3 WorldToViewportPoint(Vector3 position)
 		{
 			Vector3 v = worldToCameraMatrix.MultiplyPoint(position);
@@ -31,17 +24,16 @@ namespace UnityEngine
 		}
 		public Vector3 ViewportToWorldPoint(Vector3 position)
 		{
-			float hy = orthographic ? orthographicSize : position.z * Mathf.Tan(fieldOfView * Mathf.Deg2Rad * 0.5f);
+			float hy = position.z * Mathf.Tan(fieldOfView * Mathf.Deg2Rad * 0.5f);
 			return cameraToWorldMatrix.MultiplyPoint(new Vector3((position.x * 2f - 1f) * hy * aspect, (position.y * 2f - 1f) * hy, -position.z));
 		}
 		public Vector3 ViewportToScreenPoint(Vector3 p) { Rect r = pixelRect; return new Vector3(r.x + p.x * r.width, r.y + p.y * r.height, p.z); }
 		public Vector3 ScreenToViewportPoint(Vector3 p) { Rect r = pixelRect; return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z); }
 		public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
 		public Ray ViewportPointToRay(Vector3 position)
 		{
 			Vector3 a = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-			return new Ray(a, orthographic ? transform.forward : a - transform.position);
+			return new Ray(a, a - transform.position);
 		}
 		public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
 	}
@@ -58,37 +50,22 @@ namespace UnityEngine
 
 	public sealed class GUILayer : Behaviour { }
 
-	public class GUIElement : Behaviour
-	{
-		internal Rect ScreenRect(Rect inset)
-		{
-			Vector3 p = transform.position, s = transform.localScale;
-			float w = s.x * Screen.width, h = s.y * Screen.height;
-			return new Rect(p.x * Screen.width - w * 0.5f + inset.x, p.y * Screen.height - h * 0.5f + inset.y, w + inset.width, h + inset.height);
-		}
-	}
-
-	public sealed class GUITexture : GUIElement
+	public sealed class GUITexture : Behaviour
 	{
 		public Texture texture;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
-		public bool HitTest(Vector3 screenPosition) { return enabled && gameObject.activeInHierarchy && ScreenRect(pixelInset).Contains(screenPosition); }
 	}
 
-	public sealed class GUIText : GUIElement
+	public sealed class GUIText : Behaviour
 	{
 		Material mat;
 		public string text = "";
 		public Font font;
 		public int fontSize;
-		public FontStyle fontStyle;
 		public TextAnchor anchor;
-		public TextAlignment alignment;
 		public Vector2 pixelOffset;
-		public Material material { get { return mat ?? (mat = new Material((Shader)null) { name = "Font Material" }); } set { mat = value; } }
-		public Color color { get { return material.color; } set { material.color = value; } }
+		public Material material { get { return mat ?? (mat = new Material((Shader)null) { name = "Font Material" }); } }
 	}
 
-	public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
 }

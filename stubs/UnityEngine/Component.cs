@@ -10,17 +10,14 @@ namespace UnityEngine
 		public Transform transform { get { return go != null ? go._t : null; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; else base.name = value; } }
-		public bool CompareTag(string tag) { return go.tag == tag; }
 		public bool active { get { return go.active; } set { go.active = value; } }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return go.GetComponentsInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, null, options); }
 		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.BroadcastMessage(methodName, parameter, options); }
@@ -32,13 +29,10 @@ namespace UnityEngine
 		public Collider collider { get { return go.collider; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public AudioSource audio { get { return go.audio; } }
-		public Animation animation { get { return go.animation; } }
 		public Camera camera { get { return go.camera; } }
-		public Light light { get { return go.light; } }
 		public GUIText guiText { get { return go.guiText; } }
 		public GUITexture guiTexture { get { return go.guiTexture; } }
 		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
-		public ParticleSystem particleSystem { get { return go.particleSystem; } }
 	}
 
 	public class Behaviour : Component

@@ -5,20 +5,14 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public class AsyncOperation : YieldInstruction
+	public sealed class WaitForSeconds { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
+	public sealed class WaitForEndOfFrame { }
+	public class AsyncOperation
 	{
 		internal bool done;
-		public bool isDone { get { return done; } }
-		public float progress { get { return done ? 1f : 0f; } }
-		public int priority;
-		public bool allowSceneActivation = true;
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal static List<Coroutine> all = new List<Coroutine>();
 		internal MonoBehaviour owner;
@@ -26,7 +20,7 @@ namespace UnityEngine
 		internal string name;
 		internal bool done;
 		object wait;
-		int frame, fixedMark;
+		int frame;
 		float until;
 
 		internal static Coroutine Start(MonoBehaviour mb, IEnumerator e, string name)
@@ -49,13 +43,12 @@ namespace UnityEngine
 			wait = e.Current;
 			if (wait is IEnumerator n) wait = Start(owner, n, null);
 			frame = Time.frameCount + (wait is WaitForEndOfFrame && EngineHost.inEof ? 1 : 0);
-			fixedMark = EngineHost.fixedCount;
 			if (wait is WaitForSeconds s) until = Time.time + s.seconds;
 		}
 
 		internal static void Stop(Predicate<Coroutine> p) { foreach (Coroutine c in all.FindAll(p)) { c.done = true; all.Remove(c); } }
 
-		// phase 0: after Update, 1: after a FixedUpdate step, 2: end of frame
+		// phase 0: after Update, 2: end of frame
 		internal static void Run(int phase)
 		{
 			foreach (Coroutine c in all.ToArray())
@@ -63,9 +56,8 @@ namespace UnityEngine
 				if (c.done) continue;
 				if (!Object.Alive(c.owner) || !c.owner.go.activeInHierarchy) { Stop(x => x == c); continue; }
 				object w = c.wait;
-				bool ready = phase == 1 ? w is WaitForFixedUpdate && EngineHost.fixedCount > c.fixedMark
-					: phase == 2 ? w is WaitForEndOfFrame && Time.frameCount >= c.frame
-					: w is WaitForFixedUpdate || w is WaitForEndOfFrame ? false
+				bool ready = phase == 2 ? w is WaitForEndOfFrame && Time.frameCount >= c.frame
+					: w is WaitForEndOfFrame ? false
 					: w is Coroutine k ? k.done
 					: w is WWW www ? www.isDone
 					: w is AsyncOperation a ? a.done

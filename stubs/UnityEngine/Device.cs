@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: iPhoneTouch (Unity 3's touch type, only named by fields), SystemInfo reports this machine (no graphics device), Caching records the bundles that WWW.LoadFromCacheOrDownload fetched, an AssetBundle holds the assets put in it.
+// Stand-in for the Unity engine: iPhoneTouch (Unity 3's touch type, only named by fields), SystemInfo reports this machine (no graphics device), Caching records the bundles that WWW.LoadFromCacheOrDownload fetched, an AssetBundle's data is not read, so it holds no assets.
 using System;
 using System.Collections.Generic;
 
@@ -22,11 +22,7 @@ namespace UnityEngine
 
 	public sealed class AssetBundle : Object
 	{
-		internal readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
-		public Object mainAsset;
-		public bool Contains(string name) { return assets.ContainsKey(name); }
-		public Object Load(string name) { Object o; return assets.TryGetValue(name, out o) ? o : null; }
-		public Object Load(string name, Type type) { Object o = Load(name); return o != null && type.IsInstanceOfType(o) ? o : null; }
-		public void Unload(bool unloadAllLoadedObjects) { assets.Clear(); mainAsset = null; }
+		public Object Load(string name) { return null; }
+		public Object Load(string name, Type type) { return null; }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: EngineHost, a host API that Unity itself does not have (step frames, feed input, press IMGUI buttons,
+// Stand-in for the Unity engine: EngineHost, a host API that Unity itself does not have (step frames, feed touches, keys and acceleration, press IMGUI buttons,
 // send physics messages, reset), and the engine's internals behind it (scene registry, life cycle, messages, Instantiate, Destroy, levels).
 using System;
 using System.Collections;
@@ -17,7 +17,6 @@ namespace UnityEngine
 		internal static List<string> guiTexts = new List<string>(), presses = new List<string>();
 		static List<string> lastGui = new List<string>();
 		internal static bool inStep, inEof;
-		internal static int fixedCount;
 		static float fixedAcc;
 		static string pendingLevel, dataPath;
 
@@ -29,28 +28,24 @@ namespace UnityEngine
 		public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 		public static RuntimePlatform Platform { get { return Application.platform; } set { Application.platform = value; } }
 		public static NetworkReachability Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static bool Genuine, GenuineCheckAvailable, QuitRequested;
-		public static List<string> OpenedUrls = new List<string>();
-		public static List<string> LevelNames = new List<string>();
+		public static bool GenuineCheckAvailable, QuitRequested;
+		internal static List<string> LevelNames = new List<string>();
 		public static event Action<string> LevelLoaded;
-		public static Func<Ray, float, int, RaycastHit?> RaycastHandler;
-		public static void SetLayerName(int layer, string name) { LayerMask.names[layer] = name; }
 		public static List<string> GuiTexts { get { return new List<string>(lastGui); } }
-		public static Vector2 ScreenSize { get { return new Vector2(Screen.width, Screen.height); } set { Screen.width = (int)value.x; Screen.height = (int)value.y; } }
 
 		public static void Reset(string dataPath = null)
 		{
 			foreach (GameObject g in all.ToArray()) if (g._t._parent == null) DestroyNow(g);
 			foreach (GameObject g in all) { g.destroyed = true; g.comps.ForEach(c => c.destroyed = true); }
-			all.Clear(); destroyQueue.Clear(); resources.Clear(); Resources.files.Clear(); Coroutine.all.Clear(); MonoBehaviour.invokes.Clear();
-			guiTexts.Clear(); presses.Clear(); lastGui.Clear(); OpenedUrls.Clear(); LevelNames.Clear(); LevelLoaded = null;
-			inStep = inEof = false; fixedCount = 0; fixedAcc = 0f; pendingLevel = null;
+			all.Clear(); destroyQueue.Clear(); resources.Clear(); Resources.files.Clear(); Coroutine.all.Clear();
+			guiTexts.Clear(); presses.Clear(); lastGui.Clear(); LevelNames.Clear(); LevelLoaded = null;
+			inStep = inEof = false; fixedAcc = 0f; pendingLevel = null;
 			Time.Reset(); Input.Reset(); PlayerPrefs.Reset();
 			Application.logCallback = null; Application.platform = RuntimePlatform.Android; Application.loadedLevelName = ""; Application.loadedLevel = 0;
-			Reachability = NetworkReachability.ReachableViaLocalAreaNetwork; Genuine = GenuineCheckAvailable = QuitRequested = false;
-			Screen.width = 1280; Screen.height = 720; Screen.orientation = ScreenOrientation.LandscapeLeft; Screen.sleepTimeout = SleepTimeout.SystemSetting;
+			Reachability = NetworkReachability.ReachableViaLocalAreaNetwork; GenuineCheckAvailable = QuitRequested = false;
+			Screen.orientation = ScreenOrientation.LandscapeLeft; Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			GUI.color = Color.white; GUI.matrix = Matrix4x4.identity;
-			RaycastHandler = null; Physics.Reset(); Shader.ResetGlobals(); RenderSettings.Reset(); Caching.Reset(); AudioListener.volume = 1f; AudioListener.pause = false;
+			Physics.Reset(); Shader.ResetGlobals(); RenderSettings.Reset(); Caching.Reset(); AudioListener.volume = 1f; AudioListener.pause = false;
 			EngineHost.dataPath = null;
 			if (dataPath != null) DataPath = dataPath;
 		}
@@ -69,13 +64,10 @@ namespace UnityEngine
 					fixedAcc -= Time.fixedDeltaTime;
 					Time.inFixed = true;
 					Phase("FixedUpdate");
-					fixedCount++;
-					Coroutine.Run(1);
 					Time.inFixed = false;
 				}
 				Phase("Update");
 				Coroutine.Run(0);
-				MonoBehaviour.RunInvokes();
 				Animation.TickAll();
 				Phase("LateUpdate");
 				guiTexts.Clear();
@@ -98,15 +90,7 @@ namespace UnityEngine
 		}
 
 		public static void SetTouches(params Touch[] touches) { Input._touches = touches ?? new Touch[0]; }
-		public static void SetMouse(Vector3 position, bool button0 = false, bool button1 = false, bool button2 = false)
-		{
-			Input.mousePosition = position;
-			bool[] b = { button0, button1, button2 };
-			for (int i = 0; i < 3; i++) if (Input.mHeld[i] != b[i]) { Input.mHeld[i] = b[i]; (b[i] ? Input.mDown : Input.mUp)[i] = true; }
-		}
-		public static void SetKey(KeyCode key, bool down) { Input.Set(Input.held, Input.down, Input.up, key, down); }
-		public static void SetButton(string name, bool down) { Input.Set(Input.bHeld, Input.bDown, Input.bUp, name, down); }
-		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
+		public static void SetKey(KeyCode key, bool down) { Input.SetKey(key, down); }
 		public static void SetAcceleration(Vector3 acceleration) { Input.acceleration = acceleration; }
 		public static void PressButton(string text) { presses.Add(text); }
 		public static void SendTrigger(GameObject target, GameObject other, string message = "OnTriggerEnter") { target.SendMessage(message, other.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver); }
@@ -152,7 +136,7 @@ namespace UnityEngine
 			if (t == null || !typeof(Component).IsAssignableFrom(t) || t.IsAbstract) { Debug.LogError("AddComponent asking for invalid type " + t); return null; }
 			if (t == typeof(Transform)) return g._t;
 			foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type q in new[] { r.m_Type0, r.m_Type1, r.m_Type2 }) if (q != null && g.GetComponent(q) == null) AddComponent(g, q);
+				if (g.GetComponent(r.m_Type0) == null) AddComponent(g, r.m_Type0);
 			var c = (Component)Activator.CreateInstance(t, true);
 			c.go = g;
 			Fill(c, new HashSet<Type>());
@@ -201,7 +185,7 @@ namespace UnityEngine
 		}
 		static GameObject CopyTree(GameObject g, Dictionary<object, object> map)
 		{
-			var n = new GameObject(g.name) { tag = g.tag, layer = g.layer, isStatic = g.isStatic };
+			var n = new GameObject(g.name) { tag = g.tag, layer = g.layer };
 			n._active = g._active;
 			map[g] = n; map[g._t] = n._t;
 			n._t.lp = g._t.lp; n._t.lr = g._t.lr; n._t.ls = g._t.ls;
@@ -284,7 +268,7 @@ namespace UnityEngine
 			}
 			else o.destroyed = true;
 		}
-		static void Kill(Component c) { c.destroyed = true; if (c is MonoBehaviour m) { m.StopAllCoroutines(); m.CancelInvoke(); } }
+		static void Kill(Component c) { c.destroyed = true; if (c is MonoBehaviour m) m.StopAllCoroutines(); }
 
 		internal static Array Typed<T>(List<T> l, Type t) { Array a = Array.CreateInstance(t.IsInterface || t == typeof(object) ? typeof(T) : t, l.Count); for (int i = 0; i < l.Count; i++) a.SetValue(l[i], i); return a; }
 		internal static List<Object> FindObjects(Type t, bool first)

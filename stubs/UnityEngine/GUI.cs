@@ -7,10 +7,7 @@ namespace UnityEngine
 	{
 		public static Color color = Color.white;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
-		public static bool Button(Rect position, string text) { return EngineHost.GuiButton(text); }
-		public static bool Button(Rect position, string text, GUIStyle style) { return EngineHost.GuiButton(text); }
 		public static bool Button(Rect position, Texture image, GUIStyle style) { return EngineHost.GuiButton(image != null ? image.name : ""); }
-		public static void Label(Rect position, string text) { EngineHost.guiTexts.Add(text); }
 		public static void Label(Rect position, string text, GUIStyle style) { EngineHost.guiTexts.Add(text); }
 		public static void Box(Rect position, string text) { EngineHost.guiTexts.Add(text); }
 		public static void Box(Rect position, Texture image, GUIStyle style) { }
@@ -23,7 +20,6 @@ namespace UnityEngine
 		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return EngineHost.GuiButton(text); }
 		public static void Label(string text, params GUILayoutOption[] options) { EngineHost.guiTexts.Add(text); }
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { EngineHost.guiTexts.Add(text); }
-		public static string TextField(string text, params GUILayoutOption[] options) { EngineHost.guiTexts.Add(text); return text; }
 		public static string TextField(string text, GUIStyle style, params GUILayoutOption[] options) { EngineHost.guiTexts.Add(text); return text; }
 		public static void Space(float pixels) { }
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }
@@ -49,6 +45,5 @@ namespace UnityEngine
 		public Color textColor = Color.black;
 	}
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal bool keep, asset, _active = true;
 		public string tag = "Untagged";
 		public int layer;
-		public bool isStatic;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, new Type[0]) { }
@@ -31,7 +30,6 @@ namespace UnityEngine
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value) { if (_active == value) return; _active = value; EngineHost.Refresh(this); }
 		public void SetActiveRecursively(bool state) { foreach (GameObject g in Tree()) g._active = state; EngineHost.Refresh(this); }
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		internal List<GameObject> Tree(List<GameObject> l = null)
 		{
@@ -109,6 +107,5 @@ namespace UnityEngine
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 	}
 }

@@ -31,7 +31,6 @@ namespace UnityEngine
 				}
 			}
 		}
-		public static Matrix4x4 zero { get { return new Matrix4x4(); } }
 		public static Matrix4x4 identity { get { return new Matrix4x4 { m00 = 1f, m11 = 1f, m22 = 1f, m33 = 1f }; } }
 		public void SetColumn(int i, Vector4 v) { this[0, i] = v.x; this[1, i] = v.y; this[2, i] = v.z; this[3, i] = v.w; }
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
@@ -45,8 +44,6 @@ namespace UnityEngine
 			return new Vector4(m.m00 * v.x + m.m01 * v.y + m.m02 * v.z + m.m03 * v.w, m.m10 * v.x + m.m11 * v.y + m.m12 * v.z + m.m13 * v.w,
 				m.m20 * v.x + m.m21 * v.y + m.m22 * v.z + m.m23 * v.w, m.m30 * v.x + m.m31 * v.y + m.m32 * v.z + m.m33 * v.w);
 		}
-		public static bool operator ==(Matrix4x4 a, Matrix4x4 b) { for (int i = 0; i < 16; i++) if (a[i] != b[i]) return false; return true; }
-		public static bool operator !=(Matrix4x4 a, Matrix4x4 b) { return !(a == b); }
 		public Vector3 MultiplyPoint(Vector3 v) { Vector4 r = this * new Vector4(v.x, v.y, v.z, 1f); return new Vector3(r.x, r.y, r.z) / r.w; }
 		public Matrix4x4 inverse { get { return Inverse(this); } }
 		public static Matrix4x4 Inverse(Matrix4x4 m)
@@ -57,7 +54,7 @@ namespace UnityEngine
 			{
 				int p = c;
 				for (int r = c + 1; r < 4; r++) if (Math.Abs(a[r, c]) > Math.Abs(a[p, c])) p = r;
-				if (Math.Abs(a[p, c]) < 1e-12) return zero;
+				if (Math.Abs(a[p, c]) < 1e-12) return new Matrix4x4();
 				for (int j = 0; j < 8; j++) { double t = a[c, j]; a[c, j] = a[p, j]; a[p, j] = t; }
 				double d = a[c, c];
 				for (int j = 0; j < 8; j++) a[c, j] /= d;
@@ -80,13 +77,5 @@ namespace UnityEngine
 			float f = 1f / Mathf.Tan(fov * Mathf.Deg2Rad * 0.5f);
 			return new Matrix4x4 { m00 = f / aspect, m11 = f, m22 = -(zFar + zNear) / (zFar - zNear), m23 = -2f * zFar * zNear / (zFar - zNear), m32 = -1f };
 		}
-		public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
-		{
-			return new Matrix4x4 { m00 = 2f / (right - left), m03 = -(right + left) / (right - left), m11 = 2f / (top - bottom), m13 = -(top + bottom) / (top - bottom),
-				m22 = -2f / (zFar - zNear), m23 = -(zFar + zNear) / (zFar - zNear), m33 = 1f };
-		}
-		public override bool Equals(object other) { return other is Matrix4x4 m && this == m; }
-		public override int GetHashCode() { int h = 0; for (int i = 0; i < 16; i++) h = h * 31 + this[i].GetHashCode(); return h; }
-		public override string ToString() { return string.Format("{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n{4:F5}\t{5:F5}\t{6:F5}\t{7:F5}\n{8:F5}\t{9:F5}\t{10:F5}\t{11:F5}\n{12:F5}\t{13:F5}\t{14:F5}\t{15:F5}\n", m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33); }
 	}
 }

@@ -5,8 +5,8 @@ namespace UnityEngine
 {
 	public struct Particle
 	{
-		public Vector3 position, velocity, angularVelocity;
-		public float energy, startEnergy, size, rotation;
+		public Vector3 position, velocity;
+		public float energy, size;
 		public Color color;
 	}
 
@@ -27,32 +27,28 @@ namespace UnityEngine
 		}
 		public Particle[] particles { get { Age(); return list.ToArray(); } set { Age(); list = new List<Particle>(value); } }
 		public int particleCount { get { Age(); return list.Count; } }
-		public void Emit() { Emit((int)Random.Range(minEmission, maxEmission)); }
 		public void Emit(int count)
 		{
 			Age();
 			for (int i = 0; i < count; i++)
 			{
 				float e = Random.Range(minEnergy, maxEnergy);
-				list.Add(new Particle { position = transform.position, velocity = worldVelocity + transform.TransformDirection(localVelocity), energy = e, startEnergy = e, size = 1f, color = Color.white });
+				list.Add(new Particle { position = transform.position, velocity = worldVelocity + transform.TransformDirection(localVelocity), energy = e, size = 1f, color = Color.white });
 			}
 		}
-		public void ClearParticles() { list.Clear(); }
 	}
 
 	public sealed class ParticleSystem : Component
 	{
-		bool playing, paused;
+		bool playing;
 		float start = float.NegativeInfinity, end = float.NegativeInfinity;
-		public float duration = 5f, emissionRate = 10f, startLifetime = 5f, startSize = 1f;
-		public bool loop = true, playOnAwake = true, enableEmission = true;
+		public float duration = 5f;
+		public bool loop = true, playOnAwake = true;
 		float stopAt { get { return playing ? loop ? float.PositiveInfinity : start + duration : end; } }
-		public bool isPlaying { get { return playing && !paused && Time.time < stopAt; } }
+		public bool isPlaying { get { return playing && Time.time < stopAt; } }
 		ParticleSystem[] All(bool withChildren) { return withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this }; }
-		public void Play(bool withChildren = true) { foreach (ParticleSystem p in All(withChildren)) { if (!p.isPlaying) p.start = Time.time; p.playing = true; p.paused = false; } }
-		public void Stop(bool withChildren = true) { foreach (ParticleSystem p in All(withChildren)) { if (p.playing) p.end = Mathf.Min(Time.time, p.stopAt); p.playing = p.paused = false; } }
-		public void Pause(bool withChildren = true) { foreach (ParticleSystem p in All(withChildren)) if (p.isPlaying) p.paused = true; }
-		public void Clear(bool withChildren = true) { foreach (ParticleSystem p in All(withChildren)) { p.start = p.end = float.NegativeInfinity; if (p.playing) p.start = Time.time; } }
-		public bool IsAlive(bool withChildren = true) { foreach (ParticleSystem p in All(withChildren)) if (p.isPlaying || p.paused || Time.time < p.stopAt + p.startLifetime) return true; return false; }
+		public void Play(bool withChildren = true) { foreach (ParticleSystem p in All(withChildren)) { if (!p.isPlaying) p.start = Time.time; p.playing = true; } }
+		public void Stop(bool withChildren = true) { foreach (ParticleSystem p in All(withChildren)) { if (p.playing) p.end = Mathf.Min(Time.time, p.stopAt); p.playing = false; } }
+		public bool IsAlive(bool withChildren = true) { foreach (ParticleSystem p in All(withChildren)) if (p.isPlaying || Time.time < p.stopAt + 5f) return true; return false; }
 	}
 }

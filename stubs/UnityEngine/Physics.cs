@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: colliders and rigidbodies keep their values (no simulation, so IgnoreCollision has nothing to change); CharacterController.Move moves the transform; a raycast hits nothing unless the host's EngineHost.RaycastHandler says so; OverlapSphere tests the colliders' bounding volumes as Unity's documentation says.
+// Stand-in for the Unity engine: colliders and rigidbodies keep their values (no simulation, so IgnoreCollision has nothing to change); CharacterController.Move moves the transform; Physics.Raycast hits nothing (there is no physics scene), Collider.Raycast tests the collider's bounding box; OverlapSphere tests the colliders' bounding volumes as Unity's documentation says.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -66,10 +66,8 @@ namespace UnityEngine
 	{
 		bool sleeping;
 		public Vector3 velocity, angularVelocity, centerOfMass;
-		public float mass = 1f, drag;
+		public float mass = 1f;
 		public bool isKinematic;
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public Vector3 worldCenterOfMass { get { return transform.TransformPoint(centerOfMass); } }
 		Vector3 Change(Vector3 f, ForceMode mode)
 		{
@@ -82,9 +80,7 @@ namespace UnityEngine
 			}
 		}
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { if (!isKinematic) { velocity += Change(force, mode); sleeping = false; } }
-		public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
 		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { if (!isKinematic) { angularVelocity += Change(torque, mode); sleeping = false; } }
-		public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddTorque(new Vector3(x, y, z), mode); }
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
 		{
 			Vector3 c = worldCenterOfMass, from = explosionPosition - Vector3.up * upwardsModifier, d = c - from;
@@ -93,38 +89,31 @@ namespace UnityEngine
 			float f = explosionRadius > 0f ? explosionForce * (1f - dist / explosionRadius) : explosionForce;
 			AddForce(d.normalized * f, mode);
 		}
-		public void Sleep() { sleeping = true; velocity = angularVelocity = Vector3.zero; }
 		public bool IsSleeping() { return sleeping; }
 	}
 
 	public struct RaycastHit
 	{
 		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
+		public Vector3 normal { get; }
 		public float distance { get; set; }
-		public int triangleIndex { get; set; }
+		public int triangleIndex { get; }
 		public Collider collider { get; set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public class Collision
 	{
 		public Vector3 relativeVelocity { get; set; }
 		public Collider collider { get; set; }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
 	}
 
 	public class ControllerColliderHit
 	{
-		public Collider collider { get; set; }
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+		public Collider collider { get; }
+		public Vector3 normal { get; }
 		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public sealed class Physics
@@ -135,13 +124,10 @@ namespace UnityEngine
 		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true) { }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
-			RaycastHit? h = EngineHost.RaycastHandler == null ? null : EngineHost.RaycastHandler(ray, distance, layerMask);
-			hitInfo = h ?? new RaycastHit();
-			return h.HasValue;
+			hitInfo = new RaycastHit();
+			return false;
 		}
-		public static bool Raycast(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { RaycastHit h; return Raycast(ray, out h, distance, layerMask); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, layerMask); }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
 		{
 			List<Collider> r = new List<Collider>();

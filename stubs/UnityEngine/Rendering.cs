@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: renderers, materials, shaders, textures, meshes and render settings hold the values set on them; nothing is drawn.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -25,16 +24,6 @@ namespace UnityEngine
 			}
 			set { sharedMaterials = value; }
 		}
-		public Bounds bounds
-		{
-			get
-			{
-				MeshFilter f = GetComponent<MeshFilter>();
-				Mesh mesh = f != null ? f.sharedMesh : this is SkinnedMeshRenderer ? ((SkinnedMeshRenderer)this).sharedMesh : null;
-				Bounds lb = mesh != null ? mesh.bounds : new Bounds();
-				return Collider.WorldBox(transform, lb.center, lb.size);
-			}
-		}
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -42,9 +31,6 @@ namespace UnityEngine
 	{
 		public static void Combine(GameObject staticBatchRoot) { foreach (MeshRenderer r in staticBatchRoot.GetComponentsInChildren<MeshRenderer>()) if (r.GetComponent<MeshFilter>() != null) r.isPartOfStaticBatch = true; }
 	}
-	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
-	public class LineRenderer : Renderer { }
-	public class TrailRenderer : Renderer { }
 
 	public class Material : Object
 	{
@@ -58,20 +44,14 @@ namespace UnityEngine
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 		public void SetColor(string propertyName, Color color) { props[propertyName] = color; }
 		public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
 		public void SetFloat(string propertyName, float value) { props[propertyName] = value; }
-		public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
 		public void SetVector(string propertyName, Vector4 vector) { props[propertyName] = vector; }
-		public Vector4 GetVector(string propertyName) { return Get(propertyName, Vector4.zero); }
 		public void SetTexture(string propertyName, Texture texture) { props[propertyName] = texture; }
 		public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { props[propertyName + "_ST.offset"] = offset; }
 		public Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "_ST.offset", Vector2.zero); }
-		public void SetTextureScale(string propertyName, Vector2 scale) { props[propertyName + "_ST.scale"] = scale; }
-		public Vector2 GetTextureScale(string propertyName) { return Get(propertyName + "_ST.scale", Vector2.one); }
-		public bool HasProperty(string propertyName) { return props.ContainsKey(propertyName); }
 	}
 
 	public sealed class Shader : Object
@@ -85,45 +65,25 @@ namespace UnityEngine
 		public static void SetGlobalTexture(string propertyName, Texture tex) { globals[propertyName] = tex; }
 		static T Get<T>(string n) { object v; return globals.TryGetValue(n, out v) && v is T ? (T)v : default(T); }
 		public static Color GetGlobalColor(string propertyName) { return Get<Color>(propertyName); }
-		public static float GetGlobalFloat(string propertyName) { return Get<float>(propertyName); }
 		public static Vector4 GetGlobalVector(string propertyName) { return Get<Vector4>(propertyName); }
-		public static Texture GetGlobalTexture(string propertyName) { return Get<Texture>(propertyName); }
 	}
 
-	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12 }
 
 	public class Texture : Object
 	{
 		protected int w, h;
 		public virtual int width { get { return w; } set { w = value; } }
 		public virtual int height { get { return h; } set { h = value; } }
-		public TextureWrapMode wrapMode;
-		public FilterMode filterMode = FilterMode.Bilinear;
-		public int anisoLevel = 1;
 		public float mipMapBias;
 	}
 
 	public sealed class Texture2D : Texture
 	{
-		Color[] pixels;
-		public TextureFormat format;
-		public byte[] imageData;
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, true) { }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { w = width; h = height; this.format = format; pixels = new Color[width * height]; }
-		public Color GetPixel(int x, int y) { if (w == 0 || h == 0) return Color.clear; x = Mathf.Clamp(x, 0, w - 1); y = Mathf.Clamp(y, 0, h - 1); return pixels[y * w + x]; }
-		public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = color; }
-		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-		public void SetPixels(Color[] colors) { if (colors.Length != pixels.Length) throw new ArgumentException("Array size must be at least width*height"); pixels = (Color[])colors.Clone(); }
-		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
-		public void Resize(int width, int height) { w = width; h = height; pixels = new Color[w * h]; }
-		public bool LoadImage(byte[] data)
+		public Texture2D(int width, int height) { w = width; h = height; }
+				public bool LoadImage(byte[] data)
 		{
-			imageData = data;
 			if (data == null || data.Length < 24 || data[0] != 0x89 || data[1] != (byte)'P') return false;
-			Resize(data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19], data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23]);
+			w = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19]; h = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
 			return true;
 		}
 	}
@@ -131,29 +91,23 @@ namespace UnityEngine
 	public sealed class Mesh : Object
 	{
 		Vector3[] v = new Vector3[0], n = new Vector3[0];
-		Vector2[] u = new Vector2[0], u2 = new Vector2[0];
+		Vector2[] u = new Vector2[0];
 		Color[] c = new Color[0];
-		Vector4[] tg = new Vector4[0];
 		List<int[]> sub = new List<int[]> { new int[0] };
 		public Bounds bounds;
 		internal int owner;
-		internal Mesh Copy() { return new Mesh { v = v, n = n, u = u, u2 = u2, c = c, tg = tg, sub = new List<int[]>(sub), bounds = bounds }; }
-		public int vertexCount { get { return v.Length; } }
+		internal Mesh Copy() { return new Mesh { v = v, n = n, u = u, c = c, sub = new List<int[]>(sub), bounds = bounds }; }
 		public Vector3[] vertices { get { return (Vector3[])v.Clone(); } set { v = (Vector3[])value.Clone(); } }
 		public Vector3[] normals { get { return (Vector3[])n.Clone(); } set { n = (Vector3[])value.Clone(); } }
-		public Vector4[] tangents { get { return (Vector4[])tg.Clone(); } set { tg = (Vector4[])value.Clone(); } }
 		public Vector2[] uv { get { return (Vector2[])u.Clone(); } set { u = (Vector2[])value.Clone(); } }
-		public Vector2[] uv2 { get { return (Vector2[])u2.Clone(); } set { u2 = (Vector2[])value.Clone(); } }
 		public Color[] colors { get { return (Color[])c.Clone(); } set { c = (Color[])value.Clone(); } }
-		public int subMeshCount { get { return sub.Count; } set { while (sub.Count < value) sub.Add(new int[0]); if (value > 0 && sub.Count > value) sub.RemoveRange(value, sub.Count - value); } }
+		public int subMeshCount { get { return sub.Count; } }
 		public int[] triangles
 		{
 			get { List<int> all = new List<int>(); foreach (int[] t in sub) all.AddRange(t); return all.ToArray(); }
 			set { sub = new List<int[]> { (int[])value.Clone() }; RecalculateBounds(); }
 		}
-		public int[] GetTriangles(int submesh) { return (int[])sub[submesh].Clone(); }
-		public void SetTriangles(int[] triangles, int submesh) { sub[submesh] = (int[])triangles.Clone(); RecalculateBounds(); }
-		public void Clear() { v = new Vector3[0]; n = new Vector3[0]; u = new Vector2[0]; u2 = new Vector2[0]; c = new Color[0]; tg = new Vector4[0]; sub = new List<int[]> { new int[0] }; bounds = new Bounds(); }
+		public void Clear() { v = new Vector3[0]; n = new Vector3[0]; u = new Vector2[0]; c = new Color[0]; sub = new List<int[]> { new int[0] }; bounds = new Bounds(); }
 		public void RecalculateBounds()
 		{
 			if (v.Length == 0) { bounds = new Bounds(); return; }
@@ -161,18 +115,6 @@ namespace UnityEngine
 			foreach (Vector3 p in v) b.Encapsulate(p);
 			bounds = b;
 		}
-		public void RecalculateNormals()
-		{
-			Vector3[] r = new Vector3[v.Length];
-			foreach (int[] t in sub) for (int i = 0; i + 2 < t.Length; i += 3)
-			{
-				Vector3 f = Vector3.Cross(v[t[i + 1]] - v[t[i]], v[t[i + 2]] - v[t[i]]).normalized;
-				r[t[i]] += f; r[t[i + 1]] += f; r[t[i + 2]] += f;
-			}
-			for (int i = 0; i < r.Length; i++) r[i] = r[i].normalized;
-			n = r;
-		}
-		public void Optimize() { }
 	}
 
 	public sealed class MeshFilter : Component

@@ -33,6 +33,5 @@ namespace UnityEngine
 		internal TextAsset(byte[] bytes) { data = bytes; }
 		public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
 		public string text { get { using (var r = new StreamReader(new MemoryStream(data), Encoding.UTF8, true)) return r.ReadToEnd(); } }
-		public byte[] bytes { get { return data; } }
 	}
 }

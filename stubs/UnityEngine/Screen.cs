@@ -1,11 +1,11 @@
-// Stand-in for the Unity engine: Screen, with a size the host sets (EngineHost.ScreenSize, default 1280x720).
+// Stand-in for the Unity engine: Screen, 1280x720.
 namespace UnityEngine
 {
 	public static class Screen
 	{
-		public static int width { get; internal set; } = 1280;
-		public static int height { get; internal set; } = 720;
-		public static float dpi { get; internal set; } = 160f;
+		public static int width { get { return 1280; } }
+		public static int height { get { return 720; } }
+		public static float dpi { get { return 160f; } }
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 	}

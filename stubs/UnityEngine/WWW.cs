@@ -53,9 +53,8 @@ namespace UnityEngine
 		public bool isDone { get { if (_done && cacheVersion >= 0) { if (_error == null) Caching.MarkCached(url, cacheVersion); cacheVersion = -1; } return _done; } }
 		public float progress { get { return _done ? 1f : 0f; } }
 		public string error { get { return _done ? _error : null; } }
-		public byte[] bytes { get { return _done && _bytes != null ? _bytes : new byte[0]; } }
 		public string text { get { return _done && _bytes != null ? Encoding.UTF8.GetString(_bytes) : ""; } }
-		public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
+		public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(_done ? _bytes : null); return t; } }
 		public AssetBundle assetBundle { get { return _done && _error == null && _bytes != null ? new AssetBundle { name = url } : null; } }
 		public void Dispose() { }
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url) { cacheVersion = version }; }
