@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: EngineHost, a host API that Unity itself does not have (step frames, feed touches, keys and acceleration, press IMGUI buttons,
+// Stand-in for the Unity engine: EngineHost, a host API that Unity itself does not have (step frames, feed input, press IMGUI buttons, answer raycasts,
 // send physics messages, reset), and the engine's internals behind it (scene registry, life cycle, messages, Instantiate, Destroy, levels).
 using System;
 using System.Collections;
@@ -31,6 +31,7 @@ namespace UnityEngine
 		public static bool GenuineCheckAvailable, QuitRequested;
 		internal static List<string> LevelNames = new List<string>();
 		public static event Action<string> LevelLoaded;
+		public static Func<Ray, float, int, RaycastHit?> RaycastHandler;
 		public static List<string> GuiTexts { get { return new List<string>(lastGui); } }
 
 		public static void Reset(string dataPath = null)
@@ -45,7 +46,7 @@ namespace UnityEngine
 			Reachability = NetworkReachability.ReachableViaLocalAreaNetwork; GenuineCheckAvailable = QuitRequested = false;
 			Screen.orientation = ScreenOrientation.LandscapeLeft; Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			GUI.color = Color.white; GUI.matrix = Matrix4x4.identity;
-			Physics.Reset(); Shader.ResetGlobals(); RenderSettings.Reset(); Caching.Reset(); AudioListener.volume = 1f; AudioListener.pause = false;
+			RaycastHandler = null; Physics.Reset(); Shader.ResetGlobals(); RenderSettings.Reset(); Caching.Reset(); AudioListener.volume = 1f; AudioListener.pause = false;
 			EngineHost.dataPath = null;
 			if (dataPath != null) DataPath = dataPath;
 		}
@@ -90,7 +91,15 @@ namespace UnityEngine
 		}
 
 		public static void SetTouches(params Touch[] touches) { Input._touches = touches ?? new Touch[0]; }
-		public static void SetKey(KeyCode key, bool down) { Input.SetKey(key, down); }
+		public static void SetMouse(Vector3 position, bool button0 = false, bool button1 = false, bool button2 = false)
+		{
+			Input.mousePosition = position;
+			bool[] b = { button0, button1, button2 };
+			for (int i = 0; i < 3; i++) { if (b[i] && !Input.mHeld[i]) Input.mDown[i] = true; Input.mHeld[i] = b[i]; }
+		}
+		public static void SetKey(KeyCode key, bool down) { Input.Set(Input.held, Input.down, key, down); }
+		public static void SetButton(string name, bool down) { Input.Set(Input.bHeld, Input.bDown, name, down); }
+		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
 		public static void SetAcceleration(Vector3 acceleration) { Input.acceleration = acceleration; }
 		public static void PressButton(string text) { presses.Add(text); }
 		public static void SendTrigger(GameObject target, GameObject other, string message = "OnTriggerEnter") { target.SendMessage(message, other.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver); }

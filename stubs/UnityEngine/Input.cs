@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Input, fed by the host (EngineHost.SetKey/SetTouches/SetAcceleration); no mouse button, virtual button or axis is ever pressed; Down states and touches last one frame.
+// Stand-in for the Unity engine: Input, fed by the host (EngineHost.SetKey/SetButton/SetAxis/SetMouse/SetTouches/SetAcceleration); Down states and touches last one frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -6,30 +6,34 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+		internal static HashSet<string> bHeld = new HashSet<string>(), bDown = new HashSet<string>();
+		internal static Dictionary<string, float> axes = new Dictionary<string, float>();
+		internal static bool[] mHeld = new bool[3], mDown = new bool[3];
 		internal static Touch[] _touches = new Touch[0];
 
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		public static Vector3 mousePosition { get; internal set; }
 		public static Vector3 acceleration { get; internal set; }
 		public static Touch[] touches { get { return (Touch[])_touches.Clone(); } }
 		public static int touchCount { get { return _touches.Length; } }
 		public static Touch GetTouch(int index) { return _touches[index]; }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetButton(string buttonName) { return false; }
-		public static bool GetButtonDown(string buttonName) { return false; }
-		public static float GetAxis(string axisName) { return 0f; }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetButton(string buttonName) { return bHeld.Contains(buttonName); }
+		public static bool GetButtonDown(string buttonName) { return bDown.Contains(buttonName); }
+		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
+		public static bool GetMouseButton(int button) { return mHeld[button]; }
+		public static bool GetMouseButtonDown(int button) { return mDown[button]; }
 
-		internal static void SetKey(KeyCode k, bool on) { if (!on) held.Remove(k); else if (held.Add(k)) down.Add(k); }
+		internal static void Set<T>(HashSet<T> h, HashSet<T> d, T k, bool on) { if (!on) h.Remove(k); else if (h.Add(k)) d.Add(k); }
 		internal static void EndFrame()
 		{
-			down.Clear();
+			down.Clear(); bDown.Clear(); mDown = new bool[3];
 			_touches = new Touch[0];
 		}
 		internal static void Reset()
 		{
-			EndFrame(); held.Clear(); acceleration = Vector3.zero;
+			EndFrame(); held.Clear(); bHeld.Clear(); axes.Clear(); mHeld = new bool[3];
+			mousePosition = acceleration = Vector3.zero;
 		}
 	}
 

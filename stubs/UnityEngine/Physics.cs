@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: colliders and rigidbodies keep their values (no simulation, so IgnoreCollision has nothing to change); CharacterController.Move moves the transform; Physics.Raycast hits nothing (there is no physics scene), Collider.Raycast tests the collider's bounding box; OverlapSphere tests the colliders' bounding volumes as Unity's documentation says.
+// Stand-in for the Unity engine: colliders and rigidbodies keep their values (no simulation, so IgnoreCollision has nothing to change); CharacterController.Move moves the transform; Physics.Raycast hits nothing unless the host's EngineHost.RaycastHandler says so, Collider.Raycast tests the collider's bounding box; OverlapSphere tests the colliders' bounding volumes as Unity's documentation says.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -95,7 +95,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point { get; set; }
-		public Vector3 normal { get; }
+		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public int triangleIndex { get; }
 		public Collider collider { get; set; }
@@ -112,7 +112,7 @@ namespace UnityEngine
 	public class ControllerColliderHit
 	{
 		public Collider collider { get; }
-		public Vector3 normal { get; }
+		public Vector3 normal { get; set; }
 		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
 	}
 
@@ -124,8 +124,9 @@ namespace UnityEngine
 		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true) { }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
-			hitInfo = new RaycastHit();
-			return false;
+			RaycastHit? h = EngineHost.RaycastHandler == null ? null : EngineHost.RaycastHandler(ray, distance, layerMask);
+			hitInfo = h ?? new RaycastHit();
+			return h.HasValue;
 		}
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask); }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
