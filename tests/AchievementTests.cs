@@ -8,13 +8,6 @@ public class AchievementTests : EngineTest
 {
 	readonly List<string> posts = new List<string>();
 
-	static T Make<T>(System.Action<T> set) where T : Component
-	{
-		var go = new GameObject(typeof(T).Name); go.SetActive(false);
-		T c = go.AddComponent<T>(); set(c); go.SetActive(true);
-		return c;
-	}
-
 	// The managers and prefabs the achievement flow reaches, as the game's scenes hold them.
 	void Scene()
 	{

@@ -7,13 +7,6 @@ using Xunit;
 // J15 Ads.
 public class AdTests : EngineTest
 {
-	static T Scene<T>(Action<T> set) where T : Component
-	{
-		var go = new GameObject(typeof(T).Name); go.SetActive(false);
-		T c = go.AddComponent<T>(); set(c); go.SetActive(true);
-		return c;
-	}
-
 	static List<string> Heard(string evt)
 	{
 		var l = new List<string>();
@@ -24,11 +17,11 @@ public class AdTests : EngineTest
 	internal static void Register()
 	{
 		var ids = new[] { new IdMapper.IdPair { id = "booster", id_android = "vz1" }, new IdMapper.IdPair { id = "scorescreen", id_android = "vz2" } };
-		Scene<AdColonyManager>(a => { a.spaceIds = ids; a.zoneIds_android = new[] { "vz1" }; });
-		Scene<UnityAdManager>(u => u.spaceIds = ids);
+		Make<AdColonyManager>(a => { a.spaceIds = ids; a.zoneIds_android = new[] { "vz1" }; });
+		Make<UnityAdManager>(u => u.spaceIds = ids);
 		AdManager.instance.Activated = true;
 		Segmentation.instance.AddPlayTime(0);
-		Scene<RegisterAdProviders>(r => { });
+		Make<RegisterAdProviders>(r => { });
 	}
 
 	[Fact]
@@ -53,7 +46,7 @@ public class AdTests : EngineTest
 		try
 		{
 			AdManager.instance.SetRewardKey("BoosterReward");
-			Scene<pririTo.ShowVideoAd>(v => v.adSpace = "booster").Execute();
+			Make<pririTo.ShowVideoAd>(v => v.adSpace = "booster").Execute();
 		}
 		finally { AdColony.testVideoWatched = false; }
 		Assert.Equal(new[] { "BoosterReward" }, paid);
@@ -61,9 +54,9 @@ public class AdTests : EngineTest
 		Frames(40);
 		Assert.Equal(1f, AudioListener.volume);
 
-		Scene<ResourceManager>(r => r.enterResources = new[] { new ResourceManager.Resource { resourceId = "coinCount" } });
-		Scene<AwardManager>(a => a.awardEntry = new[] { new AwardManager.Award { awardName = "videoCoins", awardKey = "coinCount", awardValue = 30 } });
-		Scene<EveryPlayReward>(e => e.awardId = "videoCoins");
+		Make<ResourceManager>(r => r.enterResources = new[] { new ResourceManager.Resource { resourceId = "coinCount" } });
+		Make<AwardManager>(a => a.awardEntry = new[] { new AwardManager.Award { awardName = "videoCoins", awardKey = "coinCount", awardValue = 30 } });
+		Make<EveryPlayReward>(e => e.awardId = "videoCoins");
 		NoticeTests.RegisterToast();
 		Messenger.Broadcast(pririTo.EventName.EveryPlayManager.VideoUploaded);
 		Assert.Equal(30, ResourceManager.instance.getResourceValue("coinCount"));
@@ -92,7 +85,7 @@ public class AdTests : EngineTest
 		Register();
 		typeof(pririTo.Preferences.Time).GetField("_timeBetweenAds", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(pririTo.Preferences.instance.time, 60f);
 		var opened = Heard(pririTo.EventName.AdManager.AdOpened);
-		Scene<InGameAdManager>(i => { });
+		Make<InGameAdManager>(i => { });
 		Time.maximumDeltaTime = 40f;
 		Frames(1);
 		EngineHost.ApplicationPause(false);
@@ -111,7 +104,7 @@ public class AdTests : EngineTest
 		EngineHost.ApplicationPause(false);
 		Assert.Equal(2, opened.Count);
 
-		var can = Scene<pririTo.CanShowAd>(c => { });
+		var can = Make<pririTo.CanShowAd>(c => { });
 		EngineHost.Step(1, 40f);
 		Assert.False(can.Check());
 		EngineHost.Step(1, 25f);

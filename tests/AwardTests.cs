@@ -6,13 +6,6 @@ using Xunit;
 // J10 Awards and offers.
 public class AwardTests : EngineTest
 {
-	static T Make<T>(System.Action<T> set) where T : Component
-	{
-		var go = new GameObject(typeof(T).Name); go.SetActive(false);
-		T c = go.AddComponent<T>(); set(c); go.SetActive(true);
-		return c;
-	}
-
 	static AwardManager.Award Aw(string name, string key, int value, CustomDataType.AwardType type = CustomDataType.AwardType.IsResource, params string[] ids)
 	{
 		return new AwardManager.Award { awardName = name, awardKey = key, awardValue = value, awardType = type, awardIds = ids };

@@ -7,13 +7,6 @@ using Xunit;
 // J12 Daily gift.
 public class DailyGiftTests : EngineTest
 {
-	static T Make<T>(Action<T> set) where T : Component
-	{
-		var go = new GameObject(typeof(T).Name); go.SetActive(false);
-		T c = go.AddComponent<T>(); set(c); go.SetActive(true);
-		return c;
-	}
-
 	static DailyGiftManager Gifts(bool serverTime)
 	{
 		Make<ResourceManager>(r => r.enterResources = new[] { new ResourceManager.Resource { resourceId = "totalGemCount" } });

@@ -9,13 +9,6 @@ using Xunit;
 // J22 Content and config download.
 public class DownloadTests : EngineTest
 {
-	static T Scene<T>(Action<T> set) where T : Component
-	{
-		var go = new GameObject(typeof(T).Name); go.SetActive(false);
-		T c = go.AddComponent<T>(); set(c); go.SetActive(true);
-		return c;
-	}
-
 	static string Dir()
 	{
 		string d = Path.Combine(EngineHost.DataPath, "server");
@@ -34,10 +27,10 @@ public class DownloadTests : EngineTest
 		File.WriteAllText(Path.Combine(dir, "Resources2.unity3d"), "bundle");
 		Preferences.instance.serverBundlePath_iOS = new Uri(dir).AbsoluteUri + "/";
 		Preferences.instance.LevelsPackageName = "levels";
-		Scene<AssetBundleManager>(m => { m.getServerBundlePathFromPreferences = true; m.assetBundles = new[] { new AssetBundleManager.cAssetBundle { name = "levels", version = 2 }, new AssetBundleManager.cAssetBundle { name = "Resources2", version = 1 } }; });
+		Make<AssetBundleManager>(m => { m.getServerBundlePathFromPreferences = true; m.assetBundles = new[] { new AssetBundleManager.cAssetBundle { name = "levels", version = 2 }, new AssetBundleManager.cAssetBundle { name = "Resources2", version = 1 } }; });
 		NoticeTests.RegisterToast();
 		EngineHost.Reachability = NetworkReachability.NotReachable;
-		var d = Scene<DownloadAdditionalContent>(c => { c.fSprite = c.gameObject.AddComponent<UIFilledSprite>(); c.infoBox = c.gameObject.AddComponent<UILabel>(); });
+		var d = Make<DownloadAdditionalContent>(c => { c.fSprite = c.gameObject.AddComponent<UIFilledSprite>(); c.infoBox = c.gameObject.AddComponent<UILabel>(); });
 		Frames(30);
 		Assert.Equal(new[] { "No internet connection!" }, NoticeTests.Toasts());
 		Assert.Equal("Downloading content...", d.infoBox.text);
@@ -54,7 +47,7 @@ public class DownloadTests : EngineTest
 		var r2 = AssetBundleManager.instance.assetBundlesDict["Resources2"];
 		WWW old = r2.download;
 		r2.version = 3;
-		Scene<DownloadAssetBundlesFromCache>(c => { });
+		Make<DownloadAssetBundlesFromCache>(c => { });
 		Until(() => loaded);
 		Assert.NotNull(AssetBundleManager.instance.assetBundlesDict["levels"].assetBundle);
 		Assert.Same(old, r2.download);
@@ -95,7 +88,7 @@ public class DownloadTests : EngineTest
 		string url;
 		using (HttpListener server = Serve(p => ++asked == 1 ? null : "free", out url))
 		{
-			var pay = Scene<AppstorePaymentManager>(a => a.url = url + "currentDay.txt");
+			var pay = Make<AppstorePaymentManager>(a => a.url = url + "currentDay.txt");
 			Frames(1);
 			pay.DownloadData();
 			for (int i = 0; i < 400 && !pay.IsDone(); i++) { EngineHost.Step(1, 0.1f); System.Threading.Thread.Sleep(5); }

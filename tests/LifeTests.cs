@@ -6,13 +6,6 @@ using Xunit;
 // J13 Lives.
 public class LifeTests : EngineTest
 {
-	static T Make<T>(Action<T> set) where T : Component
-	{
-		var go = new GameObject(typeof(T).Name); go.SetActive(false);
-		T c = go.AddComponent<T>(); set(c); go.SetActive(true);
-		return c;
-	}
-
 	static void Field(object o, string name, object value)
 	{
 		o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(o, value);

@@ -27,6 +27,14 @@ public abstract class EngineTest
 		((IDictionary)typeof(gCodec).GetField("importantValues", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 	}
 
+	// A scene object: its fields are set before Awake, as Unity's scene loading does.
+	protected static T Make<T>(Action<T> set) where T : Component
+	{
+		var go = new GameObject(typeof(T).Name); go.SetActive(false);
+		T c = go.AddComponent<T>(); set(c); go.SetActive(true);
+		return c;
+	}
+
 	protected static void Frames(int n)
 	{
 		EngineHost.Step(n, 1f / 30f);

@@ -7,13 +7,6 @@ using Xunit;
 // J14 Timers and locks.
 public class TimerTests : EngineTest
 {
-	static T Make<T>(Action<T> set) where T : Component
-	{
-		var go = new GameObject(typeof(T).Name); go.SetActive(false);
-		T c = go.AddComponent<T>(); set(c); go.SetActive(true);
-		return c;
-	}
-
 	// Stands for the button that ObjectLock sends its lock and unlock functions to.
 	public class LockTarget : MonoBehaviour
 	{
