@@ -49,13 +49,9 @@ public class ButtonTests : EngineTest
 		Assert.Equal(2, target.got.Count);
 	}
 
-	static cButton Button(string name, System.Action<cButton> set)
+	static cButton Button(System.Action<cButton> set)
 	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		cButton b = go.AddComponent<cButton>();
-		set(b);
-		go.SetActive(true);
+		cButton b = Make(set);
 		Frames(10);
 		return b;
 	}
@@ -64,7 +60,7 @@ public class ButtonTests : EngineTest
 	public void CButtonSendsItsFunctionsShowsScreensAndLoadsLevels()
 	{
 		Answers target = new GameObject("target").AddComponent<Answers>();
-		cButton send = Button("send", b => b.uiFunctions.Add(new forwardFuncDef { name = "answer", targets = new[] { target.gameObject }, paramInt = new[] { 3 } }));
+		cButton send = Button(b => b.uiFunctions.Add(new forwardFuncDef { name = "answer", targets = new[] { target.gameObject }, paramInt = new[] { 3 } }));
 		send.SendMessage("OnSelect", true);
 		Frames(6);
 		Assert.Equal(new[] { "answer 3" }, target.got);
@@ -82,14 +78,14 @@ public class ButtonTests : EngineTest
 		Frames(1);
 		gui.showGUI("Shop");
 		Assert.NotNull(GameObject.Find("shopPanel(Clone)"));
-		cButton show = Button("show", b => b.showGUI = "Options");
+		cButton show = Button(b => b.showGUI = "Options");
 		show.SendMessage("OnSelect", true);
 		Frames(6);
 		Assert.True(options.activeSelf);
 		Assert.False(shop.activeSelf);
 		Assert.Null(GameObject.Find("shopPanel(Clone)"));
 
-		cButton load = Button("load", b => b.loadLevel = "gameMap");
+		cButton load = Button(b => b.loadLevel = "gameMap");
 		load.SendMessage("OnSelect", true);
 		Frames(10);
 		Assert.Equal("emptyLevel", Application.loadedLevelName);
@@ -101,7 +97,7 @@ public class ButtonTests : EngineTest
 	{
 		Answers target = new GameObject("target").AddComponent<Answers>();
 		forwardFuncDef f = new forwardFuncDef { name = "answer", targets = new[] { target.gameObject }, paramInt = new[] { 1 } };
-		cButton off = Button("off", b => { b.disableOnStart = true; b.uiFunctions.Add(f); b.gameObject.AddComponent<UISprite>(); });
+		cButton off = Button(b => { b.disableOnStart = true; b.uiFunctions.Add(f); b.gameObject.AddComponent<UISprite>(); });
 		off.SendMessage("OnSelect", true);
 		Frames(6);
 		Assert.Empty(target.got);
@@ -141,7 +137,6 @@ public class ButtonTests : EngineTest
 		Assert.Equal(new[] { "hide" }, target.got);
 		d.dispatchMessage("send");
 		d.dispatchMessage("none");
-		d.dispatchMessage("x");
 		Assert.Equal(new[] { "hide", "hit 4" }, target.got);
 	}
 

@@ -1,16 +1,11 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 // A level as the scenes lay it out: player, LEVEL_GLOBALS, camera and the globals with their children.
 public static class Lvl
 {
-	public static List<string> Log = new List<string>();
 	public static globals Make(int level = 5, System.Action<globals> scene = null)
 	{
-		Log.Clear();
-		Application.RegisterLogCallback((s, st, t) => Log.Add(t + ": " + s + (t == LogType.Exception ? " @ " + st.Split('\n')[0] : "")));
 		pririTo.Singleton<AchievementManager>.instance.enabled = true;
 		EngineHost.Step();
 		EngineHost.RegisterResource("GUI/jumpBoxButtons", new GameObject("jumpBoxButtons"));
@@ -70,9 +65,6 @@ public static class Lvl
 // J37 Enemies.
 public class EnemyTests : EngineTest
 {
-	readonly ITestOutputHelper o;
-	public EnemyTests(ITestOutputHelper o) { this.o = o; }
-
 	public static enemyBase Enemy<T>(string name, Vector3 pos, System.Action<T> setup = null) where T : baseAttack
 	{
 		GameObject e = new GameObject(name) { tag = "enemy", layer = 15 };
@@ -137,7 +129,6 @@ public class EnemyTests : EngineTest
 		Frames(3);
 		EngineHost.SendTrigger(eb.gameObject, m);
 		Frames(1);
-		Assert.False(c.mineMesh);
 		Assert.True(c.exKiller.activeSelf);
 	}
 

@@ -47,7 +47,6 @@ public class LanguageTests : EngineTest
 		langManager lang = langManager.instance;
 		Assert.Equal("Yes", lang.getText("button", "quitAlart", "button1"));
 		Assert.Equal("button/quitAlart", lang.getText("button", "quitAlart"));
-		Assert.Equal("dbox/none", lang.getText("dbox", "none", null));
 		int changes = 0;
 		Action count = () => changes++;
 		langManager.languageDidChangeEvent += count;

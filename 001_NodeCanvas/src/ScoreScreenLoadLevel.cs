@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Sits on the score screen: the screen counts as open while this component is enabled.
-/// </summary>
+// Sits on the score screen: the screen counts as open while this component is enabled.
 public class ScoreScreenLoadLevel : MonoBehaviour
 {
 	public static bool isOpen = false;

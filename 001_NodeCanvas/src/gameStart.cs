@@ -312,8 +312,8 @@ public class gameStart : MonoBehaviour {
 			tmpVersion = (int)hTable["ver"];
 		}
 		
-		// Replaces the table with one that holds only the current version; the stored "ver" read
-		// above is not used further.
+		// Only the current version is merged into "sval"; the stored "ver" read above is not used
+		// further.
 		gCodec.createNewTable();
 		
 		gCodec.addValue("ver", currentVersion);

@@ -2,9 +2,7 @@ using System;
 using System.Globalization;
 using UnityEngine;
 
-/// <summary>
-/// Tells its listeners the country of the device's region settings (two-letter code) on Start.
-/// </summary>
+// Tells its listeners the country of the device's region settings (two-letter code) on Start.
 public class CountryDetection : MonoBehaviour {
 	public static event Action<string> countryLoadedEvent;
 

@@ -29,9 +29,7 @@ public class ListViewPager : ListView
         DiagnosticManager.StartEnd(this);
     }
 
-    /// <summary>
-    /// Rebuilds the list and sets the pager and the indicator to the new element count.
-    /// </summary>
+    // Rebuilds the list and sets the pager and the indicator to the new element count.
     public override void Create(object[] objects)
     {
         base.Create(objects);

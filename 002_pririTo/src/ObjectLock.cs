@@ -198,8 +198,7 @@ public class ObjectLock : MonoBehaviour
     {
         if (timedUse)
         {
-            // A new table containing only this entry is written to the same save file, so this
-            // path holds this one key.
+            // Only this entry is merged into "sval".
             gCodec.createNewTable();
             gCodec.addValue(fileNameEntry + "ed", 0);
             gCodec.save("sval");

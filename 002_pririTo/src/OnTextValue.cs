@@ -21,7 +21,7 @@ public class OnTextValue : MessageDispatcher
     {
         if (label != null)
         {
-            // Any compare type other than isEqual is treated as not-equal.
+            // Any compare type other than Equal is treated as not-equal.
             if (compareType == CustomDataType.CompareType.Equal)
             {
                 if (label.text == compareText)

@@ -1,9 +1,6 @@
 using System.Reflection;
 
-/// <summary>
-/// Reads and writes fields and properties by name, public or not, instance or static. A missing
-/// member reads as null.
-/// </summary>
+// Fields and properties by name, public or not, instance or static. A missing member reads as null.
 public static class ReflectionExtension {
 	const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 

@@ -1,6 +1,3 @@
-/// <summary>
-/// Null-safe string tests, usable as extension methods.
-/// </summary>
 public static class StringExtension {
 	public static bool notNullOrEmpty(this string s) {
 		return !string.IsNullOrEmpty(s);

@@ -102,7 +102,7 @@ public class TimerManager : MonoBehaviour {
 
     public static void saveTimers()
     {
-        // The table is rebuilt from scratch, so timers that were cleared are no longer saved.
+        // save merges into "sval", so a timer that was cleared keeps its last saved seconds.
         gCodec.createNewTable();
         foreach (TimeData item in timers.Values)
         {

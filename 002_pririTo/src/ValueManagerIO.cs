@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using pririTo;
 
-/// <summary>
-/// Named ints that last from run to run (gCodec table "ValueManagerIO"; a game reset keeps it).
-/// An unknown key reads 0. Changes stay in memory until SaveValues.
-/// </summary>
+// Named ints that last from run to run (gCodec table "ValueManagerIO"; a game reset keeps it).
+// An unknown key reads 0. Changes stay in memory until SaveValues.
 public class ValueManagerIO : Singleton<ValueManagerIO> {
 	private Dictionary<string, int> values = new Dictionary<string, int>();
 

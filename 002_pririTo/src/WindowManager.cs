@@ -1,5 +1,3 @@
-/// <summary>
-/// Runs the named window actions that buttons send it (cButton.sendMessageToWindowManager).
-/// </summary>
+// Runs the named window actions that buttons send it (cButton.sendMessageToWindowManager).
 public class WindowManager : MessageDispatcher {
 }

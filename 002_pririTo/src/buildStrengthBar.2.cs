@@ -2,12 +2,8 @@ using UnityEngine;
 
 public partial class buildStrengthBar {
 
-	/// <summary>
-	/// Lays out one segment per point of the bar's maxStrength, left to right from startX, each as
-	/// wide as its prefab's scale: filled up to curStrength, then the addStrength new segments
-	/// (filled, pulsed by Update), then empty ones. The segments of the last build are destroyed
-	/// first.
-	/// </summary>
+	// One segment per point of maxStrength, left to right from startX, each as wide as its prefab's
+	// scale: filled up to curStrength, then the addStrength new ones (pulsed by Update), then empty.
 	void buildBar(int itemID, int strengthBarID, int startX) {
 		gameObject.BroadcastMessage("destroyObject", SendMessageOptions.DontRequireReceiver);
 		strengthBarData data = shopManager.GetComponent<shopManager>().getStrengthBarValues(strengthBarID);

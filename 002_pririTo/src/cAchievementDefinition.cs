@@ -397,8 +397,7 @@ public class cAchievementDefinition : MonoBehaviour
 	
 	public static void saveData()
 	{
-		// Writes a fresh table, so entries with save set to false are dropped from the file
-		// instead of keeping old values.
+		// save merges into the table, so entries with save set to false keep their old values.
 		gCodec.createNewTable();
 		
 		foreach(cAchievement ach in achievements.Values)

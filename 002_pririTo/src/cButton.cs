@@ -109,7 +109,9 @@ public class cButton : MessageDispatcher {
 		DiagnosticManager.StartBegin(this);
 		guiManager = FindObjectOfType(typeof (GUIManager)) as GUIManager;
 		windowManager = FindObjectOfType(typeof (WindowManager)) as WindowManager;
-		isCheckBox = GetComponent<UICheckbox>();
+		if(GetComponent<UICheckbox>()) {
+			isCheckBox = true;
+		}
 
 		// The collider is only enabled by Activate, so a button disabled on start keeps whatever
 		// collider state it already had.

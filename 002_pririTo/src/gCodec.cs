@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 
-/// <summary>
-/// Saved tables of named ints, each in the PlayerPrefs key of its name, one "key=value" line per
-/// entry. save merges the values added since createNewTable into the stored table. Values of keys
-/// given to setImportantValues are stored as "key=nE(value,code),code".
-/// </summary>
+// Saved tables of named ints, each in the PlayerPrefs key of its name, one "key=value" line per
+// entry. save merges the values added since createNewTable into the stored table. Values of keys
+// given to setImportantValues are stored as "key=nE(value,code),code".
 public static class gCodec {
 	static Hashtable newTable = new Hashtable();
 	static Dictionary<string, int> importantValues = new Dictionary<string, int>();
@@ -24,9 +22,7 @@ public static class gCodec {
 		newTable[key] = value;
 	}
 
-	/// <summary>
-	/// A new Hashtable of the stored table, or null when it was never saved.
-	/// </summary>
+	// A new Hashtable of the stored table, or null when it was never saved.
 	public static Hashtable load(string table) {
 		if (!PlayerPrefs.HasKey(table))
 			return null;

@@ -4,11 +4,9 @@ using System.Globalization;
 using UnityEngine;
 using pririTo;
 
-/// <summary>
-/// Texts in the device language: German (ID 0, "de") or else English (ID 1, "en"). They come from
-/// the TextAsset "lang", one "textAsset/category[/subCategory] TAB German TAB English" per line.
-/// An unknown text gives its key.
-/// </summary>
+// Texts in the device language: German (ID 0, "de") or else English (ID 1, "en"). They come from
+// the TextAsset "lang", one "textAsset/category[/subCategory] TAB German TAB English" per line.
+// An unknown text gives its key.
 public class langManager : Singleton<langManager> {
 	public static event Action languageDidChangeEvent;
 
@@ -33,9 +31,7 @@ public class langManager : Singleton<langManager> {
 			}
 	}
 
-	/// <summary>
-	/// The device language may change while the game is in the background.
-	/// </summary>
+	// The device language may change while the game is in the background.
 	void OnApplicationPause(bool pause) {
 		if (pause) return;
 		int oldID = getLangID();
@@ -64,17 +60,12 @@ public class langManager : Singleton<langManager> {
 		return texts.TryGetValue(key, out cols) ? cols[getLangID() + 1] : key;
 	}
 
-	/// <summary>
-	/// Sets the text of every active SetLabelText label again.
-	/// </summary>
 	public void setLabelText() {
 		foreach (SetLabelText label in FindObjectsOfType(typeof(SetLabelText)))
 			label.Execute();
 	}
 
-	/// <summary>
-	/// German and English use the labels' own font, so there is no font to swap.
-	/// </summary>
+	// German and English use the labels' own font, so there is no font to swap.
 	public void swapFonts() {
 	}
 }

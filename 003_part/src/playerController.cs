@@ -606,7 +606,8 @@ public partial class playerController : MonoBehaviour {
 		megaTrampolinSpeedZ = 22;
 		playerKillAble = true;
 		balloonExploderA.renderer.enabled = true;
-		// The menu and achievement areas sit at the bottom edge, one eighth of the width high.
+		// The menu and achievement areas sit at the top edge (touches count y from the bottom), one
+		// eighth of the width high.
 		int areaY = global.screenHeight - (global.screenWidth / 8);
 		menuArea = new Rect((int)(0.0125f * global.screenWidth), areaY, global.screenWidth / 8.5f, (global.screenWidth / 8));
 		achArea = new Rect((int)(0.11f * global.screenWidth), areaY, global.screenWidth / 8.5f, (global.screenWidth / 8));

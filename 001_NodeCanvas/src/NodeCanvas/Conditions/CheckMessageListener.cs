@@ -64,10 +64,7 @@ namespace NodeCanvas.Conditions
 		// The task hears its messages through the MessageListener it names.
 		protected override string OnInit()
 		{
-			if (this.messageListener != null)
-			{
-				this.messageListener.AddTarget(this);
-			}
+			this.messageListener.AddTarget(this);
 			return null;
 		}
 
