@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -7,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from a fresh engine with its own PlayerPrefs folder, on Android as the host runs,
+// Each test starts from a fresh engine with its own PlayerPrefs folder, on an English Android device,
 // with no event listeners, timers, open menus, button locks, save codes, billing subscribers or paid
 // purchases left by another test (as in a new process).
 public abstract class EngineTest
@@ -16,6 +17,8 @@ public abstract class EngineTest
 	{
 		EngineHost.Reset(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
 		EngineHost.Platform = RuntimePlatform.Android;
+		CultureInfo.CurrentUICulture = new CultureInfo("en-US");
+		typeof(langManager).GetField("langID", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1);
 		Messenger.Cleanup();
 		Unibiller.testPurchasesSucceed = false;
 		foreach (FieldInfo f in typeof(Unibiller).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
