@@ -12,6 +12,15 @@ static class Program
 		EngineHost.Platform = RuntimePlatform.Android;
 		EngineHost.LevelLoaded += BuildScene;
 
+		// The boot scene's kept manager of the currencies that the main menu saves.
+		GameObject managers = new GameObject("ResourceManager");
+		managers.SetActive(false);
+		managers.AddComponent<ResourceManager>().enterResources = new ResourceManager.Resource[] {
+			new ResourceManager.Resource { resourceId = "totalGemCount" },
+			new ResourceManager.Resource { resourceId = "coinCount" },
+			new ResourceManager.Resource { resourceId = "mediKitCount" } };
+		managers.SetActive(true);
+
 		FirstInit boot = new GameObject("FirstInit").AddComponent<FirstInit>();
 		boot.loadLevel = "mainMenu";
 		boot.delaySeconds = 0f;
