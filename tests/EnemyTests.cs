@@ -4,6 +4,20 @@ using Xunit;
 // A level as the scenes lay it out: player, LEVEL_GLOBALS, camera and the globals with their children.
 public static class Lvl
 {
+	// A mine as the level holds it, its decal hidden until it goes off.
+	public static cMine Mine()
+	{
+		GameObject m = new GameObject("mine") { tag = "cMine" };
+		m.SetActive(false);
+		m.AddComponent<SphereCollider>();
+		m.AddComponent<AudioSource>();
+		cMine c = m.AddComponent<cMine>();
+		c.mineMesh = new GameObject("mesh"); c.decalMesh = new GameObject("decal"); c.exKiller = new GameObject("exKiller");
+		c.decalMesh.SetActive(false);
+		m.SetActive(true);
+		return c;
+	}
+
 	public static globals Make(int level = 5, System.Action<globals> scene = null)
 	{
 		pririTo.Singleton<AchievementManager>.instance.enabled = true;
@@ -119,13 +133,8 @@ public class EnemyTests : EngineTest
 	{
 		Lvl.Make();
 		enemyBase eb = Enemy<boxerAttack>("boxer", new Vector3(0f, 0f, 30f));
-		GameObject m = new GameObject("mine") { tag = "cMine" };
-		m.SetActive(false);
-		m.AddComponent<SphereCollider>();
-		m.AddComponent<AudioSource>();
-		cMine c = m.AddComponent<cMine>();
-		c.mineMesh = new GameObject("mesh"); c.decalMesh = new GameObject("decal"); c.exKiller = new GameObject("exKiller");
-		m.SetActive(true);
+		cMine c = Lvl.Mine();
+		GameObject m = c.gameObject;
 		Frames(3);
 		EngineHost.SendTrigger(eb.gameObject, m);
 		Frames(1);

@@ -39,14 +39,8 @@ public class PropTests : EngineTest
 	public void AMineGoesOffOnceWhenAnEnemyStepsOnIt()
 	{
 		Lvl.Make();
-		GameObject m = new GameObject("mine") { tag = "cMine" };
-		m.SetActive(false);
-		m.AddComponent<SphereCollider>();
-		m.AddComponent<AudioSource>();
-		cMine c = m.AddComponent<cMine>();
-		c.mineMesh = new GameObject("mesh"); c.decalMesh = new GameObject("decal"); c.exKiller = new GameObject("exKiller");
-		c.decalMesh.SetActive(false);
-		m.SetActive(true);
+		cMine c = Lvl.Mine();
+		GameObject m = c.gameObject;
 		Frames(1);
 		m.SendMessage("triggerObject");
 		Frames(1);
