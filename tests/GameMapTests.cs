@@ -100,6 +100,7 @@ public class GameMapTests : EngineTest
 		Frames(60);
 		Assert.Equal("level2", Application.loadedLevelName);
 		Assert.Equal(4, Singleton<ResourceManager>.instance.getResourceValue("mediKitCount"));
+		Assert.Equal(2000, (int)gCodec.load("sval")["totalGemCount"]);
 	}
 
 	static void SaveSval(params object[] kv)

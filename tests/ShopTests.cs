@@ -130,6 +130,36 @@ public class ShopTests : EngineTest
 		Assert.True(PremiumAccount.IsPremiumUser());
 	}
 
+	// Three views cycle through five items: the view that wraps round shows the item three places on.
+	[Fact]
+	public void ItemSliderWrapsTheOuterViewRoundToTheNextUnshownItem()
+	{
+		GameObject go = new GameObject("slider");
+		go.SetActive(false);
+		viewSlider slider = go.AddComponent<viewSlider>();
+		slider.viewCount = 5;
+		int[] pos = { -1, 0, 1 }, ids = { 4, 0, 1 };
+		slider.tweenTargets = Enumerable.Range(0, 3).Select(i =>
+		{
+			viewDetail v = Add<viewDetail>("view" + i);
+			v.gameObject.AddComponent<widgetFade>();
+			v.curPos = pos[i];
+			v.itemID = ids[i];
+			v.transform.parent = go.transform;
+			return v.transform;
+		}).ToArray();
+		go.SetActive(true);
+		Func<int[]> shown = () => slider.tweenTargets.Select(t => t.GetComponent<viewDetail>()).OrderBy(v => v.curPos).Select(v => v.itemID).ToArray();
+		Frames(1);
+
+		slider.scrollUp();
+		Assert.Equal(new[] { 0, 1, 2 }, shown());
+		Frames(30);
+		slider.scrollDown();
+		slider.scrollDown();
+		Assert.Equal(new[] { 3, 4, 0 }, shown());
+	}
+
 	public class Host : MonoBehaviour
 	{
 		public List<string> got = new List<string>();

@@ -1432,6 +1432,7 @@ public class gameMapManager : MonoBehaviour
         gCodec.addValue("reachedLevel", reachedLevel);
         gCodec.addValue("nextLevel", nextLevel);
         gCodec.save("sval");
+        ResourceManager.instance.loadResources();
 
         // Order matters: the status is refreshed, the old buttons and locks are removed, and then
         // the buttons are rebuilt from the new status.
