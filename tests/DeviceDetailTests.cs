@@ -81,7 +81,10 @@ public class DeviceDetailTests : EngineTest, System.IDisposable
 	{
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent;
-		go.AddComponent<MeshFilter>().sharedMesh = new Mesh();
+		Mesh quad = new Mesh();
+		quad.vertices = new[] { Vector3.zero, Vector3.right, Vector3.up, Vector3.right + Vector3.up };
+		quad.triangles = new[] { 0, 2, 1, 2, 3, 1 };
+		go.AddComponent<MeshFilter>().sharedMesh = quad;
 		go.AddComponent<MeshRenderer>().sharedMaterial = m;
 		return go;
 	}
@@ -93,6 +96,7 @@ public class DeviceDetailTests : EngineTest, System.IDisposable
 		GameObject rocks = new GameObject("rocks"); rocks.SetActive(false);
 		rocks.AddComponent<CombineChildren>();
 		GameObject a = Part("a", rock, rocks.transform), b = Part("b", rock, rocks.transform);
+		b.transform.localPosition = new Vector3(0f, 0f, 2f);
 		GameObject mixed = new GameObject("mixed"); mixed.SetActive(false);
 		mixed.AddComponent<CombineChildren>();
 		Part("c", rock, mixed.transform); Part("d", water, mixed.transform);
@@ -112,7 +116,10 @@ public class DeviceDetailTests : EngineTest, System.IDisposable
 		Frames(2);
 		Assert.False(a.renderer.enabled || b.renderer.enabled);
 		Assert.Same(rock, rocks.renderer.sharedMaterial);
-		Assert.NotNull(rocks.GetComponent<MeshFilter>().sharedMesh);
+		Mesh combined = rocks.GetComponent<MeshFilter>().sharedMesh;
+		Assert.Equal(8, combined.vertices.Length);
+		Assert.Equal(new Vector3(0f, 0f, 2f), combined.vertices[4]);
+		Assert.Equal(new[] { 0, 2, 1, 2, 3, 1, 4, 6, 5, 6, 7, 5 }, combined.triangles);
 		Assert.Equal(2, mixed.transform.childCount - 2);
 		Assert.Equal(3010, water.renderQueue);
 		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 0.5f), Shader.GetGlobalColor("_LightColor"));

@@ -126,14 +126,22 @@ public class DialogTests : EngineTest
 	}
 
 	[Fact]
-	public void HeldBackKeyAsksOnceToQuitTheGame()
+	public void HeldBackKeyAsksOnceToQuitTheGameAndOnlyYesQuits()
 	{
 		int alerts = 0;
 		Application.RegisterLogCallback((text, stack, type) => { if (text.StartsWith("EtceteraAndroid alert: Quit")) alerts++; });
 		GameGlobals globals = GameGlobals.instance;
+		Prime31.EtceteraAndroid.testButtonPressed = 2;
 		EngineHost.SetKey(KeyCode.Escape, true);
 		Frames(3);
 		Assert.Equal(1, alerts);
 		Assert.False(globals.isMasterGamePause());
+		Assert.False(EngineHost.QuitRequested);
+
+		Prime31.EtceteraAndroid.testButtonPressed = 1;
+		EngineHost.SetKey(KeyCode.Escape, false);
+		EngineHost.SetKey(KeyCode.Escape, true);
+		Frames(1);
+		Assert.True(EngineHost.QuitRequested);
 	}
 }

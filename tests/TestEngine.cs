@@ -9,8 +9,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test starts from a fresh engine with its own PlayerPrefs folder, on an English Android device,
-// with no event listeners, timers, open menus, button locks, save codes, billing subscribers or paid
-// purchases left by another test (as in a new process).
+// with no event listeners, timers, open menus, button locks, save codes, billing subscribers, paid
+// purchases or pressed alert buttons left by another test (as in a new process).
 public abstract class EngineTest
 {
 	protected EngineTest()
@@ -21,6 +21,7 @@ public abstract class EngineTest
 		typeof(langManager).GetField("langID", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1);
 		Messenger.Cleanup();
 		Unibiller.testPurchasesSucceed = false;
+		Prime31.EtceteraAndroid.testButtonPressed = 0;
 		foreach (FieldInfo f in typeof(Unibiller).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
 		TimerManager.clearAllTimers();

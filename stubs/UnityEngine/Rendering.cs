@@ -102,6 +102,7 @@ namespace UnityEngine
 		public Vector2[] uv { get { return (Vector2[])u.Clone(); } set { u = (Vector2[])value.Clone(); } }
 		public Color[] colors { get { return (Color[])c.Clone(); } set { c = (Color[])value.Clone(); } }
 		public int subMeshCount { get { return sub.Count; } }
+		public int[] GetTriangles(int submesh) { return (int[])sub[submesh].Clone(); }
 		public int[] triangles
 		{
 			get { List<int> all = new List<int>(); foreach (int[] t in sub) all.AddRange(t); return all.ToArray(); }
