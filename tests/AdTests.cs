@@ -60,7 +60,7 @@ public class AdTests : EngineTest
 		NoticeTests.RegisterToast();
 		Messenger.Broadcast(pririTo.EventName.EveryPlayManager.VideoUploaded);
 		Assert.Equal(30, ResourceManager.instance.getResourceValue("coinCount"));
-		Assert.Equal(new[] { "Thank you! You get 30 coins." }, NoticeTests.Toasts());
+		Assert.Equal(new[] { "Thank you!\nYour reward: 30 coins!" }, NoticeTests.Toasts());
 	}
 
 	[Fact]

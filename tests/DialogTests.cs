@@ -91,7 +91,7 @@ public class DialogTests : EngineTest
 		dBoxCreate boxes = UiScene.Boxes();
 		Answers host = new GameObject("host").AddComponent<Answers>();
 		GameObject box = boxes.askBox("answer", host.gameObject, "", "askForReset", 1f);
-		Assert.Equal("Really reset the whole game?", box.transform.Find("Camera/Anchor/Panel/Label_headline").GetComponent<UILabel>().text);
+		Assert.Equal("Are you sure, you want\nto reset the whole game?", box.transform.Find("Camera/Anchor/Panel/Label_headline").GetComponent<UILabel>().text);
 		Assert.False(box.transform.Find("Camera/Anchor/Panel/btn_mode_1").gameObject.activeSelf);
 		UiScene.Press(box, "yes");
 		Assert.Equal(new[] { "answer 1" }, host.got);

@@ -32,7 +32,7 @@ public class DownloadTests : EngineTest
 		EngineHost.Reachability = NetworkReachability.NotReachable;
 		var d = Make<DownloadAdditionalContent>(c => { c.fSprite = c.gameObject.AddComponent<UIFilledSprite>(); c.infoBox = c.gameObject.AddComponent<UILabel>(); });
 		Frames(30);
-		Assert.Equal(new[] { "No internet connection!" }, NoticeTests.Toasts());
+		Assert.Equal(new[] { "No internet connection found!" }, NoticeTests.Toasts());
 		Assert.Equal("Downloading content...", d.infoBox.text);
 		Assert.False(AssetBundleManager.instance.isDownloadDone("levels"));
 		EngineHost.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;

@@ -27,17 +27,21 @@ public class LanguageTests : EngineTest
 		OnLanguageChange change = go.AddComponent<OnLanguageChange>();
 		change.mAction = new[] { new MessageDispatcher.MessageAction { mData = new[] { new MessageDispatcher.MessageData { functionName = "hit", target = target.gameObject, passString = true, stringValue = "relabel" } } } };
 		go.SetActive(true);
+		Make<AchievementManager>(a => a.ignoreLevels = new string[0]);
+		Func<string> achievement = () => AchievementManager.instance.getAchievement("trapCollector").title;
 		Frames(1);
-		Assert.Equal("Really reset the whole game?", label.text);
+		Assert.Equal("Are you sure, you want\nto reset the whole game?", label.text);
+		Assert.Equal("Trap Collector", achievement());
 		try
 		{
 			DeviceLanguage("de-DE");
-			Assert.Equal("Den ganzen Spielstand wirklich löschen?", label.text);
+			Assert.Equal("Bist du sicher, dass du deinen\nkompleten Spielstand zurücksetzen willst?", label.text);
+			Assert.Equal("Fallen-Sammler", achievement());
 			Assert.Equal("de", langManager.instance.getLangEntity());
 			Assert.Equal(new[] { "hit relabel" }, target.got);
 		}
 		finally { DeviceLanguage("en-US"); }
-		Assert.Equal("Really reset the whole game?", label.text);
+		Assert.Equal("Are you sure, you want\nto reset the whole game?", label.text);
 		Assert.Equal(2, target.got.Count);
 	}
 

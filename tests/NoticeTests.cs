@@ -41,7 +41,7 @@ public class NoticeTests : EngineTest
 		NotificationManager.textParser.AddKeyValue("[reward]", "7");
 		NotificationManager.showNotification("coinIcon", "coinAward", 2f);
 		NotificationManager.showNotification("coinIcon", "checkPoint", 2f);
-		Assert.Equal(new[] { "Thank you! You get 7 coins." }, Toasts());
+		Assert.Equal(new[] { "Thank you!\nYour reward: 7 coins!" }, Toasts());
 		Frames(100);
 		Assert.Empty(Toasts());
 		NotificationManager.showNotification("coinIcon", "checkPoint", 2f);

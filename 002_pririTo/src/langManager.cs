@@ -4,9 +4,11 @@ using System.Globalization;
 using UnityEngine;
 using pririTo;
 
-// Texts in the device language: German (ID 0, "de") or else English (ID 1, "en"). They come from
-// the TextAsset "lang", one "textAsset/category[/subCategory] TAB German TAB English" per line.
-// An unknown text gives its key.
+// Texts in the device language: German (ID 0, "de") or else English (ID 1, "en"). The dialog texts
+// ("dbox"), tips ("tippText") and achievements ("achievment") come from the tables of dBoxText,
+// tippText and cAchievementText, which Init creates; the others, and a dialog text that dBoxText
+// lacks in that language, from the TextAsset "lang", one "textAsset/category[/subCategory] TAB
+// German TAB English" per line. An unknown text gives its key.
 public class langManager : Singleton<langManager> {
 	public static event Action languageDidChangeEvent;
 
@@ -21,6 +23,9 @@ public class langManager : Singleton<langManager> {
 		if (initialized) return;
 		DontDestroyOnLoad(this);
 		initialized = true;
+		gameObject.AddComponent<dBoxText>();
+		gameObject.AddComponent<tippText>();
+		gameObject.AddComponent<cAchievementText>();
 
 		TextAsset asset = Resources.Load("lang") as TextAsset;
 		if (asset != null)
@@ -55,9 +60,17 @@ public class langManager : Singleton<langManager> {
 	}
 
 	public string getText(string textAsset, string category, string subCategory) {
+		int id = getLangID();
+		Dictionary<string, string> table = textAsset == "dbox" ? dBoxText.labelTexts[id] : textAsset == "tippText" ? tippText.labelTexts[id] : null;
+		string text;
+		if (table != null && table.TryGetValue(category, out text))
+			return text;
+		cAchievementText.AchText ach;
+		if (textAsset == "achievment" && cAchievementText.achText[id].TryGetValue(category, out ach))
+			return subCategory == "title" ? ach.title : ach.description;
 		string key = textAsset + "/" + category + (string.IsNullOrEmpty(subCategory) ? "" : "/" + subCategory);
 		string[] cols;
-		return texts.TryGetValue(key, out cols) ? cols[getLangID() + 1] : key;
+		return texts.TryGetValue(key, out cols) ? cols[id + 1] : key;
 	}
 
 	public void setLabelText() {
