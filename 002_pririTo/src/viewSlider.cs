@@ -175,7 +175,7 @@ public class viewSlider : MonoBehaviour {
             else if(nextPos == 2) {
                 translateVec = (translateDistance * posChange) * 2;
                 nextPos = -1;
-                int hlp = (curID - 3) % viewCount;
+                int hlp = curID - (3 % viewCount);
                 if(hlp < 0) {
                     hlp += viewCount;
                 }
@@ -185,7 +185,7 @@ public class viewSlider : MonoBehaviour {
             else if(nextPos == -2) {
                 translateVec = (translateDistance * posChange) * 2;
                 nextPos = 1;
-                int hlp = (curID + 3) % viewCount;
+                int hlp = curID + (3 % viewCount);
                 if(hlp >= viewCount) {
                     hlp -= viewCount;
                 }
