@@ -6,10 +6,17 @@ using UnityEngine;
 public class AndroidQuit : MonoBehaviour
 {
 	private bool alertBoxOpen;
+	private static AndroidQuit instance;
 
 
 	void Awake()
 	{
+		if (instance != null && instance != this)
+		{
+			Destroy (this);
+			return;
+		}
+		instance = this;
 		DontDestroyOnLoad (this);
 	}
 
