@@ -21,7 +21,7 @@ public class AchievementTests : EngineTest
 		var gsm = new GameObject("GameServiceManager"); gsm.SetActive(false);
 		var map = gsm.AddComponent<NameValueMapper>();
 		map.nameValueLists = new[] { new NameValueMapper.NameValueList { identifier = "androidAchKeys" }, new NameValueMapper.NameValueList { identifier = "androidScoreKeys" } };
-		foreach (string id in new[] { "hedgyTouch", "spankoTrimmKiller" })
+		foreach (string id in new[] { "hedgyTouch", "spankoTrimmKiller", "spankoFight", "finAllLevels" })
 			map.nameValueLists[0].nameValueCollection.Add(new NameValueMapper.NameValuePair { name = id, values = "gp_" + id });
 		gsm.AddComponent<GameServiceManager>(); gsm.SetActive(true);
 		Application.RegisterLogCallback((m, st, t) => { if (m.StartsWith("PlayGameServices achievement")) posts.Add(m); });
@@ -68,6 +68,8 @@ public class AchievementTests : EngineTest
 		Assert.False(AchievementManager.instance.getAchievement("buyItems").completed);
 		AchievementManager.instance.completeAchievement("spankoFight");
 		Assert.Equal(new[] { "trapCollector", "mushRoomCollector", "crateDestroyer" }, Active());
+		// A completion by id is posted to the game service, though nothing counted in this level.
+		Assert.Contains("PlayGameServices achievement: gp_spankoFight", posts);
 		Assert.False(AchievementManager.instance.addCount("crateDestroyer"));
 		Assert.Equal(1, AchievementManager.instance.getAchievement("crateDestroyer").curValue);
 	}
@@ -91,5 +93,18 @@ public class AchievementTests : EngineTest
 		((LevelInfo)Object.FindObjectOfType(typeof(LevelInfo))).loadedLevelName = "bonus";
 		ach.addCount("spankoFight");
 		Assert.Equal(1, ach.getAchievement("spankoFight").curValue);
+	}
+
+	// The last boss counts finAllLevels on every win; only the first completion pays.
+	[Fact]
+	public void ACompletedAchievementPaysOnlyOnce()
+	{
+		Scene();
+		AchievementManager ach = Make<AchievementManager>(a => a.ignoreLevels = new string[0]);
+		Frames(2);
+		Assert.True(ach.addCount("finAllLevels"));
+		Assert.False(ach.addCount("finAllLevels"));
+		ach.completeAchievement("finAllLevels");
+		Assert.Equal(200, ResourceManager.instance.getResourceValue("coinCount"));
 	}
 }

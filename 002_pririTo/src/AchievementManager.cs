@@ -169,7 +169,7 @@ public class AchievementManager : Singleton<AchievementManager>
 
         // Entries flagged allowCompletionIfNotActive, such as finAllLevels, may complete while
         // outside the active set; any other inactive id is ignored.
-        if(!cAchievementDefinition.achievements[achId].allowCompletionIfNotActive && !cAchievementDefinition.achievements[achId].active)
+        if(ach.completed || (!cAchievementDefinition.achievements[achId].allowCompletionIfNotActive && !cAchievementDefinition.achievements[achId].active))
         {
             return; 
         }
@@ -473,7 +473,7 @@ public class AchievementManager : Singleton<AchievementManager>
 	/// </summary>
 	bool isAchievementCompleted(cAchievement cAch)
 	{
-		if(cAch.curValue >= cAch.endValue)
+		if(!cAch.completed && cAch.curValue >= cAch.endValue)
 		{
             completeAchievement(cAch);
             
@@ -505,8 +505,9 @@ public class AchievementManager : Singleton<AchievementManager>
 		cAchievementDefinition.saveData();
         
         instance.gameObject.SendMessage("playSound","achSolved");
-        // The synch posts only while achievementHasUpdated is set, and only entries with modified
-        // set.
+        // The synch posts only while achievementHasUpdated is set, and only completed entries with
+        // modified set.
+        achievementHasUpdated = true;
         synchAchievementsWithGameCenter();
         calcMultiplicator();
         
@@ -678,7 +679,7 @@ public class AchievementManager : Singleton<AchievementManager>
         
         foreach(cAchievement ach in cAchievementDefinition.achievements.Values)
         {
-            if(ach.modified)
+            if(ach.modified && ach.completed)
             {
                 // The free build posts ids with a "_free" suffix; each entry is always reported at
                 // 100 percent.
