@@ -93,8 +93,13 @@ public class AnimationManager : MonoBehaviour
 		
 		// aEvent.time is a fraction of clip length, e.g. 0.5 on a 2 s clip fires at 1 s.
 		newEvent.time = animObject[anim.anims[anim.aEvent.animVariation]].clip.length * anim.aEvent.time;
-		// AddEvent changes the shared clip, so each Awake that sets an event adds it again.
-		animObject[anim.anims[anim.aEvent.animVariation]].clip.AddEvent(newEvent);
+		// AddEvent changes the shared clip, so an event already on it is not added again.
+		AnimationClip clip = animObject[anim.anims[anim.aEvent.animVariation]].clip;
+		foreach(AnimationEvent existing in clip.events)
+		{
+			if(existing.functionName == newEvent.functionName && existing.stringParameter == newEvent.stringParameter && Mathf.Approximately(existing.time, newEvent.time)) return;
+		}
+		clip.AddEvent(newEvent);
 	}
 	
 	public void playAnimation(string aName)

@@ -19,10 +19,11 @@ namespace UnityEngine
 
 	public sealed class AnimationClip : Object
 	{
-		internal List<AnimationEvent> events = new List<AnimationEvent>();
+		List<AnimationEvent> eventList = new List<AnimationEvent>();
 		public float length;
 		public WrapMode wrapMode;
-		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
+		public AnimationEvent[] events { get { return eventList.ToArray(); } }
+		public void AddEvent(AnimationEvent evt) { eventList.Add(evt); }
 	}
 
 	[System.Serializable]
@@ -46,7 +47,7 @@ namespace UnityEngine
 			float from = t; t += (Time.time - stamp) * sp; stamp = Time.time;
 			WrapMode m = wm == WrapMode.Default ? owner.wrapMode : wm;
 			float end = clip.length;
-			if (t > from && sp > 0f) foreach (AnimationEvent e in clip.events.ToArray())
+			if (t > from && sp > 0f) foreach (AnimationEvent e in clip.events)
 				if (m == WrapMode.Loop && end > 0f ? Mathf.Floor((t - e.time) / end) > Mathf.Floor((from - e.time) / end) : e.time > from && e.time <= t || from == 0f && e.time == 0f) owner.gameObject.SendMessage(e.functionName, e.stringParameter);
 			if ((m == WrapMode.Once || m == WrapMode.Default) && (sp > 0f ? t >= end : t <= 0f)) { on = false; t = 0f; }
 		}
