@@ -21,6 +21,9 @@ public class DailyGiftManager : Singleton<DailyGiftManager> {
 
 	public bool useServerTime;
 
+	// Difference between the last received server time and the local clock, in ticks.
+	long serverTimeOffsetTicks;
+
 	public Dictionary<string, string> awardKeys = new Dictionary<string, string>();
 	
 	public Dictionary<string, givenDailyGift> GivenDailyGifts = new Dictionary<string, givenDailyGift>();
@@ -152,9 +155,9 @@ public class DailyGiftManager : Singleton<DailyGiftManager> {
 				
 				givenDailyGift currentGDG = new givenDailyGift();
 				currentGDG.identifier = _identifier;
-				// Local clock is used here even with useServerTime, so the stored date and the
-				// checked date may come from different clocks.
-				currentGDG.lastTimeGiven = MakeTime(DateTime.Now);
+				// With useServerTime, the local clock is shifted by the last known server offset so
+				// the stored date and the checked date come from the same clock.
+				currentGDG.lastTimeGiven = MakeTime(useServerTime ? DateTime.Now.AddTicks(serverTimeOffsetTicks) : DateTime.Now);
 				GivenDailyGifts.Add(currentGDG.identifier, currentGDG);
 				
 				GiveGift(_identifier);
@@ -190,6 +193,8 @@ public class DailyGiftManager : Singleton<DailyGiftManager> {
 		if (useServerTime)
 		{
 			DebugManager.Log(this, "OnServerTimeReceived: "+MakeTime(new DateTime(timeTicks)));
+
+			serverTimeOffsetTicks = timeTicks - DateTime.Now.Ticks;
 		
 			CheckGifts(new DateTime(timeTicks));
 		}
