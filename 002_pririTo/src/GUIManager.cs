@@ -74,6 +74,13 @@ public class GUIManager : MessageDispatcher
 				go.SetActive( true ) ;
 			}
 			
+			foreach( GameObject go in action.instObjectsList )
+			{
+				if( go )
+					GameObject.Destroy( go ) ;
+			}
+			action.instObjectsList.Clear() ;
+			
 			foreach( GameObject go in action.instantiateObjectsByReference )
 			{
 				GameObject instObj = GameObject.Instantiate( go ) as GameObject ;
