@@ -14,7 +14,7 @@ public class GridView : MonoBehaviour {
 	public string dbFieldNameForCharSeperation;
 	/// <summary>
 	/// Used as the Substring length when fullLenght is false; a field value shorter than this
-	/// throws.
+	/// is used whole.
 	/// </summary>
 	public int charSeperationStringlenght = 1;
 	public bool fullLenght;
@@ -207,7 +207,7 @@ public class GridView : MonoBehaviour {
 					if(fullLenght){
 						charSepString = r[dbFieldNameForCharSeperation].ToString();
 					}else{
-						charSepString = r[dbFieldNameForCharSeperation].ToString().Substring(0, charSeperationStringlenght);
+						charSepString = r[dbFieldNameForCharSeperation].ToString().Substring(0, Mathf.Min(charSeperationStringlenght, r[dbFieldNameForCharSeperation].ToString().Length));
 					}
 					
 					// A new separator is spawned whenever the key changes, so the data should be
