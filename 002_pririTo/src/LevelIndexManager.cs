@@ -8,12 +8,12 @@ public class LevelIndexManager : Singleton<LevelIndexManager>
 	public static int loadedLevel
 	{
 		// Looks up the scene LevelInfo on first use; if none exists lInfo stays null.
-		get { if(lInfo == null) { pririTo.Singleton<LevelIndexManager>.instance.setLevelData(); return lInfo.loadedLevel ; } else return lInfo.loadedLevel ; }
+		get { if(lInfo == null) { pririTo.Singleton<LevelIndexManager>.instance.setLevelData(); return lInfo != null ? lInfo.loadedLevel : 0 ; } else return lInfo.loadedLevel ; }
 	}
 	
 	public static string loadedLevelName
 	{
-		get { if(lInfo == null) { pririTo.Singleton<LevelIndexManager>.instance.setLevelData(); return lInfo.loadedLevelName ; } else return lInfo.loadedLevelName ; }
+		get { if(lInfo == null) { pririTo.Singleton<LevelIndexManager>.instance.setLevelData(); return lInfo != null ? lInfo.loadedLevelName : string.Empty ; } else return lInfo.loadedLevelName ; }
 	}
 	
 	public int	indexOffset = 0 ;
