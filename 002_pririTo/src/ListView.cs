@@ -157,8 +157,13 @@ public class ListView : MonoBehaviour, IView
     public void addElement(object obj)
     {
         // The element count at the time of the call becomes the integer id and the static prefab
-        // index, so removing elements and then adding can produce an id that is already taken.
-        createElement(elements.Count, addStartPos, obj);
+        // index; with integer ids it is moved past any id that is already taken.
+        int id = elements.Count;
+        while (useIntegerId && !useStaticElements && elements.ContainsKey(id.ToString()))
+        {
+            id++;
+        }
+        createElement(id, addStartPos, obj);
         updateContent();
     }
 
