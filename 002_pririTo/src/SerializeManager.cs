@@ -1,8 +1,11 @@
 using UnityEngine;
 using System;
 using System.Reflection;
+using System.Collections.Generic;
 
 public class SerializeManager : MonoBehaviour {
+
+    private static readonly Dictionary<GameObject, string> fieldPrefixes = new Dictionary<GameObject, string>();
 
     public static void serialize(object[] targets, object source) {
 
@@ -11,18 +14,25 @@ public class SerializeManager : MonoBehaviour {
             if(target != null) {
 
                 // A name of the form "field:label" reads the named field of the source as the data
-                // object and renames the GameObject to the label part; a second pass then takes
-                // the plain path.
+                // object and renames the GameObject to the label part; later passes read the same
+                // field through the remembered prefix.
                 if(target.gameObject.name.IndexOf(":") != -1) {
                     string[] hlp = target.gameObject.name.Split(new char[] { ':' });
                     target.gameObject.name = hlp[1];
+                    fieldPrefixes[target.gameObject] = hlp[0];
                     // This uses the public-only GetField, so a private or missing field gives null
                     // and the next line throws.
                     FieldInfo fInfo = source.GetType().GetField(hlp[0]);
                     serializeGUI(t, fInfo.GetValue(source));
                 }
                 else {
-                    serializeGUI(t, source);
+                    string prefix;
+                    if(fieldPrefixes.TryGetValue(target.gameObject, out prefix)) {
+                        serializeGUI(t, source.GetType().GetField(prefix).GetValue(source));
+                    }
+                    else {
+                        serializeGUI(t, source);
+                    }
                 }
             }
         }
@@ -103,11 +113,18 @@ public class SerializeManager : MonoBehaviour {
                 if(target.gameObject.name.IndexOf(":") != -1) {
                     string[] hlp = target.gameObject.name.Split(new char[] { ':' });
                     target.gameObject.name = hlp[1];
+                    fieldPrefixes[target.gameObject] = hlp[0];
                     FieldInfo fInfo = source.GetType().GetField(hlp[0]);
                     serializeSource(t, fInfo.GetValue(source));
                 }
                 else {
-                    serializeSource(t, source);
+                    string prefix;
+                    if(fieldPrefixes.TryGetValue(target.gameObject, out prefix)) {
+                        serializeSource(t, source.GetType().GetField(prefix).GetValue(source));
+                    }
+                    else {
+                        serializeSource(t, source);
+                    }
                 }
             }
         }
