@@ -82,6 +82,9 @@ public class shop_setScrollPoint : MonoBehaviour {
 
 			//Set the specific sprite
 			dotImg.spriteName = "button_dot_blau";
+
+			//Enable collider
+			collider.enabled = true;
 		}
 	}
 
