@@ -45,7 +45,7 @@ public class UnityAdManager : Singleton<UnityAdManager>, IAdProvider
     }
 
     /// <summary>
-    /// Only the Android app id is passed to Initialize, on every platform.
+    /// The iOS app id is passed to Initialize on iOS; the Android app id on every other platform.
     /// </summary>
     public void InitProvider() {
         DebugManager.Log(this, "InitProvider");
@@ -56,8 +56,9 @@ public class UnityAdManager : Singleton<UnityAdManager>, IAdProvider
             Advertisement.allowPrecache = true; 
             Advertisement.debugLevel = Advertisement.DebugLevel.Debug;
 
-            UnityEngine.Debug.Log("UnityAdManager Init !!!" + appId_android);
-            Advertisement.Initialize(appId_android, testMode);
+            string appId = Application.platform == RuntimePlatform.IPhonePlayer ? appId_ios : appId_android;
+            UnityEngine.Debug.Log("UnityAdManager Init !!!" + appId);
+            Advertisement.Initialize(appId, testMode);
         }
     }
 
