@@ -182,6 +182,7 @@ public class cButton : MessageDispatcher {
 	/// </summary>
 	public void Deactivate() {
 		act = false;
+		wasAct = false;
         if (!isCheckBox) GuiAction.SetAlpha(gameObject, 0.4f);
 	}
 
@@ -189,8 +190,8 @@ public class cButton : MessageDispatcher {
 	/// Activates button-touch, but don't change the alpha, so it can be used for animated properties on alpha 
 	/// </summary>
 	public void MasterActivate() {
-		// wasAct is never reset, so after one master deactivation of an active button every later
-		// MasterActivate turns it back on.
+		// wasAct is cleared by Deactivate, so MasterActivate only turns the button back on if it
+		// was active when master-deactivated and not deactivated since.
 		if (wasAct)  {
 			act = true;
 		}
@@ -277,7 +278,7 @@ public class cButton : MessageDispatcher {
 		if (ignoreButtonActions)
 			return;
 
-		if (actionOnHover) {
+		if (actionOnHover && isOver) {
 			Debug.Log("Hover!!!!");
 			StartCoroutine(OnSelect(true) );
 		}
