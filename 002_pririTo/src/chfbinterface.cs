@@ -810,6 +810,7 @@ public class ChFbInterface : Singleton<ChFbInterface> {
 	
 	
 	public void askFriendsFromDbox() {
+		lastGift = "a_kit";
 		AppRequestManager.instance.sendAppRequest("CrazyHedgy!", null, null, "Bitte Bitte ein Medikit!!", "a_kit", appRequestResultEvent);
 	}
 	
