@@ -382,10 +382,10 @@ namespace pririTo
 		{
 			DebugManager.Log(this,  "getMeRequestsHandler()");
 		
-			// The result's error is not checked, so an error response relies on the text still
-			// parsing to a dictionary.
+			// The result's error is not checked; text that does not parse to a dictionary is
+			// ignored.
 			var dict = Json.Deserialize(result.Text) as Dictionary<string, object>;
-			if(dict.ContainsKey("apprequests")){
+			if(dict != null && dict.ContainsKey("apprequests")){
 				Dictionary<string, object> appReqData = dict["apprequests"] as Dictionary<string, object>;
 				if(appReqData.ContainsKey("data")){
 					
