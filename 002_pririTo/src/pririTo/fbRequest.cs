@@ -88,10 +88,14 @@ public class fbRequest
 			return;
 		}
 		
-		this.dataLoadet = true;
-		
-		
 		Dictionary<string, object> resultDic = Json.Deserialize(result.Text) as Dictionary<string, object>;
+		
+		if (resultDic == null)
+		{
+			return;
+		}
+		
+		this.dataLoadet = true;
 		
 		if (resultDic.ContainsKey("from"))
 		{
