@@ -287,11 +287,12 @@ namespace pririTo
 				
 				Dictionary<string, string> dict = new Dictionary<string, string>();
 				// Expects "key=value;" pairs; an entry without "=", including any after a trailing
-				// ";", throws on valueSplit[1], and a repeated key throws on Add.
+				// ";", is skipped, and a repeated key throws on Add.
 				string[] split = tAsset.text.Split(';');
 				foreach (string s in split)
 				{
 					string[] valueSplit = s.Split('=');
+					if (valueSplit.Length < 2) continue;
 					dict.Add(valueSplit[0].Trim(), valueSplit[1]);
 				}
 				
@@ -312,6 +313,7 @@ namespace pririTo
 				foreach (string s in split)
 				{
 					string[] valueSplit = s.Split('=');
+					if (valueSplit.Length < 2) continue;
 
 					var intString = new CustomDataType.IntString();
 					// Index follows file order, from 0.
@@ -433,8 +435,8 @@ namespace pririTo
 			public static object getValueByReflection(object sourceObject, string sourceVariable)
 			{
 				Type type = sourceObject.GetType();
-				// Finds only private static fields; fi is null for anything else.
-				FieldInfo fi = type.GetField(sourceVariable, BindingFlags.NonPublic | BindingFlags.Static);
+				// Finds public and non-public fields, static or instance; fi is null for a missing one.
+				FieldInfo fi = type.GetField(sourceVariable, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
 				object value = fi.GetValue(sourceObject);
 				return value;
 			}
