@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Raises the render queue of the shared material, which every renderer using that material sees.
@@ -11,6 +12,8 @@ public class setRenderQueue : MonoBehaviour {
 	
 	int baseZIndex;
 
+	static Dictionary<Material, int> originalQueues = new Dictionary<Material, int>();
+
 	void Awake () {
 		DiagnosticManager.AwakeBegin(this); 
 
@@ -20,7 +23,11 @@ public class setRenderQueue : MonoBehaviour {
 
 		// Base value is read in Awake so the check in Start can see whether another instance
 		// already applied the offset.
-		baseZIndex = targetRenderer.sharedMaterial.renderQueue;
+		Material mat = targetRenderer.sharedMaterial;
+		if (!originalQueues.TryGetValue(mat, out baseZIndex)) {
+			baseZIndex = mat.renderQueue;
+			originalQueues[mat] = baseZIndex;
+		}
 
 		DiagnosticManager.AwakeEnd(this);
 	}
