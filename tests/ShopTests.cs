@@ -100,6 +100,25 @@ public class ShopTests : EngineTest
 		Assert.Equal(0, rm.getResourceValue("coinCount") + rm.getResourceValue("totalGemCount"));
 	}
 
+	// An item with no coin prices costs gems alone, in the buy and in its shop entry.
+	[Fact]
+	public void AnItemWithoutCoinPricesIsBoughtForGemsAlone()
+	{
+		ResourceManager rm = SaveDataTests.Resources();
+		rm.setResourceValue("totalGemCount", 250);
+		rm.saveResources();
+		shopManager shop = Shop();
+		shopUpdateItemInfo info = ItemInfo();
+		Frames(1);
+		shop.iEntry[0].coins = new int[0];
+
+		shop.tryUpgrade();
+		info.SendMessage("UpdateGUI", "0");
+		Assert.Equal(150, rm.getResourceValue("totalGemCount"));
+		Assert.Equal(1, (int)gCodec.load("sval")["movesSt"]);
+		Assert.Equal("0", info.itemCoins.text);
+	}
+
 	[Fact]
 	public void OnlyAPaidPurchasePaysTheProductsAwardAndSavesIt()
 	{

@@ -316,7 +316,8 @@ public class shopManager : MonoBehaviour, IDataProvider
     if (iStatus < cLenth && tgc >= iEntry[currentItem].cost[iStatus])
     {
       tgc -= iEntry[currentItem].cost[iStatus];
-      tcc -= iEntry[currentItem].coins[iStatus];
+      if (iEntry[currentItem].coins.Length != 0)
+        tcc -= iEntry[currentItem].coins[iStatus];
 
       SendMessage("playSound", "cash");
       if (iEntry[currentItem].buyMode == 0)
@@ -389,7 +390,7 @@ public class shopManager : MonoBehaviour, IDataProvider
     {
       lastStatus = 0;
     }
-    Texture2D lastItemTex = iEntry[currentItem].tex[lastStatus];
+    Texture2D lastItemTex = iEntry[currentItem].tex[Mathf.Min(lastStatus, iEntry[currentItem].tex.Length - 1)];
     GameObject ShopItemAnim = ObjectManager.getGameObject("ShopItemAnim");
     GameObject ShopItemAnimBlackLayer = ObjectManager.getGameObject("ShopItemAnimBlackLayer");
     ParticleSystem ShopItemAnimParticles = ObjectManager.getGameObject("ShopItemAnimParticles").GetComponent<ParticleSystem>();
@@ -484,7 +485,7 @@ public class shopManager : MonoBehaviour, IDataProvider
         int currentStatus = Mathf.Clamp(tD.status, 0, nLen - 1);
         if (ResourceManager.instance.getResourceValue("totalGemCount") >= tD.cost[currentStatus])
         {
-          int localCoins = tD.coins[currentStatus];
+          int localCoins = tD.coins.Length != 0 ? tD.coins[currentStatus] : 0;
           if (ResourceManager.instance.getResourceValue("coinCount") >= localCoins)
           {
             Debug.Log("newItem TRUE: " + tD.name);
@@ -569,8 +570,11 @@ public class shopManager : MonoBehaviour, IDataProvider
   {
     currentIndex = 0;
     currentItem = currentIndex;
-    iStatus = Mathf.Min(iEntry[currentItem].status, iEntry[currentItem].cost.Length - 1);
-    cost = iEntry[currentItem].cost[iStatus];
+    if (iEntry[currentItem].cost.Length > 0)
+    {
+      iStatus = Mathf.Min(iEntry[currentItem].status, iEntry[currentItem].cost.Length - 1);
+      cost = iEntry[currentItem].cost[iStatus];
+    }
   }
 
   public void jumpToItem(int index)
@@ -579,8 +583,11 @@ public class shopManager : MonoBehaviour, IDataProvider
       return;
     currentIndex = index;
     currentItem = currentIndex;
-    iStatus = Mathf.Min(iEntry[currentItem].status, iEntry[currentItem].cost.Length - 1);
-    cost = iEntry[currentItem].cost[iStatus];
+    if (iEntry[currentItem].cost.Length > 0)
+    {
+      iStatus = Mathf.Min(iEntry[currentItem].status, iEntry[currentItem].cost.Length - 1);
+      cost = iEntry[currentItem].cost[iStatus];
+    }
   }
 
   public void jumpToItem(forwardFuncDef param)
@@ -589,8 +596,11 @@ public class shopManager : MonoBehaviour, IDataProvider
       return;
     currentIndex = param.paramInt[0];
     currentItem = currentIndex;
-    iStatus = Mathf.Min(iEntry[currentItem].status, iEntry[currentItem].cost.Length - 1);
-    cost = iEntry[currentItem].cost[iStatus];
+    if (iEntry[currentItem].cost.Length > 0)
+    {
+      iStatus = Mathf.Min(iEntry[currentItem].status, iEntry[currentItem].cost.Length - 1);
+      cost = iEntry[currentItem].cost[iStatus];
+    }
   }
 
   public strengthBarData getStrengthBarValues(int strengthBarID)

@@ -137,7 +137,7 @@ public class shopUpdateItemInfo : MonoBehaviour
 			itemIcon.material.SetTexture("_Alpha", iEntry[itemID].alpha[itemStatus]);
 	    itemCosts.text = hlpManager.nummeric.delimiter(iEntry[itemID].cost[itemStatus].ToString());
       
-	    coinsNeeded = iEntry[itemID].coins[itemStatus];
+	    coinsNeeded = iEntry[itemID].coins.Length != 0 ? iEntry[itemID].coins[itemStatus] : 0;
 	    gemsNeeded = iEntry[itemID].cost[itemStatus];
 	    itemCoins.text = coinsNeeded.ToString();
 	    curCoins = sManager.getCointCount();
