@@ -77,7 +77,8 @@ public class GameMapTests : EngineTest
 	[Fact]
 	public void GameMapShowsTheReachedLevelsUnlocksOneForGemsAndStartsIt()
 	{
-		SaveSval("reachedLevel", 1, "nextLevel", 2, "totalGemCount", 5000, "mediKitCount", 5);
+		// nTipp 1 was saved by a build with more tips than the one tip the scene now holds.
+		SaveSval("reachedLevel", 1, "nextLevel", 2, "totalGemCount", 5000, "mediKitCount", 5, "nTipp", 1);
 		gameMapManager map = Map();
 		int[] count = Enumerable.Range(0, 35).Select(i => Object.FindObjectsOfType(typeof(Transform)).Count(t => t.name == i.ToString())).ToArray();
 		Assert.All(count, c => Assert.Equal(1, c));

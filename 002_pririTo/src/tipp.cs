@@ -32,9 +32,9 @@ public class tipp : MonoBehaviour
 		// load saved Tipp-Num
 		if ( hTable != null && hTable.Contains("nTipp") )
 		{
-			// The saved index is used directly against tipps, so it must stay below tipps.Length
-			// if the array is shortened.
+			// A saved index past the end of a shortened tipps array starts again at the first tip.
 			nTipp = (int)hTable["nTipp"] ;
+			if ( nTipp >= tipps.Length ) nTipp = 0 ;
 		}
 		
 		// load tipp Texture
