@@ -122,7 +122,7 @@ public class Swing : MonoBehaviour
     		sitCollider.transform.rotation = newQuaternion;
     		
     		// The trigger box moves with the seat, so the player is detected wherever the seat is.
-    		boxCollider.center = sitArea.position-transform.position;
+    		boxCollider.center = transform.InverseTransformPoint(sitArea.position);
     		
     		
     		global.playerCtrl.swingPlayer();
