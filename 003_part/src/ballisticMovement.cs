@@ -54,6 +54,7 @@ public class ballisticMovement : MonoBehaviour
 		// Each axis gets a random offset within plus or minus addRandomDirection.
 		randomDirection = new Vector3(Random.Range(- this.addRandomDirection.x, this.addRandomDirection.x), Random.Range(- this.addRandomDirection.y, this.addRandomDirection.y), Random.Range(- this.addRandomDirection.z, this.addRandomDirection.z));
 		randomRotation = new Vector3(Random.Range(- this.addRandomRotation.x, this.addRandomRotation.x), Random.Range(- this.addRandomRotation.y, this.addRandomRotation.y), Random.Range(- this.addRandomRotation.z, this.addRandomRotation.z));
+		this.transform.localRotation = this.startRotation;
 		// fireDirection and fireRotation are overwritten; in the non-forward case the random
 		// offsets accumulate on every reset.
 		if (this.fireInTransformForward == isTrue) this.fireDirection = Vector3.Scale(this.transform.forward + this.addDirection, this.multDirection) + randomDirection;
