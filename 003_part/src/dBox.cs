@@ -270,6 +270,7 @@ public class dBox : MonoBehaviour {
 			newSoundObject.AddComponent (typeof(AudioSource));
 			newSoundObject.audio.clip =  touchSound; 
 			newSoundObject.audio.playOnAwake = true;
+			newSoundObject.audio.Play();
 			Destroy (newSoundObject, 1.0f);
 		}
 		
