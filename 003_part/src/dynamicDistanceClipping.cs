@@ -74,8 +74,15 @@ public class dynamicDistanceClipping :  MonoBehaviour
 					
 					// Each renderer gets a "_blend" sibling shown between the near and far planes;
 					// an existing one is reused, otherwise a copy is made under the same parent. A
-					// renderer without a parent fails here.
-					Transform alphaObject = renderObjects[renderIndex].gameObject.transform.parent.Find(renderObjects[renderIndex].gameObject.name+"_blend");
+					// renderer without a parent looks for its copy among the root objects.
+					Transform parentTransform = renderObjects[renderIndex].gameObject.transform.parent;
+					Transform alphaObject = null;
+					if ( parentTransform ){
+						alphaObject = parentTransform.Find(renderObjects[renderIndex].gameObject.name+"_blend");
+					} else {
+						GameObject rootBlend = GameObject.Find("/"+renderObjects[renderIndex].gameObject.name+"_blend");
+						if ( rootBlend ){ alphaObject = rootBlend.transform; }
+					}
 					if ( alphaObject ){
 						renderObjectsAlpha[renderIndex] = alphaObject.renderer;
 					} else {
