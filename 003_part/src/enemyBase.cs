@@ -746,8 +746,8 @@ public class enemyBase : MonoBehaviour {
         directAcceleration -= directAcceleration * Time.deltaTime * enemyMass * fFrictionAir;
     }
     /// <summary>
-    /// A destroyed target falls back to the player before its position is read. Targets other than
-    /// the player still get playerDistance updated for the first-contact check.
+    /// A destroyed target falls back to the player before its position is read. playerDistance is
+    /// updated for every target, for the first-contact check.
     /// </summary>
     void checkTargetDistance() {
         if (targetTransform == null) {
@@ -757,10 +757,8 @@ public class enemyBase : MonoBehaviour {
         targetDirection = targetTransform.position - transform.position;
         if (maxTilt == 0) targetDirection.y = 0;
         targetDistance = targetDirection.magnitude;
-        if (targetTransform != playerTransform) {
-            playerDirection = playerTransform.position - transform.position;
-            playerDistance = playerDirection.magnitude;
-        }
+        playerDirection = playerTransform.position - transform.position;
+        playerDistance = playerDirection.magnitude;
     }
     /// <summary>
     /// Hits must land within resetHitCountAfter seconds of each other to add up to a KO. The timer
