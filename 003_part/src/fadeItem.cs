@@ -22,6 +22,8 @@ public class fadeItem : MonoBehaviour
     private float ySpeed;
 
     private Vector3 startPos;
+    private float startIntensity;
+    private float startRange;
 
     private bool fadeActive;
 
@@ -44,6 +46,12 @@ public class fadeItem : MonoBehaviour
         scaleVector = new Vector3(3, 3, 3);
 
         startPos = transform.position;
+
+        if (haloLight)
+        {
+            startIntensity = haloLight.intensity;
+            startRange = haloLight.range;
+        }
 
         fadeActive = false;
 
@@ -83,6 +91,12 @@ public class fadeItem : MonoBehaviour
             Vector3 tmpCollider = sCollider.center;
             tmpCollider.y = 0;
             sCollider.center = tmpCollider;
+        }
+
+        if (haloLight)
+        {
+            haloLight.intensity = startIntensity;
+            haloLight.range = startRange;
         }
 
         fadeActive = false;
