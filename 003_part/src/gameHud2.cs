@@ -490,7 +490,7 @@ public class gameHud2 : MonoBehaviour {
 	public virtual void HideTopMenu(){
 		hudLife.SetActive(false);
 		hudGem.SetActive(false);
-		for(int i=0;i<hudHeart.Length;i++) hudHeart[i].SetActive(false);
+		for(int i=0;i<hudHeart.Length;i++){ hudHeart[i].SetActive(false); hudEmptyHeart[i].SetActive(false); }
 		gemCountRenderer.hide();
 		topHudShown = false;
 	}
@@ -498,7 +498,7 @@ public class gameHud2 : MonoBehaviour {
 public virtual void ShowTopMenu(){
 		hudLife.SetActive(true);
 		hudGem.SetActive(true);
-		for(int i=0;i<hudHeart.Length;i++) hudHeart[i].SetActive(true);
+		setHudHeader(global.levelG.health);
 		gemCountRenderer.show();
 		topHudShown = true;
 	}
