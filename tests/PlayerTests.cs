@@ -304,6 +304,23 @@ public class PlayerTests : EngineTest
 		Assert.False(g.gamePause);
 	}
 
+	// A trigger that pauses input and destroys itself on entry still gives the input back.
+	[Fact]
+	public void ASelfDestroyingTriggerGivesTheInputBack()
+	{
+		playerController pc = PlayerScene.Rolling();
+		globals g = GameObject.FindWithTag("globals").GetComponent<globals>();
+		GameObject tr = new GameObject("pauseTrigger"); tr.SetActive(false);
+		objectEnteredTrigger t = tr.AddComponent<objectEnteredTrigger>();
+		t.inputPause = 0.5f; t.destroyOnEnter = true;
+		tr.SetActive(true);
+		Frames(1);
+		EngineHost.SendTrigger(tr, pc.gameObject);
+		Assert.True(g.inputPause);
+		EngineHost.Step(30, 1f / 30f);
+		Assert.False(g.inputPause);
+	}
+
 	// Attackers by name: a box hit costs a heart and starts a grace period; a helmet takes the hit instead; the last heart ends the run.
 	[Fact]
 	public void HitsGraceHelmetAndLastHeart()

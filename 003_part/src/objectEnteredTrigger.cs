@@ -89,14 +89,18 @@ public class objectEnteredTrigger : MonoBehaviour {
 		global.playerCtrl.clearBuffers();
 		global.inputPause = true;
 
-		// If the object is destroyed during this wait, the coroutine stops and global.inputPause
-		// stays true.
-		yield return new WaitForSeconds (inputPause);
-		global.inputPause = false;
+		// The wait runs on the globals object, so global.inputPause is still reset if this object
+		// is destroyed.
+		global.StartCoroutine(releaseInputPause(inputPause));
 	}
 	}
    }
  } // OnTriggerEnter
+
+ private IEnumerator releaseInputPause ( float delay ){
+	yield return new WaitForSeconds (delay);
+	global.inputPause = false;
+ }
 
  /// <summary>
  /// Exit only fires when triggerOnExit is set. It uses callExitFunction with the same payload and
