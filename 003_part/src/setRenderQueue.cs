@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 [System.Serializable]
 public class setRenderQueue : MonoBehaviour {
@@ -8,12 +9,17 @@ public class setRenderQueue : MonoBehaviour {
 	public Renderer targetRenderer;
 	public int addZIndex = 0;
 	private int baseZIndex;
+	private static Dictionary<Material, int> baseQueues = new Dictionary<Material, int>();
 
 	//use Awake since scene may load another material
 	//so this will catch it   
     public void Awake() {
 		// Taken in Awake, before any Start runs, as the base for the offset.
-		baseZIndex = (targetRenderer.sharedMaterial.renderQueue);
+		Material mat = targetRenderer.sharedMaterial;
+		if (!baseQueues.TryGetValue(mat, out baseZIndex)) {
+			baseZIndex = mat.renderQueue;
+			baseQueues[mat] = baseZIndex;
+		}
  	}
  
  	public void Start() {
