@@ -141,18 +141,28 @@ private Array htKeyList;
 
 
   /* 
-   * Give every clone in a group the materials of the group's first clone
+   * Give every clone in a group the group's material from the group's first clone
    */  
   foreach(string tKey in htKeyList) {
    Array tGameObjArr = (Array)combineObjectsHt[tKey];
    
-   // Entry 0 is the reference, and every later clone in the group takes its materials.
+   // Entry 0 is the reference, and every later clone in the group takes its material of this name.
    for(int i = 0; i < tGameObjArr.length; i++) {
     if(i != 0) {
      GameObject builder1 = (GameObject)tGameObjArr[i];
      GameObject builder0 = (GameObject)tGameObjArr[0];
      
-     builder1.renderer.materials = builder0.renderer.materials;
+     Material[] mats1 = builder1.renderer.sharedMaterials;
+     foreach(Material mat0 in builder0.renderer.sharedMaterials) {
+      if(mat0 != null && mat0.name == tKey) {
+       for(int j = 0; j < mats1.Length; j++) {
+        if(mats1[j] != null && mats1[j].name == tKey)
+         mats1[j] = mat0;
+       }
+       break;
+      }
+     }
+     builder1.renderer.sharedMaterials = mats1;
     }
    }
   }
