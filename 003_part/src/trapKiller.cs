@@ -21,6 +21,7 @@ public class trapKiller : MonoBehaviour
 
 	public void resetObject()
 	{
+		coll.enabled=true;
 		coll.isTrigger=true;
 		Vector3 tmpVec = coll.center;
 		tmpVec.y = 0;
@@ -46,7 +47,7 @@ public class trapKiller : MonoBehaviour
 		gameObject.layer=0;
 		
 		if(destroyCollider)
-			Destroy(coll);
+			coll.enabled=false;
 		audio.Play();
 							
 	}
