@@ -3,7 +3,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J11 Achievements.
+// Achievements.
 public class AchievementTests : EngineTest
 {
 	readonly List<string> posts = new List<string>();

@@ -4,7 +4,7 @@ using ChartboostSDK;
 using UnityEngine;
 using Xunit;
 
-// J15 Ads.
+// Ads.
 public class AdTests : EngineTest
 {
 	static List<string> Heard(string evt)

@@ -3,7 +3,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J16 Analytics.
+// Analytics.
 public class AnalyticsTests : EngineTest, System.IDisposable
 {
 	// EventTracker is static: each test starts and ends with no tracker registered, tracking on.

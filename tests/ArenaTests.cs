@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J39 Survival arena.
+// Survival arena.
 public class ArenaTests : EngineTest
 {
 	static GameObject[] Foes() { return System.Array.FindAll((GameObject[])Object.FindObjectsOfType(typeof(GameObject)), g => g.name.StartsWith("foe") && g.name.EndsWith("(Clone)")); }

@@ -3,7 +3,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J10 Awards and offers.
+// Awards and offers.
 public class AwardTests : EngineTest
 {
 	static AwardManager.Award Aw(string name, string key, int value, CustomDataType.AwardType type = CustomDataType.AwardType.IsResource, params string[] ids)

@@ -37,7 +37,7 @@ public class BoosterTests : EngineTest
 		Frames(20);
 	}
 
-	// J32: a booster bought with gems is paid and saved, reaches globals, and the countdown then rolls the player.
+	// A booster bought with gems is paid and saved, reaches globals, and the countdown then rolls the player.
 	[Fact]
 	public void BoughtBoosterIsPaidAndCountdownStartsTheRoll()
 	{

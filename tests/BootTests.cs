@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J01 Boot.
+// Boot.
 public class BootTests : EngineTest
 {
 	static FirstInit Boot(bool performanceTest)

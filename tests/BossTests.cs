@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J38 Boss fight.
+// Boss fight.
 public class BossTests : EngineTest
 {
 	static GameObject[] Objects(string name, int n)

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using pririTo;
 
-// J24 Buttons and screens.
+// Buttons and screens.
 public class ButtonTests : EngineTest
 {
 	static void Tap(GameObject button, float drag = 0f)

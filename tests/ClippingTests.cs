@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J44 Distance clipping and level LOD.
+// Distance clipping and level LOD.
 public class ClippingTests : EngineTest
 {
 	static GameObject Enemy(float z)

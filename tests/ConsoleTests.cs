@@ -6,7 +6,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J29 Debug console and diagnostics.
+// Debug console and diagnostics.
 public class ConsoleTests : EngineTest
 {
 	static GameObject Console()

@@ -4,7 +4,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J12 Daily gift.
+// Daily gift.
 public class DailyGiftTests : EngineTest
 {
 	static DailyGiftManager Gifts(bool serverTime)

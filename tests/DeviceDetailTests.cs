@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J30 Device detail and rendering set-up.
+// Device detail and rendering set-up.
 public class DeviceDetailTests : EngineTest, System.IDisposable
 {
 	// lodInfo's values are static: back to the device defaults for the tests that follow.

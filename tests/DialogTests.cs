@@ -82,7 +82,7 @@ static class UiScene
 	}
 }
 
-// J04 Dialog boxes.
+// Dialog boxes.
 public class DialogTests : EngineTest
 {
 	[Fact]

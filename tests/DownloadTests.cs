@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
-// J22 Content and config download.
+// Content and config download.
 public class DownloadTests : EngineTest
 {
 	static string Dir()

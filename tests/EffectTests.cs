@@ -2,7 +2,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J31 UI motion and effects.
+// UI motion and effects.
 public class EffectTests : EngineTest
 {
 	static void Near(float expected, float actual) { Assert.InRange(actual, expected - 0.01f, expected + 0.01f); }

@@ -76,7 +76,7 @@ public static class Lvl
 	}
 }
 
-// J37 Enemies.
+// Enemies.
 public class EnemyTests : EngineTest
 {
 	public static enemyBase Enemy<T>(string name, Vector3 pos, System.Action<T> setup = null) where T : baseAttack

@@ -9,7 +9,7 @@ public class CountExecution : Execution
 	public override void Execute() { count++; }
 }
 
-// J23 Execution chains.
+// Execution chains.
 public class ExecutionTests : EngineTest
 {
 	static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }

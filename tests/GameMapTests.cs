@@ -4,7 +4,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J07 Game map, J46 Minigames menu.
+// Game map and minigames menu.
 public class GameMapTests : EngineTest
 {
 	public GameMapTests()

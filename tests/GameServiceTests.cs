@@ -5,7 +5,7 @@ using Prime31;
 using UnityEngine;
 using Xunit;
 
-// J19 Game services.
+// Game services.
 public class GameServiceTests : EngineTest, IDisposable
 {
 	public GameServiceTests() { Dispose(); }

@@ -3,7 +3,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-// J27 Languages.
+// Languages.
 public class LanguageTests : EngineTest
 {
 	// The device language as the game reads it again on resume; English is set back afterwards.

@@ -68,7 +68,7 @@ public static class Hub
 	}
 }
 
-// J40 Level hub, HUD and score screen.
+// Level hub, HUD and score screen.
 public class LevelHubTests : EngineTest
 {
 	// The score screen prefab: hedgehog pictures, the "new high score" label and three coins that scale in.

@@ -3,7 +3,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J13 Lives.
+// Lives.
 public class LifeTests : EngineTest
 {
 	static void Field(object o, string name, object value)

@@ -12,7 +12,7 @@ public class ListCell : MonoBehaviour
 	void UpdateGUI(string i) { id = i; }
 }
 
-// J26 Lists and grids.
+// Lists and grids.
 public class ListTests : EngineTest
 {
 	// The prefabs a GridView loads: a grid of two cells per line, 100 high, and a cell with a "name" label.

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using pririTo;
 
-// J02 Main menu and J03 Options and reset.
+// Main menu, options and reset.
 public class MenuTests : EngineTest
 {
 	static gameStart Menu()

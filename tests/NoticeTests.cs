@@ -4,7 +4,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J21 Notices and composers.
+// Notices and composers.
 public class NoticeTests : EngineTest
 {
 	// The toast prefab as the game ships it under Resources/GUI: a ListView whose widget has a "text" label.

@@ -12,7 +12,7 @@ public class PickupTests : EngineTest
 		return g;
 	}
 
-	// J35: gems, coins and a bonus coin are counted into levelGlobals, the HUD hint and the save; an apple heals.
+	// Gems, coins and a bonus coin are counted into levelGlobals, the HUD hint and the save; an apple heals.
 	[Fact]
 	public void GemsAndCoinsAreCounted()
 	{

@@ -114,7 +114,7 @@ public static class PlayerScene
 
 public class PlayerTests : EngineTest
 {
-	// Issue 5: Start fills the touch areas, physics values and the respawn point from its own set-up.
+	// Start fills the touch areas, physics values and the respawn point from its own set-up.
 	[Fact]
 	public void StartSetsTouchAreasGravityAndRespawn()
 	{
@@ -129,7 +129,7 @@ public class PlayerTests : EngineTest
 		Assert.Equal(1, pc.getGameplayMode());
 	}
 
-	// J33: the left-half slide gives gas and the tilt turns the roll.
+	// The left-half slide gives gas and the tilt turns the roll.
 	[Fact]
 	public void SlideAndTiltSteerTheRoll()
 	{
@@ -191,7 +191,7 @@ public class PlayerTests : EngineTest
 		Assert.True(Rise(pc, 3) > 0.5f);
 	}
 
-	// J34: a tap in the box area punches: the punch zone is live for a moment, then off.
+	// A tap in the box area punches: the punch zone is live for a moment, then off.
 	[Fact]
 	public void BoxTapPunches()
 	{
@@ -276,7 +276,7 @@ public class PlayerTests : EngineTest
 		GameObject k = new GameObject(name); k.tag = tag; k.AddComponent<BoxCollider>().isTrigger = true; return k;
 	}
 
-	// J36: the save point the player rolls through becomes the respawn point; a hole kills, costs a heart and respawns there.
+	// The save point the player rolls through becomes the respawn point; a hole kills, costs a heart and respawns there.
 	[Fact]
 	public void HoleKillRespawnsAtTheSavePoint()
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J43 Props, explosions and effects.
+// Props, explosions and effects.
 public class PropTests : EngineTest
 {
 	static GameObject Body(string name, float x)

@@ -4,7 +4,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J20 Rate prompt.
+// Rate prompt.
 public class RateTests : EngineTest
 {
 	static RateManager Manager()

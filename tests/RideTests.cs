@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J42 Rides.
+// Rides.
 public class RideTests : EngineTest
 {
 	static GameObject Child(string name, Transform parent, Vector3 local)

@@ -2,7 +2,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J05 Save data, J06 Currency.
+// Save data and currency.
 public class SaveDataTests : EngineTest
 {
 	static void Restart() { EngineHost.Reset(EngineHost.DataPath); }

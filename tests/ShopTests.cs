@@ -6,7 +6,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J08 Shop, J09 Purchases.
+// Shop and purchases.
 public class ShopTests : EngineTest
 {
 	static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }

@@ -5,7 +5,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J17 Facebook login and friends; J18 requests, gifts, invites, feed.
+// Facebook login and friends; requests, gifts, invites, feed.
 public class SocialTests : EngineTest, IDisposable
 {
 	static string Pic(string name, int w)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J45 Sounds and music.
+// Sounds and music.
 public class SoundTests : EngineTest
 {
 	static AudioClip Clip(string n) { return new AudioClip { name = n, length = 1f }; }

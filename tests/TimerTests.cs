@@ -4,7 +4,7 @@ using pririTo;
 using UnityEngine;
 using Xunit;
 
-// J14 Timers and locks.
+// Timers and locks.
 public class TimerTests : EngineTest
 {
 	// Stands for the button that ObjectLock sends its lock and unlock functions to.

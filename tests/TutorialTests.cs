@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J41 Tutorials and cutscenes.
+// Tutorials and cutscenes.
 public class TutorialTests : EngineTest
 {
 	static GameObject[] Objs(string n, int count) { var a = new GameObject[count]; for (int i = 0; i < count; i++) a[i] = Hub.Go(n + i); return a; }

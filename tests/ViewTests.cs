@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using pririTo;
 
-// J25 Views.
+// Views.
 public class ViewTests : EngineTest
 {
 	// A ViewManager "Main" with a plain view "menu" and a GUIView "options" (label "title", button "ok").
