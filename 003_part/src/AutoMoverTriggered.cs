@@ -29,16 +29,14 @@ public class AutoMoverTriggered : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool isTrue;
 		GameObject globalsObject;
-		isTrue = true;
 		globalsObject = GameObject.FindWithTag("globals");
 		this.global = (globals) globalsObject.GetComponent("globals");
 		this.startPosition = this.transform.localPosition;
 		this.autoMoverActive = false;
 		// A zero moveDir would never move, so it defaults to local +z.
 		if (this.moveDir.magnitude == 0) this.moveDir = new Vector3((float) 0, (float) 0, (float) 1);
-		if (this.autoStart == isTrue) this.autoMoverActive = true;
+		if (this.autoStart) this.autoMoverActive = true;
 		// With no explicit limit, a sibling named "finalPosition" under the parent is used; with
 		// neither, the object moves without end.
 		if (this.transform.parent != null && this.finalPosition == null) this.finalPosition = this.transform.parent.Find("finalPosition");
@@ -76,9 +74,7 @@ public class AutoMoverTriggered : MonoBehaviour
 	/// </summary>
 	public virtual void initObject()
 	{
-		bool isTrue;
-		isTrue = true;
-		if (this.oneTimeInit == isTrue)
+		if (this.oneTimeInit)
 		{
 			if (!this.initDone) this.autoMoverActive = true;
 		}
@@ -98,11 +94,9 @@ public class AutoMoverTriggered : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool isTrue;
 		float fallY;
 		Vector3 localPos;
-		isTrue = true;
-		if (!this.global.animPause && this.autoMoverActive == isTrue)
+		if (!this.global.animPause && this.autoMoverActive)
 		{
 			if (this.forwardTransition) this.transform.position = this.transform.position + this.transform.forward * this.forwardSpeed * Time.deltaTime;
 			else if (this.globalTransition) this.transform.position = this.transform.position + this.moveDir * this.forwardSpeed * Time.deltaTime;

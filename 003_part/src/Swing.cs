@@ -91,9 +91,8 @@ public class Swing : MonoBehaviour
     
     public virtual void Update ()
     {
-    	bool bTrue = true;
     	
-    	if(swingActive == bTrue && global.gamePause == false)
+    	if(swingActive && global.gamePause == false)
     	{
     		Vector3 startDir = startTransform.TransformDirection(Vector3.forward);
     		Vector3 targetDir = targetTransform.TransformDirection(Vector3.forward);
@@ -104,7 +103,7 @@ public class Swing : MonoBehaviour
     		swingTime += Time.deltaTime*swingSpeed;
     		swingProgress = swingCurve.Evaluate(swingTime);
     		
-    		if(swingForward == bTrue) rotator.transform.rotation = iSphericalRotation(startDir, targetDir, transformVec);
+    		if(swingForward) rotator.transform.rotation = iSphericalRotation(startDir, targetDir, transformVec);
     		else rotator.transform.rotation = iSphericalRotation(targetDir, startDir, transformVec);
     		
     		Quaternion newQuaternion;
@@ -132,11 +131,11 @@ public class Swing : MonoBehaviour
     			swingTime = 0;
     			swingProgress = 0;
     			
-    			if(swingForward == bTrue) swingForward = false;
+    			if(swingForward) swingForward = false;
     			else swingForward = true;
     		}
     		
-    		if(global.playerCtrl.getJumpStatus() == bTrue)
+    		if(global.playerCtrl.getJumpStatus())
     		{
     			StartCoroutine(global.playerCtrl.swingRelease());
     			swingActive = false;

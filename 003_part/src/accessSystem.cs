@@ -25,9 +25,7 @@ public class accessSystem : MonoBehaviour {
 	
 	public void Update () 
 	{
-		bool debug=true;
-		// debug is always true, so this reads as "if systemActive".
-		if(systemActive==debug)
+		if(systemActive)
 		{	
 			int nullCount=0;
 			if(ctrlObjects!=null)

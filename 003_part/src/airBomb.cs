@@ -44,9 +44,8 @@ public class airBomb : MonoBehaviour
 	
 	void Update()
 	{
-		bool bTrue = true;
 		
-		if(bombActive == bTrue)
+		if(bombActive)
 		{
 			Vector3 targetDir = target.transform.position-transform.position;
 			

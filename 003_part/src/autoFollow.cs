@@ -22,29 +22,27 @@ public class autoFollow : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool isTrue;
 		float targetX;
 		Vector3 positionX;
 		float targetY;
 		Vector3 positionY;
 		float targetZ;
 		Vector3 positionZ;
-		isTrue = true;
-		if (this.followX == isTrue)
+		if (this.followX)
 		{
 			targetX = this.targetTransform.position.x;
 			positionX = this.transform.position;
 			positionX.x = targetX;
 			this.transform.position = positionX;
 		}
-		if (this.followY == isTrue)
+		if (this.followY)
 		{
 			targetY = this.targetTransform.position.y;
 			positionY = this.transform.position;
 			positionY.y = targetY;
 			this.transform.position = positionY;
 		}
-		if (this.followZ == isTrue)
+		if (this.followZ)
 		{
 			targetZ = this.targetTransform.position.z;
 			positionZ = this.transform.position;

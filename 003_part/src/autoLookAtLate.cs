@@ -22,19 +22,16 @@ public class autoLookAtLate : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool isTrue;
-		isTrue = true;
 		if (this.lookTarget == null)
 		{
 			// If both flags are set the camera wins, since it is assigned last.
-			if (this.lookAtPlayer == isTrue) this.lookTarget = GameObject.FindWithTag("Player").transform;
-			if (this.lookAtCamera == isTrue) this.lookTarget = Camera.main.transform;
+			if (this.lookAtPlayer) this.lookTarget = GameObject.FindWithTag("Player").transform;
+			if (this.lookAtCamera) this.lookTarget = Camera.main.transform;
 		}
 	}
 
 	public virtual void LateUpdate()
 	{
-		bool isTrue;
 		float xMin;
 		Vector3 anglesXMin;
 		float xMax;
@@ -47,10 +44,9 @@ public class autoLookAtLate : MonoBehaviour
 		Vector3 anglesZMin;
 		float zMax;
 		Vector3 anglesZMax;
-		isTrue = true;
 		this.lookPos = this.lookTarget.position;
 		this.transform.LookAt(this.lookPos);
-		if (this.restrictRotation == isTrue)
+		if (this.restrictRotation)
 		{
 			// localEulerAngles come back in 0..360, so minimums and maximums must be given in that
 			// range; a range across 0, such as -30..30, clamps wrongly.

@@ -29,14 +29,12 @@ public class autoSlopeMover : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		bool isTrue;
 		GameObject globalsObject;
-		isTrue = true;
 		globalsObject = GameObject.FindWithTag("globals");
 		this.global = (globals) globalsObject.GetComponent("globals");
 		this.startPosition = this.transform.position;
 		this.startRotation = this.transform.rotation;
-		if (this.getNormalFromParent == isTrue) this.parentTransform = this.transform.parent;
+		if (this.getNormalFromParent) this.parentTransform = this.transform.parent;
 		// resetObject runs a short wait after Start, putting the object back at its start pose and
 		// recording the local start used by freezeAxis.
 		this.moverActive = true;
@@ -53,7 +51,6 @@ public class autoSlopeMover : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool isTrue;
 		Vector3 slopeNormal;
 		int floorMask;
 		RaycastHit floorHit;
@@ -63,14 +60,13 @@ public class autoSlopeMover : MonoBehaviour
 		float axisValue;
 		Vector3 localPos;
 		Vector3 rotationAxis;
-		isTrue = true;
-		if (!this.global.animPause && this.moverActive == isTrue)
+		if (!this.global.animPause && this.moverActive)
 		{
 			slopeNormal = new Vector3();
 			// With getNormalFromParent the parent's up axis is the slope; otherwise a ray from
 			// world y 500 down 1000 units against layer 10 (mask 1024) gives it, and a miss leaves
 			// the normal zero.
-			if (this.getNormalFromParent == isTrue) slopeNormal = this.parentTransform.up;
+			if (this.getNormalFromParent) slopeNormal = this.parentTransform.up;
 			else
 			{
 				floorMask = 1024;
@@ -79,7 +75,7 @@ public class autoSlopeMover : MonoBehaviour
 				rayOrigin.y = 500;
 				if (Physics.Raycast(rayOrigin, - Vector3.up, out floorHit, 1000, floorMask)) slopeNormal = floorHit.normal;
 			}
-			if (this.fixedTranslation == isTrue)
+			if (this.fixedTranslation)
 			{
 				// fixedTranslation reads parentTransform, which is set only when
 				// getNormalFromParent is on.
@@ -154,7 +150,7 @@ public class autoSlopeMover : MonoBehaviour
 				this.dirBuffer.z = this.dirBuffer.z - this.friction * this.dirBuffer.z * Time.deltaTime;
 				// Scales the velocity back to maxSpeed keeping its direction.
 				if (!(this.dirBuffer.magnitude <= this.maxSpeed)) this.dirBuffer = this.dirBuffer * (this.maxSpeed / this.dirBuffer.magnitude);
-				if (this.globalTransition == isTrue) this.transform.position = this.transform.position + this.dirBuffer * this.moveSpeed * Time.deltaTime;
+				if (this.globalTransition) this.transform.position = this.transform.position + this.dirBuffer * this.moveSpeed * Time.deltaTime;
 				else this.transform.localPosition = this.transform.localPosition + this.dirBuffer * this.moveSpeed * Time.deltaTime;
 				if (this.rotSpeed != 0)
 				{

@@ -40,12 +40,10 @@ public class autoSwing : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool isTrue;
 		float swingValue;
 		Vector3 swingEuler;
 		Quaternion localRot;
-		isTrue = true;
-		if (!this.global.animPause && this.swingActive == isTrue)
+		if (!this.global.animPause && this.swingActive)
 		{
 			this.swingTime = this.swingTime + Time.deltaTime * this.swingSpeed;
 			swingValue = this.swingCurve.Evaluate(this.swingTime);

@@ -28,36 +28,30 @@ public class ballisticMovement : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool isTrue;
-		isTrue = true;
 		this.startPosition = this.transform.localPosition;
 		this.startRotation = this.transform.localRotation;
 		// Reset runs before init so the random spread and the start pose are applied before the
 		// first launch.
 		this.resetObject();
-		if (this.initOnStart == isTrue) this.initObject();
+		if (this.initOnStart) this.initObject();
 	}
 
 	public virtual void OnEnable()
 	{
-		bool isTrue;
-		isTrue = true;
-		if (this.initOnEnable == isTrue) this.initObject();
+		if (this.initOnEnable) this.initObject();
 	}
 
 	public virtual void resetObject()
 	{
-		bool isTrue;
 		Vector3 randomDirection;
 		Vector3 randomRotation;
-		isTrue = true;
 		// Each axis gets a random offset within plus or minus addRandomDirection.
 		randomDirection = new Vector3(Random.Range(- this.addRandomDirection.x, this.addRandomDirection.x), Random.Range(- this.addRandomDirection.y, this.addRandomDirection.y), Random.Range(- this.addRandomDirection.z, this.addRandomDirection.z));
 		randomRotation = new Vector3(Random.Range(- this.addRandomRotation.x, this.addRandomRotation.x), Random.Range(- this.addRandomRotation.y, this.addRandomRotation.y), Random.Range(- this.addRandomRotation.z, this.addRandomRotation.z));
 		this.transform.localRotation = this.startRotation;
 		// fireDirection and fireRotation are overwritten; in the non-forward case the random
 		// offsets accumulate on every reset.
-		if (this.fireInTransformForward == isTrue) this.fireDirection = Vector3.Scale(this.transform.forward + this.addDirection, this.multDirection) + randomDirection;
+		if (this.fireInTransformForward) this.fireDirection = Vector3.Scale(this.transform.forward + this.addDirection, this.multDirection) + randomDirection;
 		else this.fireDirection = this.fireDirection + randomDirection;
 		this.fireRotation = this.fireRotation + randomRotation;
 		this.finalDirectionBuffer = this.fireDirection;
@@ -65,7 +59,7 @@ public class ballisticMovement : MonoBehaviour
 		this.transform.localRotation = this.startRotation;
 		// With initOnEnable the object is switched off, so re-enabling it fires again through
 		// OnEnable.
-		if (this.initOnEnable == isTrue) this.gameObject.active = false;
+		if (this.initOnEnable) this.gameObject.active = false;
 		if (this.rigidbody != null) this.rigidbody.isKinematic = true;
 		this.updateActive = false;
 	}
@@ -104,9 +98,7 @@ public class ballisticMovement : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool isTrue;
-		isTrue = true;
-		if (this.updateActive == isTrue)
+		if (this.updateActive)
 		{
 			this.applyGravity();
 			if (this.airFriction != 0) this.applyAirFriction();

@@ -50,10 +50,9 @@ public class explosion : MonoBehaviour
     /// </summary>
     public virtual IEnumerator triggerObject()
     {	
-    	bool bTrue = true;
     	
     	// SET EXPLODED TO TRUE..
-    	if(exploded == bTrue) yield break;
+    	if(exploded) yield break;
 	exploded = true;
 	
 	gameObject.BroadcastMessage("activateSwitcher", "");
@@ -115,6 +114,6 @@ public class explosion : MonoBehaviour
 	// Waits destroyAfter seconds so sound and effects can play; with destroyObject false the
 	// object stays and can be reset.
 	yield return new WaitForSeconds( destroyAfter );
-	if(this.destroyObject == bTrue) Destroy(gameObject);
+	if(this.destroyObject) Destroy(gameObject);
     }
 }

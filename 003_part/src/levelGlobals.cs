@@ -206,7 +206,6 @@ public class levelGlobals : gLevelGlobals
 
 	public override void OnEnable()
 	{
-		bool autoUnbox = true;
 		GameObject gameObject = GameObject.FindWithTag("globals");
 		if ((bool)gameObject)
 		{
@@ -426,7 +425,7 @@ public class levelGlobals : gLevelGlobals
 		SetGemValues();
 		// The tutorial forces fistStatus to 0, overriding both the saved value and the golden
 		// gloves setting.
-		if (global.tutorial == autoUnbox)
+		if (global.tutorial)
 		{
 			fistStatus = 0;
 		}
@@ -475,7 +474,7 @@ public class levelGlobals : gLevelGlobals
 		global.gHud.enabled = true;
 		// Arena fights restore health saved by saveArena, which replaces the maxHealth set above.
 		// This assumes a "SURVIVAL FIGHT" object exists.
-		if (global.arenaFight == autoUnbox)
+		if (global.arenaFight)
 		{
 			GameObject gameObject6 = GameObject.Find("SURVIVAL FIGHT");
 			sfScript = gameObject6.GetComponent(typeof(survivalFight)) as survivalFight;
@@ -641,7 +640,6 @@ public class levelGlobals : gLevelGlobals
 	/// </summary>
 	public override void resetObjectsBefore()
 	{
-		bool autoUnbox = true;
 		if (resetObjectBefore.Length != 0)
 		{
 			int num = 0;
@@ -649,7 +647,7 @@ public class levelGlobals : gLevelGlobals
 			while (num < array.Length)
 			{
 				GameObject gameObject = array[num];
-				if ((bool)gameObject && gameObject.active == autoUnbox)
+				if ((bool)gameObject && gameObject.active)
 				{
 					gameObject.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 				}
@@ -716,7 +714,6 @@ public class levelGlobals : gLevelGlobals
 	/// </summary>
 	public override void resetObjects()
 	{
-		bool autoUnbox = true;
 		if (activateObject.Length != 0)
 		{
 			int num = 0;
@@ -752,7 +749,7 @@ public class levelGlobals : gLevelGlobals
 			while (num2 < array2.Length)
 			{
 				GameObject gameObject3 = array2[num2];
-				if ((bool)gameObject3 && gameObject3.active == autoUnbox)
+				if ((bool)gameObject3 && gameObject3.active)
 				{
 					gameObject3.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 				}
@@ -771,7 +768,7 @@ public class levelGlobals : gLevelGlobals
 				}
 				GameObject gameObject4 = current2 as GameObject;
 				UnityRuntimeServices.Update(enumerator2, current2);
-				if (gameObject4.active == autoUnbox)
+				if (gameObject4.active)
 				{
 					gameObject4.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 				}
@@ -1586,8 +1583,7 @@ public class levelGlobals : gLevelGlobals
 
 	public override void Update()
 	{
-		bool autoUnbox = true;
-		if (doCalibration == autoUnbox)
+		if (doCalibration)
 		{
 			calibratingDevice();
 		}

@@ -44,7 +44,6 @@ public class trapController : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		bool debug=true;
 		GameObject globalsObj = GameObject.FindWithTag("globals");	
 		global = (globals)globalsObj.GetComponent("globals");
 		
@@ -65,8 +64,7 @@ public class trapController : MonoBehaviour
 		if(!childsActiveOnStart)
 			mainObject.SetActiveRecursively(false);
 			
-		// debug is always true, so this reads as "if deactivateRootOnInit".
-		if(deactivateRootOnInit==debug) // debug
+		if(deactivateRootOnInit)
 			gameObject.active=false;
 	}
 	
@@ -77,7 +75,6 @@ public class trapController : MonoBehaviour
 	//----------------------		
 	public virtual IEnumerator resetObject()
 	{
-		bool debug=true;
 		//only for testing purposes -> auto start trap to see initial status
 		if(mainObject.animation!=null)
 		{
@@ -88,9 +85,9 @@ public class trapController : MonoBehaviour
 			mainObject.animation.Stop();
 		}
 		
-		if(deactivateChildsAfterReset==debug)
+		if(deactivateChildsAfterReset)
 			mainObject.SetActiveRecursively(false);
-		if(deactivateRootOnInit==debug) // debug
+		if(deactivateRootOnInit)
 			gameObject.active=false;
 		// Re-arms the trap so the next player entry can fire it again.
 		objectActive=true;
@@ -286,9 +283,7 @@ public class trapController : MonoBehaviour
 	//----------------------	
 	public IEnumerator OnTriggerEnter(Collider @object) 
 			{
-				bool debug=true;
-				// debug is always true, so this reads as "if objectActive".
-				if(objectActive==debug)
+				if(objectActive)
 				{
 					if(!activateIndirect) //if direct activation
 					{
