@@ -81,8 +81,8 @@ public class KidNappingLevel : UnityEngine.MonoBehaviour
         global.mCamera.setZoomSpeed(6);
         global.mCamera.setZoomFactor(100);
         global.mManager.stop();
-        ((UnityEngine.Component)this).audio.Play();
-        blobShadow = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(blobShadowType, ((UnityEngine.Component)global.playerCtrl).transform.position, UnityEngine.Quaternion.identity)));
+        audio.Play();
+        blobShadow = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(blobShadowType, global.playerCtrl.transform.position, UnityEngine.Quaternion.identity)));
         blobShadow.transform.eulerAngles = new UnityEngine.Vector3(90, 90, 0);
         float bsy;
         // Shadow and beam are placed at world height -1 under the player, and Update grows the
@@ -96,14 +96,14 @@ public class KidNappingLevel : UnityEngine.MonoBehaviour
         global.playerCtrl.playSound("ohNo");
         yield return new UnityEngine.WaitForSeconds(1.65f);
         global.playerCtrl.playAnimation("antiGrav");
-        tractorBeam = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(tractorBeamType, ((UnityEngine.Component)global.playerCtrl).transform.position, UnityEngine.Quaternion.identity)));
+        tractorBeam = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(tractorBeamType, global.playerCtrl.transform.position, UnityEngine.Quaternion.identity)));
         float tby;
         tby = -1;
         UnityEngine.Vector3 beamPos;
         beamPos = tractorBeam.transform.position;
         beamPos.y = tby;
         tractorBeam.transform.position = beamPos;
-        UnityEngine.Object.Instantiate(knParticleType, ((UnityEngine.Component)global.playerCtrl).transform.position, UnityEngine.Quaternion.identity);
+        UnityEngine.Object.Instantiate(knParticleType, global.playerCtrl.transform.position, UnityEngine.Quaternion.identity);
         yield return new UnityEngine.WaitForSeconds(0.6f);
         global.playerCtrl.playSound("whaaa");
         yield return new UnityEngine.WaitForSeconds(1.4f);
@@ -147,7 +147,7 @@ public class KidNappingLevel : UnityEngine.MonoBehaviour
             fogColorG.g = fcG;
             UnityEngine.RenderSettings.fogColor = fogColorG;
         }
-        if ((bool)(UnityEngine.Object)blobShadow)
+        if (blobShadow)
         {
             blobShadow.transform.localScale += new UnityEngine.Vector3(1.5f, 1.5f, 1.5f) * UnityEngine.Time.deltaTime;
         }

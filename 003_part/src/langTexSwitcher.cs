@@ -13,9 +13,9 @@ public class langTexSwitcher : UnityEngine.MonoBehaviour
         // Requires an object tagged "globals" carrying a globals component; Start throws if either
         // is absent.
         global  = ((globals)(gGameObject.GetComponent("globals")));
-        if ((bool)(UnityEngine.Object)((UnityEngine.Component)this).GetComponent<UnityEngine.GUITexture>())
+        if (GetComponent<UnityEngine.GUITexture>())
         {
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.GUITexture>().texture  = langTexture[global.levelG.currentLang];
+            GetComponent<UnityEngine.GUITexture>().texture  = langTexture[global.levelG.currentLang];
         }
     }
     

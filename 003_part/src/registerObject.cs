@@ -14,9 +14,9 @@ public class registerObject : UnityEngine.MonoBehaviour
     {
         // Off by default; when on, the renderer is passed up the parent chain to any
         // registerRenderer receiver, such as spriteTexture.
-        if (registerRenderer && (bool)(UnityEngine.Object)((UnityEngine.Component)this).GetComponent<UnityEngine.Renderer>())
+        if (registerRenderer && GetComponent<UnityEngine.Renderer>())
         {
-            ((UnityEngine.Component)this).gameObject.SendMessageUpwards("registerRenderer", ((UnityEngine.Component)this).GetComponent<UnityEngine.Renderer>());
+            gameObject.SendMessageUpwards("registerRenderer", GetComponent<UnityEngine.Renderer>());
         }
     }
     

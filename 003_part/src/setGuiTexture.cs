@@ -11,10 +11,10 @@ public class setGuiTexture : UnityEngine.MonoBehaviour
     // Use this for initialization
     public virtual void Start()
     {
-        guiTex  = ((UnityEngine.GUITexture)(((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.GUITexture))));
+        guiTex  = ((UnityEngine.GUITexture)(GetComponent(typeof(UnityEngine.GUITexture))));
         // hTrans is only used when a GUITexture exists, and the call's return value replaces the
         // cached reference.
-        if ((bool)(UnityEngine.Object)guiTex)
+        if (guiTex)
         {
             guiTex    = hTrans.setGuiTextureTransform(guiTex, widthRatio, heightRatio);
         }

@@ -120,7 +120,7 @@ public class shooterAttack : baseAttack
 	
 	void deactivateAttack()
 	{
-		shoot =((bool)false);
+		shoot = false;
 	}
 	
 	public override void Update()

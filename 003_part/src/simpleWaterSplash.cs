@@ -23,16 +23,16 @@ public class simpleWaterSplash : UnityEngine.MonoBehaviour
     {
         emitter.active = true;
         specPlane.active = true;
-        ((UnityEngine.Component)this).audio.clip = audioClips[UnityEngine.Random.Range(0, Extensions.get_length(((System.Array)(audioClips))))];
-        ((UnityEngine.Component)this).audio.Play();
+        audio.clip = audioClips[UnityEngine.Random.Range(0, Extensions.get_length(((System.Array)(audioClips))))];
+        audio.Play();
         // The short wait lets the newly activated children start before they receive broadcast
         // messages.
         yield return new UnityEngine.WaitForSeconds(0.01f);
-        ((UnityEngine.Component)this).gameObject.BroadcastMessage("emitParticlesForSeconds", 1f);
-        ((UnityEngine.Component)this).gameObject.BroadcastMessage("activateSwitcher");
+        gameObject.BroadcastMessage("emitParticlesForSeconds", 1f);
+        gameObject.BroadcastMessage("activateSwitcher");
         // The whole splash removes itself 5 seconds after starting, long enough for the 1-second
         // emission.
-        UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject, 5);
+        UnityEngine.Object.Destroy(gameObject, 5);
     }
     
     public virtual void Main()

@@ -33,9 +33,9 @@ public class spriteTexture : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         texIndex = 0;
-        if ((bool)(UnityEngine.Object)((UnityEngine.Component)this).GetComponent<UnityEngine.Renderer>())
+        if (GetComponent<UnityEngine.Renderer>())
         {
-            cRenderer = ((UnityEngine.Component)this).GetComponent<UnityEngine.Renderer>();
+            cRenderer = GetComponent<UnityEngine.Renderer>();
         }
         // Renderers registered by children in Awake arrive before Start, so they replace any
         // renderTargets set in the inspector.
@@ -79,7 +79,7 @@ public class spriteTexture : UnityEngine.MonoBehaviour
             {
                 foreach (UnityEngine.Renderer target in renderTargets)
                 {
-                    if ((bool)(UnityEngine.Object)target)
+                    if (target)
                     {
                         // Reading material gives each renderer its own material instance rather
                         // than editing the shared one.
@@ -103,7 +103,7 @@ public class spriteTexture : UnityEngine.MonoBehaviour
                 {
                     foreach (UnityEngine.Renderer target in renderTargets)
                     {
-                        if ((bool)(UnityEngine.Object)target)
+                        if (target)
                         {
                             target.material.mainTexture = waterTextures[texIndex];
                         }

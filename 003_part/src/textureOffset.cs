@@ -20,7 +20,7 @@ public class textureOffset : UnityEngine.MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        if ((bool)(UnityEngine.Object)renderObject && offsetSpeed != 0)
+        if (renderObject && offsetSpeed != 0)
         {
             offset += offsetSpeed * UnityEngine.Time.deltaTime;
             if (offset > maxOffset)

@@ -25,21 +25,21 @@ public class textureswitcher : UnityEngine.MonoBehaviour
         {
             deactivateSwitcher();
         }
-        if (((UnityEngine.Component)this).GetComponent<UnityEngine.GUITexture>() != (UnityEngine.Object)null)
+        if (GetComponent<UnityEngine.GUITexture>() != null)
         {
             int resWidth;
             resWidth = UnityEngine.Screen.width;
             UnityEngine.Rect rec;
-            rec = ((UnityEngine.Component)this).GetComponent<UnityEngine.GUITexture>().pixelInset;
+            rec = GetComponent<UnityEngine.GUITexture>().pixelInset;
             // Stretches the GUITexture to the full screen size in pixels, set once at Start only.
             rec.width = ((float)(resWidth));
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.GUITexture>().pixelInset = rec;
+            GetComponent<UnityEngine.GUITexture>().pixelInset = rec;
             int resHeight;
             resHeight = UnityEngine.Screen.height;
             UnityEngine.Rect recHeight;
-            recHeight = ((UnityEngine.Component)this).GetComponent<UnityEngine.GUITexture>().pixelInset;
+            recHeight = GetComponent<UnityEngine.GUITexture>().pixelInset;
             recHeight.height = ((float)(resHeight));
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.GUITexture>().pixelInset = recHeight;
+            GetComponent<UnityEngine.GUITexture>().pixelInset = recHeight;
         }
     }
     
@@ -49,13 +49,13 @@ public class textureswitcher : UnityEngine.MonoBehaviour
         delayCount = 0;
         switcherActive = false;
         // A renderer takes priority; without one the object needs a GUITexture or this throws.
-        if ((bool)(UnityEngine.Object)((UnityEngine.Component)this).GetComponent<UnityEngine.Renderer>())
+        if (GetComponent<UnityEngine.Renderer>())
         {
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Renderer>().enabled = false;
+            GetComponent<UnityEngine.Renderer>().enabled = false;
         }
         else
         {
-            ((UnityEngine.Behaviour)((UnityEngine.Component)this).GetComponent<UnityEngine.GUITexture>()).enabled = false;
+            GetComponent<UnityEngine.GUITexture>().enabled = false;
         }
     }
     
@@ -64,13 +64,13 @@ public class textureswitcher : UnityEngine.MonoBehaviour
         texIndex = 0;
         delayCount = 0;
         switcherActive = true;
-        if ((bool)(UnityEngine.Object)((UnityEngine.Component)this).GetComponent<UnityEngine.Renderer>())
+        if (GetComponent<UnityEngine.Renderer>())
         {
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Renderer>().enabled = true;
+            GetComponent<UnityEngine.Renderer>().enabled = true;
         }
         else
         {
-            ((UnityEngine.Behaviour)((UnityEngine.Component)this).GetComponent<UnityEngine.GUITexture>()).enabled = true;
+            GetComponent<UnityEngine.GUITexture>().enabled = true;
         }
     }
     
@@ -83,13 +83,13 @@ public class textureswitcher : UnityEngine.MonoBehaviour
             // counts 0, 1, 2 then resets.
             if (delayCount >= frameDelay)
             {
-                if ((bool)(UnityEngine.Object)((UnityEngine.Component)this).GetComponent<UnityEngine.Renderer>())
+                if (GetComponent<UnityEngine.Renderer>())
                 {
-                    ((UnityEngine.Component)this).GetComponent<UnityEngine.Renderer>().material.mainTexture = textures[texIndex];
+                    GetComponent<UnityEngine.Renderer>().material.mainTexture = textures[texIndex];
                 }
                 else
                 {
-                    ((UnityEngine.Component)this).GetComponent<UnityEngine.GUITexture>().texture = textures[texIndex];
+                    GetComponent<UnityEngine.GUITexture>().texture = textures[texIndex];
                 }
                 texIndex++;
                 // At the end of the sequence the index rewinds; a non-looping animation also hides

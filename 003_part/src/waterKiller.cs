@@ -24,7 +24,7 @@ public class waterKiller : UnityEngine.MonoBehaviour
             {
                 UnityEngine.CharacterController chController;
                 chController = ((UnityEngine.CharacterController) @object.GetComponent(typeof(UnityEngine.CharacterController)));
-                if ((bool)(UnityEngine.Object)chController)
+                if (chController)
                 {
                     // With the speed check on, only objects falling faster than 2 per second
                     // splash, and objects without a CharacterController never do.
@@ -53,7 +53,7 @@ public class waterKiller : UnityEngine.MonoBehaviour
         pos.z = @object.transform.position.z;
         // The splash takes the object's x and z but a fixed height above this trigger, by default
         // 5.25 up.
-        pos.y = ((UnityEngine.Component)this).transform.position.y + yPosAdd;
+        pos.y = transform.position.y + yPosAdd;
         UnityEngine.Object.Instantiate(splash, pos, UnityEngine.Quaternion.identity);
     }
     
@@ -63,7 +63,7 @@ public class waterKiller : UnityEngine.MonoBehaviour
         pos = new UnityEngine.Vector3();
         pos.x = @object.transform.position.x;
         pos.z = @object.transform.position.z;
-        pos.y = ((UnityEngine.Component)this).transform.position.y + yPosAdd;
+        pos.y = transform.position.y + yPosAdd;
         UnityEngine.Object.Instantiate(splash, pos, UnityEngine.Quaternion.identity);
         // The big splash follows the small one 0.7 seconds later at the same position.
         yield return new UnityEngine.WaitForSeconds(0.7f);

@@ -25,15 +25,15 @@ public class waterMover : UnityEngine.MonoBehaviour
         moverActive = true;
         playSound = false;
         // resetObject returns the water to this starting height.
-        startY = ((UnityEngine.Component)this).transform.position.y;
+        startY = transform.position.y;
     }
     
     public virtual void resetObject()
     {
         UnityEngine.Vector3 resetPos;
-        resetPos = ((UnityEngine.Component)this).transform.position;
+        resetPos = transform.position;
         resetPos.y = startY;
-        ((UnityEngine.Component)this).transform.position = resetPos;
+        transform.position = resetPos;
         moverActive = true;
     }
     
@@ -42,29 +42,29 @@ public class waterMover : UnityEngine.MonoBehaviour
         if (!(global.gamePause) && moverActive == true)
         {
             float playerWorldY;
-            playerWorldY = playerPos.position.y - ((UnityEngine.Component)this).transform.position.y;
+            playerWorldY = playerPos.position.y - transform.position.y;
             // The rise speed scales with the player's height above the water, held to 1.65 to 5;
             // with moveSpeed 0.5 that is 0.825 to 2.5 units per second.
             playerWorldY = UnityEngine.Mathf.Clamp(playerWorldY, 1.65f, 5);
             UnityEngine.Vector3 newPos;
-            newPos = ((UnityEngine.Component)this).transform.position;
-            newPos.y = ((UnityEngine.Component)this).transform.position.y + (moveSpeed * playerWorldY) * UnityEngine.Time.deltaTime;
-            ((UnityEngine.Component)this).transform.position = newPos;
+            newPos = transform.position;
+            newPos.y = transform.position.y + (moveSpeed * playerWorldY) * UnityEngine.Time.deltaTime;
+            transform.position = newPos;
             // Once the surface is more than 0.5 above the player, the kill starts once and the
             // water stops rising.
-            if (((UnityEngine.Component)this).transform.position.y - 0.5f > playerPos.position.y)
+            if (transform.position.y - 0.5f > playerPos.position.y)
             {
-                UnityEngine.Collider waterCollider = ((UnityEngine.BoxCollider) ((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.BoxCollider)));
+                UnityEngine.Collider waterCollider = ((UnityEngine.BoxCollider) GetComponent(typeof(UnityEngine.BoxCollider)));
                 StartCoroutine(global.playerCtrl.killPlayer(waterCollider));
                 moverActive = false;
             }
             // A maxY of 0 means no ceiling; otherwise the water stops exactly at maxY.
-            if (maxY != 0 && ((UnityEngine.Component)this).transform.position.y >= maxY)
+            if (maxY != 0 && transform.position.y >= maxY)
             {
                 UnityEngine.Vector3 clampedPos;
-                clampedPos = ((UnityEngine.Component)this).transform.position;
+                clampedPos = transform.position;
                 clampedPos.y = maxY;
-                ((UnityEngine.Component)this).transform.position = clampedPos;
+                transform.position = clampedPos;
                 moverActive = false;
             }
         }

@@ -22,20 +22,20 @@ public class waterSplash : UnityEngine.MonoBehaviour
     
     public virtual IEnumerator activateSplash(UnityEngine.Vector3 pos)
     {
-        ((UnityEngine.Component)this).transform.position = pos;
+        transform.position = pos;
         UnityEngine.Vector3 splashPos;
-        splashPos = ((UnityEngine.Component)this).transform.position;
+        splashPos = transform.position;
         // Only the height is overridden, pinning the splash just above the water at the given x
         // and z.
         splashPos.y = (waterPlaneY + 0.05f);
-        ((UnityEngine.Component)this).transform.position = splashPos;
-        ((UnityEngine.Component)this).transform.rotation = UnityEngine.Quaternion.Euler(0, (int)UnityEngine.Random.Range(0, 360), 0);
+        transform.position = splashPos;
+        transform.rotation = UnityEngine.Quaternion.Euler(0, (int)UnityEngine.Random.Range(0, 360), 0);
         emitter.active = true;
         specPlane.active = true;
         meshSplash.active = true;
         yield return new UnityEngine.WaitForSeconds(0.01f);
-        ((UnityEngine.Component)this).gameObject.BroadcastMessage("emitParticlesForSeconds", 1.5f);
-        ((UnityEngine.Component)this).gameObject.BroadcastMessage("activateSwitcher");
+        gameObject.BroadcastMessage("emitParticlesForSeconds", 1.5f);
+        gameObject.BroadcastMessage("activateSwitcher");
     }
     
     public virtual void resetObject()

@@ -38,8 +38,8 @@ public class waterSplasher : UnityEngine.MonoBehaviour
             UnityEngine.GameObject instObj;
             instObj = null;
             instObj = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(emitterInstance, pos, UnityEngine.Quaternion.identity));
-            instObj.transform.parent = ((UnityEngine.Component)this).transform;
-            ((UnityEngine.Component)this).gameObject.BroadcastMessage("emitParticles", string.Empty);
+            instObj.transform.parent = transform;
+            gameObject.BroadcastMessage("emitParticles", string.Empty);
         }
         specPlane.active = true;
         specPlane.transform.position = pos;
@@ -49,7 +49,7 @@ public class waterSplasher : UnityEngine.MonoBehaviour
         // clipping with the surface.
         specPos.y = (waterPlane.transform.position.y + 0.1f);
         specPlane.transform.position = specPos;
-        ((UnityEngine.Component)this).gameObject.BroadcastMessage("activateSwitcher");
+        gameObject.BroadcastMessage("activateSwitcher");
     }
     
     public virtual void Main()
