@@ -64,7 +64,7 @@ public class mmSwitchOptions : MonoBehaviour {
 		foreach ( btnOptions bo in optionMenues ){
 			// Uses Unity's object bool conversion, so tabs with no widget or a destroyed one are
 			// skipped.
-			if ( (bool)bo.optWidgets ){
+			if ( bo.optWidgets ){
 				bo.optWidgets.SetActive(false);
 			}
 		}

@@ -319,7 +319,7 @@ public class TutorialManager : MonoBehaviour
 		doubleJumpWayPoint.SetActive(false);
 		// This uses UnityEngine.Object's bool conversion, so both null and destroyed objects skip
 		// the respawn update. respawn passes null so that the existing respawn point is kept.
-		if ((bool) gObj)
+		if (gObj)
         {
 			global.playerCtrl.setRespawnTransform(gObj.transform);
         }

@@ -219,7 +219,7 @@ public class boss1Manager : MonoBehaviour
 		yield return new WaitForSeconds(1.8f);
 		UnityEngine.Object.Instantiate(this.bossParticles, bossPos, Quaternion.identity);
 		UnityEngine.Object.Instantiate(this.bossStones, bossPos, Quaternion.identity);
-		if ((bool)this.audio)
+		if (this.audio)
 		{
 			this.audio.Play();
 		}

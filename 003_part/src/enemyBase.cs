@@ -193,7 +193,7 @@ public class enemyBase : MonoBehaviour {
     /// the first mimik reset.
     /// </summary>
     public virtual void Awake() {
-        if ((bool)soundTrigger) {
+        if (soundTrigger) {
             soundTrigger.radius = 0.1f;
             soundTrigger.gameObject.active = false;
         }
@@ -201,7 +201,7 @@ public class enemyBase : MonoBehaviour {
         if (mimik != null) normalMimik = mimik.gameObject.renderer;
         Transform angry = transform.Find("center/" + enemyMeshName + "/kopf/angry");
         if (angry != null) angryMimik = angry.gameObject.renderer;
-        if ((bool)gumPartTrans) {
+        if (gumPartTrans) {
             headTrans = transform.Find("center/" + enemyMeshName + "/kopf");
             if (headTrans != null) gumPartTrans.parent = headTrans;
         }
@@ -231,7 +231,7 @@ public class enemyBase : MonoBehaviour {
         angerValueBase = angerValue;
         var addBar = true;
         if (@global.levelG.fistStatus > enemyLevel) addBar = false;
-        if ((bool)pBarType) {
+        if (pBarType) {
             if (addBar) {
                 GameObject nBar = (GameObject) GameObject.Instantiate(pBarType);
                 nBar.transform.parent = transform;
@@ -239,7 +239,7 @@ public class enemyBase : MonoBehaviour {
             }
         }
         explosionScript sObj = (explosionScript) gameObject.GetComponent(typeof(explosionScript));
-        if ((bool)sObj) sObject = true;
+        if (sObj) sObject = true;
         if (attackManager == null && gameObject.name == "pusherB") attackManager = (pusherAttack) GetComponent(typeof(pusherAttack));
         baseControllerRadius = chController.radius;
         if (sphereColl == null) sphereColl = (SphereCollider) gameObject.GetComponent(typeof(SphereCollider));
@@ -347,7 +347,7 @@ public class enemyBase : MonoBehaviour {
     /// full kill shows 0.5.
     /// </summary>
     void updateProgressBar() {
-        if ((bool)pBarScript) {
+        if (pBarScript) {
             float a = baseHitsUntilDeath - hitsUntilDeath;
             float b = baseHitsUntilDeath;
             pBarScript.updateBar(a / b / 2);
@@ -398,7 +398,7 @@ public class enemyBase : MonoBehaviour {
             }
             checkDeadFall();
         } else if (@global.animPause == true)
-            if ((bool)mainChild)
+            if (mainChild)
                 if (mainChild.animation.isPlaying == true) {
                     mainChild.animation.Stop();
                     reInitAnimation = true;
@@ -464,13 +464,13 @@ public class enemyBase : MonoBehaviour {
         mainChild.SetActiveRecursively(false);
         @global.showPuffParticle(transform.position);
         if (sObject) gameObject.SendMessage("summonObject");
-        if ((bool)audioSource) {
+        if (audioSource) {
             audioSource.transform.parent = null;
             Destroy(audioSource, 0.5f);
         }
         if (killCount == 0) addGems();
         if (destroyObjectsAfterKill.Length > 0) {
-            for (int i = 0, loopTo = destroyObjectsAfterKill.Length; i < loopTo; ++i) if ((bool)destroyObjectsAfterKill[i]) Destroy(destroyObjectsAfterKill[i]);
+            for (int i = 0, loopTo = destroyObjectsAfterKill.Length; i < loopTo; ++i) if (destroyObjectsAfterKill[i]) Destroy(destroyObjectsAfterKill[i]);
         }
         pririTo.Singleton<AchievementManager>.instance.addCount("enemyDestroyer");
         pririTo.Singleton<AchievementManager>.instance.addCount("enemyDestroyer2");
@@ -502,26 +502,26 @@ public class enemyBase : MonoBehaviour {
         mainChild.SetActiveRecursively(false);
         @global.showPuffParticle(transform.position);
         if (sObject) gameObject.SendMessage("summonObject");
-        if ((bool)audioSource) {
+        if (audioSource) {
             audioSource.transform.parent = null;
             Destroy(audioSource, 0.5f);
         }
         if (destroyObjectsAfterKill.Length > 0) {
-            for (int i = 0, loopTo = destroyObjectsAfterKill.Length; i < loopTo; ++i) if ((bool)destroyObjectsAfterKill[i]) Destroy(destroyObjectsAfterKill[i]);
+            for (int i = 0, loopTo = destroyObjectsAfterKill.Length; i < loopTo; ++i) if (destroyObjectsAfterKill[i]) Destroy(destroyObjectsAfterKill[i]);
         }
         Destroy(gameObject);
     }
     void resetMimik() {
-        if ((bool)normalMimik) normalMimik.enabled = false;
-        if ((bool)angryMimik) angryMimik.enabled = false;
+        if (normalMimik) normalMimik.enabled = false;
+        if (angryMimik) angryMimik.enabled = false;
     }
     void showNormalMimik() {
         resetMimik();
-        if ((bool)normalMimik) normalMimik.enabled = true;
+        if (normalMimik) normalMimik.enabled = true;
     }
     void showAngryMimik() {
         resetMimik();
-        if ((bool)angryMimik) angryMimik.enabled = true;
+        if (angryMimik) angryMimik.enabled = true;
     }
     /// <summary>
     /// Ordered target change. Enemies with positive orderPower never switch. If the enemy is
@@ -532,9 +532,9 @@ public class enemyBase : MonoBehaviour {
         targetTransform = tTransform;
         showAngryMimik();
         @global.levelG.clearFollowSlot(gameObject);
-        if ((bool)targetTransform) {
+        if (targetTransform) {
             currentEnemyScript = (enemyBase) targetTransform.gameObject.GetComponent(typeof(enemyBase));
-            if ((bool)currentEnemyScript) {
+            if (currentEnemyScript) {
                 // The attack distance becomes both controller radii plus 0.15, so the enemy closes
                 // to touching range of the other enemy.
                 float radius = currentEnemyScript.getEnemyRadius() + getEnemyRadius() + 0.15f;
@@ -551,9 +551,9 @@ public class enemyBase : MonoBehaviour {
         showAngryMimik();
         @global.levelG.clearFollowSlot(gameObject);
         targetTransform = findEnemyRoot(enemyWeapon);
-        if ((bool)targetTransform) {
+        if (targetTransform) {
             currentEnemyScript = (enemyBase) targetTransform.gameObject.GetComponent(typeof(enemyBase));
-            if ((bool)currentEnemyScript) {
+            if (currentEnemyScript) {
                 currentEnemyScript.changeTargetOrder(transform);
                 float radius = currentEnemyScript.getEnemyRadius() + getEnemyRadius() + 0.15f;
                 attackManager.setAttackDistance(radius);
@@ -563,9 +563,9 @@ public class enemyBase : MonoBehaviour {
     }
     void changeTargetRoot(Transform enemyRoot) {
         targetTransform = enemyRoot;
-        if ((bool)targetTransform) {
+        if (targetTransform) {
             currentEnemyScript = (enemyBase) targetTransform.gameObject.GetComponent(typeof(enemyBase));
-            if ((bool)currentEnemyScript) {
+            if (currentEnemyScript) {
                 float radius = currentEnemyScript.getEnemyRadius() + getEnemyRadius() + 0.15f;
                 attackManager.setAttackDistance(radius);
             }
@@ -674,7 +674,7 @@ public class enemyBase : MonoBehaviour {
         enemyState = eState.GRABBED;
         aManager.playAnimation("grabbed");
         sManager.playSound("grabbed");
-        if ((bool)currentFriendRequesterScript)
+        if (currentFriendRequesterScript)
             if ((currentFriendRequesterScript.gameObject.active)) currentFriendRequesterScript.iAmYourFriend(orderPower);
         resetTargetTransform();
     }
@@ -925,10 +925,10 @@ public class enemyBase : MonoBehaviour {
     /// </summary>
     public virtual void beMyFriend(enemyBase eScript) {
         if (doBlind) {
-            if ((bool)eScript)
+            if (eScript)
                 if ((eScript.gameObject.active)) eScript.iAmNotYourFriend();
         } else if (enemyState == eState.GRABBED || enemyState == eState.GRABBING) {
-            if ((bool)eScript)
+            if (eScript)
                 if ((eScript.gameObject.active)) eScript.iAmYourFriend(orderPower);
         } else if (targetTransform == playerTransform) changeTarget(eScript.transform);
         else if (ignoreConv == true) {
@@ -947,13 +947,13 @@ public class enemyBase : MonoBehaviour {
         if (ignoreConv == true) {
             ignoreConv = false;
             friendChance = 0.5f;
-            if ((bool)currentFriendRequesterScript)
+            if (currentFriendRequesterScript)
                 if ((currentFriendRequesterScript.gameObject.active)) currentFriendRequesterScript.iAmYourFriend(orderPower);
         } else if (!(UnityEngine.Random.value >= friendChance)) {
             stoneEnemy(1.0f);
             aManager.playAnimation("happy");
             sManager.playSound("happy");
-            if ((bool)currentFriendRequesterScript)
+            if (currentFriendRequesterScript)
                 if ((currentFriendRequesterScript.gameObject.active)) currentFriendRequesterScript.iAmYourFriend(orderPower);
             resetTargetTransform();
         } else {
@@ -961,7 +961,7 @@ public class enemyBase : MonoBehaviour {
             aManager.playAnimation("no");
             sManager.playSound("no");
             showAngryMimik();
-            if ((bool)currentFriendRequesterScript)
+            if (currentFriendRequesterScript)
                 if ((currentFriendRequesterScript.gameObject.active)) currentFriendRequesterScript.iAmNotYourFriend();
         }
     }
@@ -982,9 +982,9 @@ public class enemyBase : MonoBehaviour {
             aManager.playAnimation("friend");
             sManager.playSound("friend");
         }
-        if ((bool)targetTransform) {
+        if (targetTransform) {
             if ((targetTransform.gameObject.active) &&
-                (bool) currentEnemyScript)
+                currentEnemyScript)
                     currentEnemyScript.beMyFriend(this);
         } else stoneEnemy(0.5f);
     }
@@ -1184,7 +1184,7 @@ public class enemyBase : MonoBehaviour {
                         mainCol = cols[i];
                     }
                 }
-                if ((bool)mainCol) {
+                if (mainCol) {
                     changeTargetRoot(mainCol.transform);
                     checkTargetDistance();
                 }
@@ -1521,7 +1521,7 @@ public class enemyBase : MonoBehaviour {
         throwDir *= 25f;
         hitNow(throwDir, baseHitCount, false);
         hitByPlayer = true;
-        if ((bool)grabHitAttackType) {
+        if (grabHitAttackType) {
             GameObject ghOb = (GameObject) GameObject.Instantiate(grabHitAttackType);
             ghOb.name = "ghA";
             ghOb.transform.parent = transform;
@@ -1708,17 +1708,17 @@ public class enemyBase : MonoBehaviour {
     /// destroyed meanwhile.
     /// </summary>
     IEnumerator triggerSound(float sRadius, string sName) {
-        if ((bool)soundTrigger) {
+        if (soundTrigger) {
             soundTrigger.radius = 0.1f;
             soundTrigger.gameObject.active = false;
             yield return new WaitForSeconds(0.1f);
-            if ((bool)soundTrigger) {
+            if (soundTrigger) {
                 soundTrigger.gameObject.active = true;
                 soundTrigger.radius = sRadius;
                 soundTrigger.gameObject.name = sName;
             }
             yield return new WaitForSeconds(0.25f);
-            if ((bool)soundTrigger) {
+            if (soundTrigger) {
                 soundTrigger.radius = 0.1f;
                 soundTrigger.gameObject.active = false;
             }
@@ -1903,7 +1903,7 @@ public class enemyBase : MonoBehaviour {
                 }
             }
             if (!hitImmun) {
-                if ((bool)punchStarsController) {
+                if (punchStarsController) {
                     punchStarsController.setImpactOffset(@object.transform, transform, sphereColl.radius);
                     punchStarsController.setWorldVelocity(@global.currentPunchDir * 3f);
                     punchStarsController.emitOnce("pS");
@@ -1924,9 +1924,9 @@ public class enemyBase : MonoBehaviour {
                 if (!blocked) {
                     // Uppercuts (power 8) that will kill knock off the shoes 80 percent of the
                     // time.
-                    if ((bool)shoesType && hPower == 8 && !(UnityEngine.Random.value <= 0.2f))
+                    if (shoesType && hPower == 8 && !(UnityEngine.Random.value <= 0.2f))
                         if (hitsUntilDeath - hitStr <= 0) StartCoroutine_Auto(createShoes());
-                    if (@global.crazyModus == true && (bool)shoesType && (bool)handsType)
+                    if (@global.crazyModus == true && shoesType && handsType)
                         if (hitsUntilDeath - hitStr <= 0) loseBodyParts();
                     Vector3 pushDir = @global.currentPunchDir;
                     pushDir *= attackStr;
@@ -1978,11 +1978,11 @@ public class enemyBase : MonoBehaviour {
             Physics.IgnoreCollision(lH.collider, @global.playerCtrl.chController);
             lHand.active = false;
         }
-        if ((bool)weaponAType && weaponA.active && !(UnityEngine.Random.value <= 0.2f)) {
+        if (weaponAType && weaponA.active && !(UnityEngine.Random.value <= 0.2f)) {
             GameObject wA = (GameObject) GameObject.Instantiate(weaponAType, transform.position + transform.up * 0.3f, transform.rotation);
             weaponA.active = false;
         }
-        if ((bool)weaponBType && weaponB.active && !(UnityEngine.Random.value <= 0.2f)) {
+        if (weaponBType && weaponB.active && !(UnityEngine.Random.value <= 0.2f)) {
             GameObject wB = (GameObject) GameObject.Instantiate(weaponBType, transform.position + transform.up * 0.3f, transform.rotation);
             weaponB.active = false;
         }
@@ -1999,7 +1999,7 @@ public class enemyBase : MonoBehaviour {
     /// for good.
     /// </summary>
     void createGumFace() {
-        if ((bool)gumPartType) {
+        if (gumPartType) {
             GameObject gpOb = (GameObject) GameObject.Instantiate(gumPartType);
             gpOb.transform.parent = gumPartTrans;
             gpOb.transform.localPosition = Vector3.zero;
@@ -2067,8 +2067,8 @@ public class enemyBase : MonoBehaviour {
                 pushDir = pushDir.normalized;
                 pushDir.y = UnityEngine.Random.Range(0.55f, 0.8f);
                 pushDir *= 6.5f;
-                if ((bool)punchStarsController) punchStarsController.setImpactOffset(@object.transform, transform, sphereColl.radius + 0.1f);
-                if ((bool)gumPartType) stoneEnemy(0.3f);
+                if (punchStarsController) punchStarsController.setImpactOffset(@object.transform, transform, sphereColl.radius + 0.1f);
+                if (gumPartType) stoneEnemy(0.3f);
                 else {
                     hitByPlayer = true;
                     hit(pushDir, 10, true);
@@ -2081,8 +2081,8 @@ public class enemyBase : MonoBehaviour {
                 pushDir = pushDir.normalized;
                 pushDir.y = UnityEngine.Random.Range(0.55f, 0.8f);
                 pushDir *= 8.5f;
-                if ((bool)punchStarsController) punchStarsController.setImpactOffset(@object.transform, transform, sphereColl.radius + 0.1f);
-                if ((bool)gumPartType) stoneEnemy(0.3f);
+                if (punchStarsController) punchStarsController.setImpactOffset(@object.transform, transform, sphereColl.radius + 0.1f);
+                if (gumPartType) stoneEnemy(0.3f);
                 else {
                     hitByPlayer = true;
                     hit(pushDir, 18, true);
@@ -2095,7 +2095,7 @@ public class enemyBase : MonoBehaviour {
                 pushDir = pushDir.normalized;
                 pushDir.y = UnityEngine.Random.Range(0.65f, 1.5f);
                 pushDir *= 10.0f;
-                if ((bool)punchStarsController) punchStarsController.setImpactOffset(@object.transform, transform, sphereColl.radius + 0.1f);
+                if (punchStarsController) punchStarsController.setImpactOffset(@object.transform, transform, sphereColl.radius + 0.1f);
                 hitByPlayer = true;
                 hit(pushDir, 25, true);
                 sManager.playSound("bigPain");
@@ -2106,7 +2106,7 @@ public class enemyBase : MonoBehaviour {
                 pushDir = pushDir.normalized;
                 pushDir.y = UnityEngine.Random.Range(0.55f, 0.8f);
                 pushDir *= 3.25f;
-                if ((bool)gumPartType) stoneEnemy(0.3f);
+                if (gumPartType) stoneEnemy(0.3f);
                 else {
                     hitByPlayer = true;
                     hit(pushDir, 12, true);
@@ -2361,7 +2361,7 @@ public class enemyBase : MonoBehaviour {
         subHitCount(25);
         if (hitsUntilDeath <= 0) StartCoroutine_Auto(killEnemy());
         // Fart death needs index 10, no order power, a 15 percent roll and a killing hit.
-        if (!dummy && (bool)fartParticleType && tIndex == 10 && orderPower == 0 && !(UnityEngine.Random.value <= 0.85f) && hitsUntilDeath <= 0) {
+        if (!dummy && fartParticleType && tIndex == 10 && orderPower == 0 && !(UnityEngine.Random.value <= 0.85f) && hitsUntilDeath <= 0) {
             clearBuffers();
             setEnemyTransform(@object.transform);
             audioSource.audio.pitch = 1.2f;
@@ -2379,7 +2379,7 @@ public class enemyBase : MonoBehaviour {
             rotationDir = trimScript.baseRotation * Vector3.forward * 10;
             directAcceleration = rotationDir;
             sManager.playSound("bigPain");
-            if ((bool)punchStarsController) punchStarsController.emitOnce("pS");
+            if (punchStarsController) punchStarsController.emitOnce("pS");
         } else if (tIndex >= 6 && tIndex <= 9 && hitsUntilDeath <= 0) {
             clearBuffers();
             setEnemyTransform(@object.transform);
@@ -2404,7 +2404,7 @@ public class enemyBase : MonoBehaviour {
             rotationDir.y *= UnityEngine.Random.Range(15, 25);
             rotationDir.z *= UnityEngine.Random.Range(10, 20);
             directAcceleration = rotationDir;
-            if ((bool)punchStarsController) punchStarsController.emitOnce("pS");
+            if (punchStarsController) punchStarsController.emitOnce("pS");
         }
     }
     /// <summary>

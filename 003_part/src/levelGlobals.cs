@@ -207,7 +207,7 @@ public class levelGlobals : gLevelGlobals
 	public override void OnEnable()
 	{
 		GameObject gameObject = GameObject.FindWithTag("globals");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			global = gameObject.GetComponent(typeof(globals)) as globals;
 		}
@@ -240,7 +240,7 @@ public class levelGlobals : gLevelGlobals
 		bonusGem_3 = 0;
 		enemyGemValue = 0;
 		Hashtable hashtable = gCodec.load("sval");
-		if (hashtable != null && (bool)global)
+		if (hashtable != null && global)
 		{
 			gemCount = 0;
 			coinCount = 0;
@@ -647,7 +647,7 @@ public class levelGlobals : gLevelGlobals
 			while (num < array.Length)
 			{
 				GameObject gameObject = array[num];
-				if ((bool)gameObject && gameObject.active)
+				if (gameObject && gameObject.active)
 				{
 					gameObject.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 				}
@@ -665,7 +665,7 @@ public class levelGlobals : gLevelGlobals
 			while (num < array.Length)
 			{
 				GameObject gameObject = array[num];
-				if ((bool)gameObject)
+				if (gameObject)
 				{
 					gameObject.SetActiveRecursively(true);
 				}
@@ -686,23 +686,23 @@ public class levelGlobals : gLevelGlobals
 				}
 			}
 		}
-		if ((bool)crateJumpers)
+		if (crateJumpers)
 		{
 			crateJumpers.SetActiveRecursively(true);
 		}
-		if ((bool)crateJumpers)
+		if (crateJumpers)
 		{
 			crateJumpers.SetActiveRecursively(true);
 		}
-		if ((bool)sbJumpers)
+		if (sbJumpers)
 		{
 			sbJumpers.SetActiveRecursively(true);
 		}
-		if ((bool)cloudJumpers)
+		if (cloudJumpers)
 		{
 			cloudJumpers.SetActiveRecursively(true);
 		}
-		if ((bool)objectsToReset)
+		if (objectsToReset)
 		{
 			objectsToReset.SetActiveRecursively(true);
 		}
@@ -721,7 +721,7 @@ public class levelGlobals : gLevelGlobals
 			while (num < array.Length)
 			{
 				GameObject gameObject = array[num];
-				if ((bool)gameObject)
+				if (gameObject)
 				{
 					gameObject.SetActiveRecursively(true);
 				}
@@ -749,7 +749,7 @@ public class levelGlobals : gLevelGlobals
 			while (num2 < array2.Length)
 			{
 				GameObject gameObject3 = array2[num2];
-				if ((bool)gameObject3 && gameObject3.active)
+				if (gameObject3 && gameObject3.active)
 				{
 					gameObject3.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 				}
@@ -774,27 +774,27 @@ public class levelGlobals : gLevelGlobals
 				}
 			}
 		}
-		if ((bool)crateJumpers && crateJumpers.transform.childCount != 0)
+		if (crateJumpers && crateJumpers.transform.childCount != 0)
 		{
 			crateJumpers.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 		}
-		if ((bool)sbJumpers && sbJumpers.transform.childCount != 0)
+		if (sbJumpers && sbJumpers.transform.childCount != 0)
 		{
 			sbJumpers.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 		}
-		if ((bool)cloudJumpers && cloudJumpers.transform.childCount != 0)
+		if (cloudJumpers && cloudJumpers.transform.childCount != 0)
 		{
 			cloudJumpers.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 		}
-		if ((bool)swings && swings.transform.childCount != 0)
+		if (swings && swings.transform.childCount != 0)
 		{
 			swings.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 		}
-		if ((bool)fightArena)
+		if (fightArena)
 		{
 			fightArena.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 		}
-		if ((bool)objectsToReset && objectsToReset.transform.childCount != 0)
+		if (objectsToReset && objectsToReset.transform.childCount != 0)
 		{
 			objectsToReset.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 		}
@@ -819,7 +819,7 @@ public class levelGlobals : gLevelGlobals
 			while (num < array.Length)
 			{
 				GameObject gameObject = array[num];
-				if ((bool)gameObject)
+				if (gameObject)
 				{
 					gameObject.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 				}
@@ -1158,7 +1158,7 @@ public class levelGlobals : gLevelGlobals
 	public override void loadNextLevel()
 	{
 		GameObject gameObject = GameObject.Find("crazyPotion");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			return;
 		}
@@ -1301,7 +1301,7 @@ public class levelGlobals : gLevelGlobals
 			gCodec.createNewTable();
 			gCodec.addValue(RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "s"), gCodec.nD(gemCount, codecVal));
 			gCodec.save("storyScore");
-			if ((bool)global.gameScoreObject)
+			if (global.gameScoreObject)
 			{
 				global.gameScoreObject.SendMessage("showHighScoreTex");
 			}
@@ -1319,7 +1319,7 @@ public class levelGlobals : gLevelGlobals
 		gCodec.createNewTable();
 		gCodec.addValue(RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "s"), gCodec.nD(gemCount, codecVal));
 		gCodec.save("storyScore");
-		if ((bool)global.gameScoreObject)
+		if (global.gameScoreObject)
 		{
 			global.gameScoreObject.SendMessage("showHighScoreTex");
 		}
@@ -1534,7 +1534,7 @@ public class levelGlobals : gLevelGlobals
 		}
 		// When a tutorial manager is present, the game is paused again straight after pauseOff, so
 		// the waypoint box is shown over a halted game.
-		if ((bool)tManager)
+		if (tManager)
 		{
 			global.pauseOn();
 			tManager.showWayPointBox();

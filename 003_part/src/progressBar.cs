@@ -12,7 +12,7 @@ public class progressBar : MonoBehaviour
 	public virtual void Start()
 	{
 		meshFilter = (MeshFilter)gameObject.GetComponent(typeof(MeshFilter));
-		if ((bool)meshFilter)
+		if (meshFilter)
 		{
 			objMesh = meshFilter.mesh;
 			baseUV = objMesh.uv;
@@ -25,7 +25,7 @@ public class progressBar : MonoBehaviour
 	/// </summary>
 	public virtual void updateBar(float offset)
 	{
-		if ((bool)objMesh)
+		if (objMesh)
 		{
 			offset = Mathf.Clamp(offset, 0, 0.48f);
 			Vector2[] uvs = null;

@@ -13,7 +13,7 @@ public class setMeshColor : MonoBehaviour
 		{
 			gObj = gameObject;
 		}
-		if ((bool)gObj)
+		if (gObj)
 		{
 			self.changeVertexColor(gObj, meshColor);
 		}

@@ -850,7 +850,7 @@ public class survivalFight : MonoBehaviour
 	{
 		GameObject[] bObject = objectsToReset;
 		foreach (GameObject go in bObject) {
-			if ((bool)go && go.active) {
+			if (go && go.active) {
 				go.SendMessage("resetObject");
 			}
 		}
@@ -858,7 +858,7 @@ public class survivalFight : MonoBehaviour
 	
 	private void  clearInstGroup()
 	{
-		if ((bool)currentInstGroup) {
+		if (currentInstGroup) {
 			UnityEngine.Object.Destroy(currentInstGroup);
 		}
 	}
@@ -867,13 +867,13 @@ public class survivalFight : MonoBehaviour
 	{
 		GameObject[] applePlanks = GameObject.FindGameObjectsWithTag("apple");
 		foreach (GameObject plank in applePlanks) {
-			if ((bool)plank) {
+			if (plank) {
 				UnityEngine.Object.Destroy(plank);
 			}
 		}
 		GameObject[] appleCrates = GameObject.FindGameObjectsWithTag("appleCrate");
 		foreach (GameObject crate in appleCrates) {
-			if ((bool)crate) {
+			if (crate) {
 				UnityEngine.Object.Destroy(crate);
 			}
 		}

@@ -122,7 +122,7 @@ public class textCom : MonoBehaviour
 		{
 			for (int i = 0; i < Extensions.get_length(currentAnimInfo.cutScene); i++)
 			{
-				if (currentAnimInfo.cutScene[i].destroyIntroObjectAtTheEnd && (bool)currentAnimInfo.cutScene[i].introObject)
+				if (currentAnimInfo.cutScene[i].destroyIntroObjectAtTheEnd && currentAnimInfo.cutScene[i].introObject)
 				{
 					UnityEngine.Object.Destroy(currentAnimInfo.cutScene[i].introObject);
 				}
@@ -137,7 +137,7 @@ public class textCom : MonoBehaviour
 	{
 		bool tempBool = true;
 		textCom self = this;
-		if ((bool)currentAnimInfo.cutScene[animCounter].introObject)
+		if (currentAnimInfo.cutScene[animCounter].introObject)
 		{
 			currentAnimInfo.cutScene[animCounter].introObject.SetActiveRecursively(true);
 			StartCoroutine(@global.gHud.moveLinesIn());
@@ -172,7 +172,7 @@ public class textCom : MonoBehaviour
 		int length = ((Array)deactivateObjects).Length;
 		while (i < length)
 		{
-			if ((bool)deactivateObjects[i])
+			if (deactivateObjects[i])
 			{
 				deactivateObjects[i].SetActiveRecursively(false);
 			}
@@ -180,7 +180,7 @@ public class textCom : MonoBehaviour
 		}
 		GUITexture texture;
 		texture = currentAnimInfo.cutScene[animCounter].headline;
-		if ((bool)texture)
+		if (texture)
 		{
 			texture.enabled = true;
 		}
@@ -200,7 +200,7 @@ public class textCom : MonoBehaviour
 		startAnimNow = false;
 		GUITexture texture;
 		texture = currentAnimInfo.cutScene[animCounter].headline;
-		if ((bool)texture)
+		if (texture)
 		{
 			texture.enabled = false;
 		}
@@ -303,7 +303,7 @@ public class textCom : MonoBehaviour
 				int length = ((Array)reactivateObjects).Length;
 				while (i < length)
 				{
-					if ((bool)reactivateObjects[i])
+					if (reactivateObjects[i])
 					{
 						reactivateObjects[i].SetActiveRecursively(true);
 					}
