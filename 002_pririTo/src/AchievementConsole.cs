@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using pririTo;
-using ngUI;
 
 /// <summary>
 /// Debug console that pushes active achievements to, or just before, completion.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using pririTo;
-using ngUI;
 
 /// <summary>
 /// Debug console for triggering video ads from each provider, all with the "gamemap" placement.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using pririTo;
-using ngUI;
 
 /// <summary>
 /// Console page for posting or clearing collected debug data.

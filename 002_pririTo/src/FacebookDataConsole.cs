@@ -1,6 +1,5 @@
 using UnityEngine;
 using pririTo;
-using ngUI;
 using Facebook;
 using Facebook.MiniJSON;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using pririTo;
-using ngUI;
 
 /// <summary>
 /// Hosts the console pages; draws an open button, then the page tabs and the selected page.

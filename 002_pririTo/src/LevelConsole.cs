@@ -1,6 +1,5 @@
 using UnityEngine;
 using pririTo;
-using ngUI;
 
 /// <summary>
 /// Console page for timers, level reload and finishing.

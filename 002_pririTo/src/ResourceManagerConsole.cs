@@ -1,6 +1,5 @@
 using UnityEngine;
 using pririTo;
-using ngUI;
 
 /// <summary>
 /// Console page that adds coins or gems and saves immediately so the gain persists.

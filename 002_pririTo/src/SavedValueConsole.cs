@@ -1,6 +1,5 @@
 using UnityEngine;
 using pririTo;
-using ngUI;
 
 [RequireComponent(typeof(GameConsole))]
 public class SavedValueConsole : BaseConsole
