@@ -6,9 +6,9 @@ using UnityEngine;
 
 public partial class playerController : MonoBehaviour
 {
-    internal sealed partial class iv : GenericGenerator<WaitForSeconds>
+    internal sealed partial class SpeedUpPlayerGenerator : GenericGenerator<WaitForSeconds>
     {
-        internal sealed partial class iw : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed partial class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             public override bool MoveNext()
             {
@@ -70,22 +70,22 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class ix : GenericGenerator<WaitForSeconds>
+    internal sealed class HitBackGenerator : GenericGenerator<WaitForSeconds>
     {
-        public ix(playerController self_)
+        public HitBackGenerator(playerController self_)
         {
             this.self_ = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new playerController.ix.iy(self_);
+            return new playerController.HitBackGenerator.Enumerator(self_);
         }
 
         [Serializable]
-        internal sealed class iy : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            public iy(playerController self_)
+            public Enumerator(playerController self_)
             {
                 this.self_ = self_;
             }
@@ -137,22 +137,22 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class iz : GenericGenerator<WaitForSeconds>
+    internal sealed class StickyMovementGenerator : GenericGenerator<WaitForSeconds>
     {
-        public iz(playerController self_)
+        public StickyMovementGenerator(playerController self_)
         {
             this.self_ = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new playerController.iz.ja(self_);
+            return new playerController.StickyMovementGenerator.Enumerator(self_);
         }
 
         [Serializable]
-        internal sealed class ja : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            public ja(playerController self_)
+            public Enumerator(playerController self_)
             {
                 this.self_ = self_;
             }
@@ -285,22 +285,22 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class jb : GenericGenerator<WaitForSeconds>
+    internal sealed class TrapSolvedGenerator : GenericGenerator<WaitForSeconds>
     {
-        public jb(playerController self_)
+        public TrapSolvedGenerator(playerController self_)
         {
             this.self_ = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new playerController.jb.jc(self_);
+            return new playerController.TrapSolvedGenerator.Enumerator(self_);
         }
 
         [Serializable]
-        internal sealed class jc : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            public jc(playerController self_)
+            public Enumerator(playerController self_)
             {
                 this.self_ = self_;
             }
@@ -348,9 +348,9 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class jd : GenericGenerator<WaitForSeconds>
+    internal sealed class DodgeSidewardGenerator : GenericGenerator<WaitForSeconds>
     {
-        public jd(int jumpDir, playerController self_)
+        public DodgeSidewardGenerator(int jumpDir, playerController self_)
         {
             this.jumpDir = jumpDir;
             this.self_ = self_;
@@ -359,13 +359,13 @@ public partial class playerController : MonoBehaviour
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new playerController.jd.je(jumpDir, self_);
+            return new playerController.DodgeSidewardGenerator.Enumerator(jumpDir, self_);
         }
 
         [Serializable]
-        internal sealed class je : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            public je(int jumpDir, playerController self_)
+            public Enumerator(int jumpDir, playerController self_)
             {
                 this.jumpDir = jumpDir;
                 this.self_ = self_;
@@ -445,22 +445,22 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class jf : GenericGenerator<WaitForSeconds>
+    internal sealed class DodgeFrontalGenerator : GenericGenerator<WaitForSeconds>
     {
-        public jf(playerController self_)
+        public DodgeFrontalGenerator(playerController self_)
         {
             this.self_ = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new playerController.jf.jg(self_);
+            return new playerController.DodgeFrontalGenerator.Enumerator(self_);
         }
 
         [Serializable]
-        internal sealed class jg : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            public jg(playerController self_)
+            public Enumerator(playerController self_)
             {
                 this.self_ = self_;
             }
@@ -516,22 +516,22 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class jh : GenericGenerator<WaitForSeconds>
+    internal sealed class DodgeDownSlideGenerator : GenericGenerator<WaitForSeconds>
     {
-        public jh(playerController self_)
+        public DodgeDownSlideGenerator(playerController self_)
         {
             this.self_ = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new playerController.jh.ji(self_);
+            return new playerController.DodgeDownSlideGenerator.Enumerator(self_);
         }
 
         [Serializable]
-        internal sealed class ji : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            public ji(playerController self_)
+            public Enumerator(playerController self_)
             {
                 this.self_ = self_;
             }
@@ -584,9 +584,9 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class jj : GenericGenerator<WaitForSeconds>
+    internal sealed class GrabTriggeredGenerator : GenericGenerator<WaitForSeconds>
     {
-        public jj(Transform trans, GameObject enemy, playerController self_)
+        public GrabTriggeredGenerator(Transform trans, GameObject enemy, playerController self_)
         {
             this.trans = trans;
             this.enemy = enemy;
@@ -596,13 +596,13 @@ public partial class playerController : MonoBehaviour
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new playerController.jj.jk(trans, enemy, self_);
+            return new playerController.GrabTriggeredGenerator.Enumerator(trans, enemy, self_);
         }
 
         [Serializable]
-        internal sealed class jk : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            public jk(Transform trans, GameObject enemy, playerController self_)
+            public Enumerator(Transform trans, GameObject enemy, playerController self_)
             {
                 this.trans = trans;
                 this.enemy = enemy;
@@ -667,22 +667,22 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class jl : GenericGenerator<WaitForSeconds>
+    internal sealed class SwingReleaseGenerator : GenericGenerator<WaitForSeconds>
     {
-        public jl(playerController self_)
+        public SwingReleaseGenerator(playerController self_)
         {
             this.self_ = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new playerController.jl.jm(self_);
+            return new playerController.SwingReleaseGenerator.Enumerator(self_);
         }
 
         [Serializable]
-        internal sealed class jm : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            public jm(playerController self_)
+            public Enumerator(playerController self_)
             {
                 this.self_ = self_;
             }
@@ -726,22 +726,22 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class jn : GenericGenerator<WaitForSeconds>
+    internal sealed class BoatReleaseGenerator : GenericGenerator<WaitForSeconds>
     {
-        public jn(playerController self_)
+        public BoatReleaseGenerator(playerController self_)
         {
             this.self_ = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new playerController.jn.jo(self_);
+            return new playerController.BoatReleaseGenerator.Enumerator(self_);
         }
 
         [Serializable]
-        internal sealed class jo : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            public jo(playerController self_)
+            public Enumerator(playerController self_)
             {
                 this.self_ = self_;
             }
@@ -799,9 +799,9 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class jp : GenericGenerator<WaitForSeconds>
+    internal sealed class FlightTriggeredGenerator : GenericGenerator<WaitForSeconds>
     {
-        public jp(Transform @object, Transform parentTransform, playerController self_)
+        public FlightTriggeredGenerator(Transform @object, Transform parentTransform, playerController self_)
         {
             this.@object = @object;
             this.parentTransform = parentTransform;
@@ -811,13 +811,13 @@ public partial class playerController : MonoBehaviour
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new playerController.jp.jq(@object, parentTransform, self_);
+            return new playerController.FlightTriggeredGenerator.Enumerator(@object, parentTransform, self_);
         }
 
         [Serializable]
-        internal sealed class jq : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            public jq(Transform @object, Transform parentTransform, playerController self_)
+            public Enumerator(Transform @object, Transform parentTransform, playerController self_)
             {
                 this.@object = @object;
                 this.parentTransform = parentTransform;
@@ -890,22 +890,22 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class jr : GenericGenerator<WaitForSeconds>
+    internal sealed class DoPowerSlamGenerator : GenericGenerator<WaitForSeconds>
     {
-        public jr(playerController self_)
+        public DoPowerSlamGenerator(playerController self_)
         {
             this.self_ = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new playerController.jr.js(self_);
+            return new playerController.DoPowerSlamGenerator.Enumerator(self_);
         }
 
         [Serializable]
-        internal sealed class js : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            public js(playerController self_)
+            public Enumerator(playerController self_)
             {
                 this.self_ = self_;
             }
@@ -964,9 +964,9 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class jt : GenericGenerator<WaitForSeconds>
+    internal sealed class FadeItemGenerator : GenericGenerator<WaitForSeconds>
     {
-        public jt(Collider @object)
+        public FadeItemGenerator(Collider @object)
         {
             this.@object = @object;
             
@@ -974,13 +974,13 @@ public partial class playerController : MonoBehaviour
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new playerController.jt.ju(@object);
+            return new playerController.FadeItemGenerator.Enumerator(@object);
         }
 
         [Serializable]
-        internal sealed class ju : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            public ju(Collider @object)
+            public Enumerator(Collider @object)
             {
                 this.@object = @object;
             }
@@ -1024,9 +1024,9 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed partial class jv : GenericGenerator<WaitForSeconds>
+    internal sealed partial class OnTriggerEnterGenerator : GenericGenerator<WaitForSeconds>
     {
-        public jv(Collider @object, playerController self_)
+        public OnTriggerEnterGenerator(Collider @object, playerController self_)
         {
             this.@object = @object;
             this.self_ = self_;
@@ -1035,13 +1035,13 @@ public partial class playerController : MonoBehaviour
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new playerController.jv.jw(@object, self_);
+            return new playerController.OnTriggerEnterGenerator.Enumerator(@object, self_);
         }
 
         [Serializable]
-        internal sealed partial class jw : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed partial class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            public jw(Collider @object, playerController self_)
+            public Enumerator(Collider @object, playerController self_)
             {
                 this.@object = @object;
                 this.self_ = self_;

@@ -7,9 +7,9 @@ using UnityEngine;
 
 public partial class playerController : MonoBehaviour
 {
-    internal sealed partial class kb : GenericGenerator<WaitForSeconds>
+    internal sealed partial class HazardHitGenerator : GenericGenerator<WaitForSeconds>
     {
-        internal sealed partial class kc : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed partial class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             /// <summary>
             /// Resumes the hit reaction. State 1 means it has finished. State 2 is reached only
@@ -1019,7 +1019,7 @@ public partial class playerController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed partial class kt : GenericGenerator<WaitForSeconds>
+    internal sealed partial class ObjectJumpGenerator : GenericGenerator<WaitForSeconds>
     {
         /// <summary>
         /// Jump parameters supplied by the caller and passed on to each new enumerator.
@@ -1029,7 +1029,7 @@ public partial class playerController : MonoBehaviour
         internal float jumpStrengthZ;
         internal float correctionMultiplier;
         internal playerController self;
-        public kt(GameObject @object, float jumpStrengthY, float jumpStrengthZ, float correctionMultiplier, playerController self_)
+        public ObjectJumpGenerator(GameObject @object, float jumpStrengthY, float jumpStrengthZ, float correctionMultiplier, playerController self_)
         {
             target = @object;
             this.jumpStrengthY = jumpStrengthY;
@@ -1040,11 +1040,11 @@ public partial class playerController : MonoBehaviour
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new kt.ku(target, jumpStrengthY, jumpStrengthZ, correctionMultiplier, self);
+            return new ObjectJumpGenerator.Enumerator(target, jumpStrengthY, jumpStrengthZ, correctionMultiplier, self);
         }
 
         [Serializable]
-        internal sealed partial class ku : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed partial class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal Vector3 targetPosition;
             internal Vector3 playerPosition;

@@ -9,26 +9,26 @@ public partial class playerController : UnityEngine.MonoBehaviour
 
     /// <summary>
     /// Level-start routine. It runs one pass of set-up, and it pauses for half a second only when
-    /// helmet type 1 is chosen. Iterating it again builds a fresh ii, so the whole set-up would run
+    /// helmet type 1 is chosen. Iterating it again builds a fresh Enumerator, so the whole set-up would run
     /// a second time.
     /// </summary>
     [Serializable]
-    internal sealed class ih : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class StartGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal playerController player;
 
-        public ih(playerController self_)
+        public StartGenerator(playerController self_)
         {
             player = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new ii(player);
+            return new Enumerator(player);
         }
 
         [Serializable]
-        internal sealed class ii : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal UnityEngine.GameObject globalsObject;
             internal float screenDivisor;
@@ -49,7 +49,7 @@ public partial class playerController : UnityEngine.MonoBehaviour
             internal UnityEngine.GameObject testStartPos;
             internal playerController player;
 
-            public ii(playerController self_)
+            public Enumerator(playerController self_)
             {
                 player = self_;
             }
@@ -421,12 +421,12 @@ public partial class playerController : UnityEngine.MonoBehaviour
     /// from the stock. This routine sets no cooldown.
     /// </summary>
     [Serializable]
-    internal sealed class il : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class GetCrazyGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal bool isFree;
         internal playerController player;
 
-        public il(bool isFree, playerController self_)
+        public GetCrazyGenerator(bool isFree, playerController self_)
         {
             this.isFree = isFree;
             player = self_;
@@ -434,16 +434,16 @@ public partial class playerController : UnityEngine.MonoBehaviour
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new im(isFree, player);
+            return new Enumerator(isFree, player);
         }
 
         [Serializable]
-        internal sealed class im : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal bool isFree;
             internal playerController player;
 
-            public im(bool isFree, playerController self_)
+            public Enumerator(bool isFree, playerController self_)
             {
                 this.isFree = isFree;
                 player = self_;
@@ -496,12 +496,12 @@ public partial class playerController : UnityEngine.MonoBehaviour
     /// roundDuration 10 gives a cooldown of 15.
     /// </summary>
     [Serializable]
-    internal sealed class io : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class GetCrazyFreeGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal float roundDuration;
         internal playerController player;
 
-        public io(float roundDuration, playerController self_)
+        public GetCrazyFreeGenerator(float roundDuration, playerController self_)
         {
             this.roundDuration = roundDuration;
             player = self_;
@@ -509,16 +509,16 @@ public partial class playerController : UnityEngine.MonoBehaviour
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new ip(roundDuration, player);
+            return new Enumerator(roundDuration, player);
         }
 
         [Serializable]
-        internal sealed class ip : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal float roundDuration;
             internal playerController player;
 
-            public ip(float roundDuration, playerController self_)
+            public Enumerator(float roundDuration, playerController self_)
             {
                 this.roundDuration = roundDuration;
                 player = self_;
@@ -562,27 +562,27 @@ public partial class playerController : UnityEngine.MonoBehaviour
     /// enables touches and the HUD.
     /// </summary>
     [Serializable]
-    internal sealed class iq : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class LetsRollGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal playerController player;
 
-        public iq(playerController self_)
+        public LetsRollGenerator(playerController self_)
         {
             player = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new ir(player);
+            return new Enumerator(player);
         }
 
         [Serializable]
-        internal sealed class ir : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal UnityEngine.Vector3 autoRotateDir;
             internal playerController player;
 
-            public ir(playerController self_)
+            public Enumerator(playerController self_)
             {
                 player = self_;
             }
@@ -697,12 +697,12 @@ public partial class playerController : UnityEngine.MonoBehaviour
     /// 0.01 s.
     /// </summary>
     [Serializable]
-    internal sealed class it : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class OnControllerColliderHitGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal UnityEngine.ControllerColliderHit hit;
         internal playerController player;
 
-        public it(UnityEngine.ControllerColliderHit hit, playerController self_)
+        public OnControllerColliderHitGenerator(UnityEngine.ControllerColliderHit hit, playerController self_)
         {
             this.hit = hit;
             player = self_;
@@ -710,17 +710,17 @@ public partial class playerController : UnityEngine.MonoBehaviour
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new iu(hit, player);
+            return new Enumerator(hit, player);
         }
 
         [Serializable]
-        internal sealed class iu : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal float heightAboveCrate;
             internal UnityEngine.ControllerColliderHit hit;
             internal playerController player;
 
-            public iu(UnityEngine.ControllerColliderHit hit, playerController self_)
+            public Enumerator(UnityEngine.ControllerColliderHit hit, playerController self_)
             {
                 this.hit = hit;
                 player = self_;
@@ -811,12 +811,12 @@ public partial class playerController : UnityEngine.MonoBehaviour
     }
 
     [Serializable]
-    internal sealed partial class iv : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed partial class SpeedUpPlayerGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal UnityEngine.Transform objectTransform;
         internal playerController player;
 
-        public iv(UnityEngine.Transform objectTransform, playerController self_)
+        public SpeedUpPlayerGenerator(UnityEngine.Transform objectTransform, playerController self_)
         {
             this.objectTransform = objectTransform;
             player = self_;
@@ -824,16 +824,16 @@ public partial class playerController : UnityEngine.MonoBehaviour
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new iw(objectTransform, player);
+            return new Enumerator(objectTransform, player);
         }
 
         [Serializable]
-        internal sealed partial class iw : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal UnityEngine.Transform ada;
             internal playerController adb;
 
-            public iw(UnityEngine.Transform objectTransform, playerController self_)
+            public Enumerator(UnityEngine.Transform objectTransform, playerController self_)
             {
                 ada = objectTransform;
                 adb = self_;
