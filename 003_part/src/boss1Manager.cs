@@ -123,8 +123,8 @@ public class boss1Manager : MonoBehaviour
 	public virtual void Start()
 	{
 		boss1Manager boss1Manager = this;
-		GameObject gameObject = GameObject.FindWithTag("globals");
-		this.@global = (globals)gameObject.GetComponent("globals");
+		GameObject globalsObject = GameObject.FindWithTag("globals");
+		this.@global = (globals)globalsObject.GetComponent("globals");
 		this.currentLang = PlayerPrefs.GetInt("cl", 0);
 		this.giftsSpawned = new UnityScript.Lang.Array();
 		this.actEnemies = new UnityScript.Lang.Array();
@@ -245,12 +245,12 @@ public class boss1Manager : MonoBehaviour
 			// killed are skipped here.
 			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.actEnemies[i], null))
 			{
-				object obj = this.actEnemies[i];
-				if (!(obj is UnityEngine.Object))
+				object enemy = this.actEnemies[i];
+				if (!(enemy is UnityEngine.Object))
 				{
-					obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(UnityEngine.Object));
+					enemy = Boo.Lang.Runtime.RuntimeServices.Coerce(enemy, typeof(UnityEngine.Object));
 				}
-				UnityEngine.Object.Destroy((UnityEngine.Object)obj);
+				UnityEngine.Object.Destroy((UnityEngine.Object)enemy);
 			}
 		}
 		this.actEnemies.Clear();
@@ -265,17 +265,17 @@ public class boss1Manager : MonoBehaviour
 		// enemies[0] and the first uses enemies[length - 1]. For example, "0012002002" spawns 2 of
 		// enemies[0], 2 of enemies[3], 2 of enemies[6] and 1 of enemies[7]. The enemies array must
 		// have at least as many entries as the code has characters.
-		int num = UnityScript.Lang.Extensions.get_length(enemyCode) - 1;
-		if (num != -1)
+		int enemyIndex = UnityScript.Lang.Extensions.get_length(enemyCode) - 1;
+		if (enemyIndex != -1)
 		{
 			for (int i = 0; i < UnityScript.Lang.Extensions.get_length(enemyCode); i++)
 			{
 				// Each character is one digit, so a single enemy type gets at most 9 spawns per
 				// round.
 				int enemyCount = UnityScript.Lang.UnityBuiltins.parseInt(enemyCode[i].ToString());
-				GameObject newEnemy = this.enemies[num];
+				GameObject newEnemy = this.enemies[enemyIndex];
 				boss1Manager.createEnemy(newEnemy, enemyCount);
-				num--;
+				enemyIndex--;
 			}
 		}
 	}
@@ -290,8 +290,8 @@ public class boss1Manager : MonoBehaviour
 			if (this.nextSpawnPoint < UnityScript.Lang.Extensions.get_length(this.spawnPoints))
 			{
 				Vector3 position = this.spawnPoints[this.nextSpawnPoint].position;
-				GameObject value = (GameObject)UnityEngine.Object.Instantiate(newEnemy, position, Quaternion.identity);
-				this.actEnemies.Push(value);
+				GameObject spawnedEnemy = (GameObject)UnityEngine.Object.Instantiate(newEnemy, position, Quaternion.identity);
+				this.actEnemies.Push(spawnedEnemy);
 				this.nextSpawnPoint++;
 			}
 		}
@@ -303,26 +303,26 @@ public class boss1Manager : MonoBehaviour
 		// a gift spawns in that same frame.
 		if (!(this.giftTimer < this.giftDelay))
 		{
-			int num = 0;
-			int num2;
-			for (num2 = 0; num2 < this.giftsSpawned.length; num2++)
+			int liveGiftCount = 0;
+			int giftIndex;
+			for (giftIndex = 0; giftIndex < this.giftsSpawned.length; giftIndex++)
 			{
 				// Collected or destroyed gifts count as null, so only live gifts count toward the
 				// cap of six. Entries are never removed, so the array keeps growing.
-				if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.giftsSpawned[num2], null))
+				if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.giftsSpawned[giftIndex], null))
 				{
-					num++;
+					liveGiftCount++;
 				}
 			}
-			int num3 = 6;
-			if (num < num3)
+			int maxLiveGifts = 6;
+			if (liveGiftCount < maxLiveGifts)
 			{
 				int index = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.giftPoints));
 				// A jitter of ±0.5 on X and Z keeps gifts at the same point from stacking exactly.
 				Vector3 position = this.giftPoints[index].position + new Vector3(UnityEngine.Random.Range(-0.5f, 0.5f), (float)0, UnityEngine.Random.Range(-0.5f, 0.5f));
-				GameObject newEnemy = this.gifts[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.gifts))];
-				GameObject value = (GameObject)UnityEngine.Object.Instantiate(newEnemy, position, Quaternion.identity);
-				this.giftsSpawned.Push(value);
+				GameObject giftPrefab = this.gifts[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.gifts))];
+				GameObject spawnedGift = (GameObject)UnityEngine.Object.Instantiate(giftPrefab, position, Quaternion.identity);
+				this.giftsSpawned.Push(spawnedGift);
 				this.giftTimer = (float)0;
 			}
 		}

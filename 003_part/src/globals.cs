@@ -310,23 +310,23 @@ public class globals : MonoBehaviour
         screenHeight = Screen.height;
         // The sizes are cast to float before dividing so the ratio is not truncated by integer
         // division; for example 1136/640 gives 1.775.
-        float num = screenWidth;
-        float num2 = screenHeight;
-        screenRatio = num / num2;
+        float width = screenWidth;
+        float height = screenHeight;
+        screenRatio = width / height;
         useGUILayout = false;
         lang = 1;
         menuStatus = 0;
         loadGlobalObjects();
-        GameObject[] array = GameObject.FindGameObjectsWithTag("killer");
+        GameObject[] foundKillers = GameObject.FindGameObjectsWithTag("killer");
         int i = 0;
-        GameObject[] array2 = array;
-        for (int num3 = (int)(array2.Length); i < num3; i++)
+        GameObject[] killers = foundKillers;
+        for (int killerCount = (int)(killers.Length); i < killerCount; i++)
         {
             // Only killers named "holeKiller" are moved to the default layer; other objects tagged
             // "killer" keep their layer.
-            if (array2[i] != null && array2[i].name == "holeKiller")
+            if (killers[i] != null && killers[i].name == "holeKiller")
             {
-                array2[i].layer = 0;
+                killers[i].layer = 0;
             }
         }
         // The level begins paused with input blocked. Play is expected to start through LetsRoll,
@@ -363,8 +363,8 @@ public class globals : MonoBehaviour
     private void loadGlobalObjects()
     {
         print("loadGlobalObjects");
-        GameObject gameObject = GameObject.Find("LEVEL_GLOBALS");
-        levelG = gameObject.GetComponent("levelGlobals") as levelGlobals;
+        GameObject levelGlobalsObject = GameObject.Find("LEVEL_GLOBALS");
+        levelG = levelGlobalsObject.GetComponent("levelGlobals") as levelGlobals;
         Transform child = transform.Find("textCom");
         tCom = (child.GetComponent(typeof(textCom))) as textCom;
         child = transform.Find("gameHud2");
@@ -375,9 +375,9 @@ public class globals : MonoBehaviour
         sController = (child.GetComponent(typeof(soundManager))) as soundManager;
         child = transform.Find("musicController");
         mManager = (child.GetComponent(typeof(musicManager))) as musicManager;
-        GameObject gameObject2 = GameObject.FindWithTag("MainCamera");
-        mCamera = gameObject2.GetComponent(typeof(cameraScript)) as cameraScript;
-        dDistClipper = gameObject2.GetComponent(typeof(dynamicDistanceClipping)) as dynamicDistanceClipping;
+        GameObject mainCameraObject = GameObject.FindWithTag("MainCamera");
+        mCamera = mainCameraObject.GetComponent(typeof(cameraScript)) as cameraScript;
+        dDistClipper = mainCameraObject.GetComponent(typeof(dynamicDistanceClipping)) as dynamicDistanceClipping;
         if (performanceTest)
         {
             mCamera.enabled = false;
@@ -390,12 +390,12 @@ public class globals : MonoBehaviour
         // slots after that are set one by one. Detail level 1 overrides a few factors, for example
         // slot 17 becomes 1.8 instead of 1.55.
         clippingPlaneOffset = new float[24];
-        int num = 0;
-        num = 0;
-        while (num < 16)
+        int slot = 0;
+        slot = 0;
+        while (slot < 16)
         {
-            clippingPlaneOffset[num] = 1f;
-            num++;
+            clippingPlaneOffset[slot] = 1f;
+            slot++;
         }
         clippingPlaneOffset[0] = 0.8f;
         clippingPlaneOffset[16] = 1.1f;
@@ -416,11 +416,11 @@ public class globals : MonoBehaviour
             clippingPlaneOffset[23] = 0.8f;
         }
         clippingPlaneAdjust = new float[24];
-        num = 0;
-        while (num < 16)
+        slot = 0;
+        while (slot < 16)
         {
-            clippingPlaneAdjust[num] = 0f;
-            num++;
+            clippingPlaneAdjust[slot] = 0f;
+            slot++;
         }
         clippingPlaneAdjust[0] = -2.2f;
         clippingPlaneAdjust[16] = -2f;
@@ -434,8 +434,8 @@ public class globals : MonoBehaviour
         // Detail levels 0 to 5 each set the clipping planes and the per-frame budgets. Any other
         // value keeps the previous plane values. Only levels 3 and 5 set grass length to 0.325 and
         // level 4 sets it to 0; lower levels leave it as it was.
-        int num2 = lodInfo.getRenderDetail();
-        if (num2 == 0)
+        int detailLevel = lodInfo.getRenderDetail();
+        if (detailLevel == 0)
         {
             nearClippingPlane = 9f;
             farClippingPlane = 13.5f;
@@ -446,7 +446,7 @@ public class globals : MonoBehaviour
         }
         else
         {
-            if (num2 == 1)
+            if (detailLevel == 1)
             {
                 nearClippingPlane = 10f;
                 farClippingPlane = 14f;
@@ -457,7 +457,7 @@ public class globals : MonoBehaviour
             }
             else
             {
-                if (num2 == 2)
+                if (detailLevel == 2)
                 {
                     nearClippingPlane = 12f;
                     farClippingPlane = 16f;
@@ -468,7 +468,7 @@ public class globals : MonoBehaviour
                 }
                 else
                 {
-                    if (num2 == 3)
+                    if (detailLevel == 3)
                     {
                         nearClippingPlane = 18f;
                         farClippingPlane = 22f;
@@ -480,7 +480,7 @@ public class globals : MonoBehaviour
                     }
                     else
                     {
-                        if (num2 == 4)
+                        if (detailLevel == 4)
                         {
                             nearClippingPlane = 18f;
                             farClippingPlane = 22f;
@@ -492,7 +492,7 @@ public class globals : MonoBehaviour
                         }
                         else
                         {
-                            if (num2 == 5)
+                            if (detailLevel == 5)
                             {
                                 nearClippingPlane = 23f;
                                 farClippingPlane = 27f;
@@ -532,12 +532,12 @@ public class globals : MonoBehaviour
     public virtual void updateLodDeviceManager()
     {
         int i = 0;
-        Renderer[] array = allRenderers;
-        for (int num = (int)(array.Length); i < num; i++)
+        Renderer[] renderers = allRenderers;
+        for (int rendererCount = (int)(renderers.Length); i < rendererCount; i++)
         {
-            if (array[i] != null)
+            if (renderers[i] != null)
             {
-                array[i].gameObject.SendMessage("setLodLevel", SendMessageOptions.DontRequireReceiver);
+                renderers[i].gameObject.SendMessage("setLodLevel", SendMessageOptions.DontRequireReceiver);
             }
         }
     }
@@ -731,15 +731,15 @@ public class globals : MonoBehaviour
     public virtual void quitResult(forwardFuncDef data)
     {
         // 0 reopens the in-game menu and 1 exits the level. Any other value does nothing.
-        int num = data.paramInt[0];
-        if (num == 0)
+        int answer = data.paramInt[0];
+        if (answer == 0)
         {
             gHud.showHudHeader();
             openInGameMenu();
         }
         else
         {
-            if (num == 1)
+            if (answer == 1)
             {
                 StartCoroutine_Auto(exitLevelNow());
             }
@@ -798,12 +798,12 @@ public class globals : MonoBehaviour
             return;
         }
         int i = 0;
-        GameObject[] array = allEnemies;
-        for (int num = (int)(array.Length); i < num; i++)
+        GameObject[] enemies = allEnemies;
+        for (int enemyCount = (int)(enemies.Length); i < enemyCount; i++)
         {
-            if (array[i] != null)
+            if (enemies[i] != null)
             {
-                UnityEngine.Object.Destroy(array[i]);
+                UnityEngine.Object.Destroy(enemies[i]);
             }
         }
     }
@@ -818,20 +818,20 @@ public class globals : MonoBehaviour
             return;
         }
         int i = 0;
-        Renderer[] array = allRenderers;
-        for (int num = (int)(array.Length); i < num; i++)
+        Renderer[] renderers = allRenderers;
+        for (int rendererCount = (int)(renderers.Length); i < rendererCount; i++)
         {
-            if (array[i] != null)
+            if (renderers[i] != null)
             {
-                if (array[i].transform.parent != null)
+                if (renderers[i].transform.parent != null)
                 {
                     // A renderer's whole parent object is destroyed when it has one, which also
                     // takes its sibling objects with it.
-                    UnityEngine.Object.Destroy(array[i].transform.parent.gameObject);
+                    UnityEngine.Object.Destroy(renderers[i].transform.parent.gameObject);
                 }
                 else
                 {
-                    UnityEngine.Object.Destroy(array[i].gameObject);
+                    UnityEngine.Object.Destroy(renderers[i].gameObject);
                 }
             }
         }
@@ -922,13 +922,13 @@ public class globals : MonoBehaviour
         {
             return;
         }
-        GameObject gameObject = particlePool_normal[UnityEngine.Random.Range(0, (int)(particlePool_normal.Length))].getNextObject();
-        if (gameObject == null)
+        GameObject particle = particlePool_normal[UnityEngine.Random.Range(0, (int)(particlePool_normal.Length))].getNextObject();
+        if (particle == null)
         {
             return;
         }
-        gameObject.transform.position = position;
-        gameObject.SetActive(true);
+        particle.transform.position = position;
+        particle.SetActive(true);
     }
     
     public virtual void showBigHitParticle(Vector3 position)
@@ -937,13 +937,13 @@ public class globals : MonoBehaviour
         {
             return;
         }
-        GameObject gameObject = particlePool_bigHit[UnityEngine.Random.Range(0, (int)(particlePool_bigHit.Length))].getNextObject();
-        if (gameObject == null)
+        GameObject particle = particlePool_bigHit[UnityEngine.Random.Range(0, (int)(particlePool_bigHit.Length))].getNextObject();
+        if (particle == null)
         {
             return;
         }
-        gameObject.transform.position = position;
-        gameObject.SetActive(true);
+        particle.transform.position = position;
+        particle.SetActive(true);
     }
     
     public virtual void showPuffParticle(Vector3 position)
@@ -952,13 +952,13 @@ public class globals : MonoBehaviour
         {
             return;
         }
-        GameObject gameObject = particlePool_puff[UnityEngine.Random.Range(0, (int)(particlePool_puff.Length))].getNextObject();
-        if (gameObject == null)
+        GameObject particle = particlePool_puff[UnityEngine.Random.Range(0, (int)(particlePool_puff.Length))].getNextObject();
+        if (particle == null)
         {
             return;
         }
-        gameObject.transform.position = position;
-        gameObject.SetActive(true);
+        particle.transform.position = position;
+        particle.SetActive(true);
     }
     
     public virtual void showDustParticle(Vector3 position)
@@ -967,13 +967,13 @@ public class globals : MonoBehaviour
         {
             return;
         }
-        GameObject gameObject = particlePool_dust[UnityEngine.Random.Range(0, (int)(particlePool_dust.Length))].getNextObject();
-        if (gameObject == null)
+        GameObject particle = particlePool_dust[UnityEngine.Random.Range(0, (int)(particlePool_dust.Length))].getNextObject();
+        if (particle == null)
         {
             return;
         }
-        gameObject.transform.position = position;
-        gameObject.SetActive(true);
+        particle.transform.position = position;
+        particle.SetActive(true);
     }
     
     public virtual void showExplosionParticle(Vector3 position)
@@ -982,13 +982,13 @@ public class globals : MonoBehaviour
         {
             return;
         }
-        GameObject gameObject = particlePool_explosion[UnityEngine.Random.Range(0, (int)(particlePool_explosion.Length))].getNextObject();
-        if (gameObject == null)
+        GameObject particle = particlePool_explosion[UnityEngine.Random.Range(0, (int)(particlePool_explosion.Length))].getNextObject();
+        if (particle == null)
         {
             return;
         }
-        gameObject.transform.position = position;
-        gameObject.SetActive(true);
+        particle.transform.position = position;
+        particle.SetActive(true);
     }
     
     public virtual void showImpactParticle(Vector3 position)
@@ -997,13 +997,13 @@ public class globals : MonoBehaviour
         {
             return;
         }
-        GameObject gameObject = particlePool_impact[UnityEngine.Random.Range(0, (int)(particlePool_impact.Length))].getNextObject();
-        if (gameObject == null)
+        GameObject particle = particlePool_impact[UnityEngine.Random.Range(0, (int)(particlePool_impact.Length))].getNextObject();
+        if (particle == null)
         {
             return;
         }
-        gameObject.transform.position = position;
-        gameObject.SetActive(true);
+        particle.transform.position = position;
+        particle.SetActive(true);
     }
     
     public virtual void showElectroParticle(Vector3 position)
@@ -1012,13 +1012,13 @@ public class globals : MonoBehaviour
         {
             return;
         }
-        GameObject gameObject = particlePool_electroSphere[UnityEngine.Random.Range(0, (int)(particlePool_electroSphere.Length))].getNextObject();
-        if (gameObject == null)
+        GameObject particle = particlePool_electroSphere[UnityEngine.Random.Range(0, (int)(particlePool_electroSphere.Length))].getNextObject();
+        if (particle == null)
         {
             return;
         }
-        gameObject.transform.position = position;
-        gameObject.SetActive(true);
+        particle.transform.position = position;
+        particle.SetActive(true);
     }
     
     public virtual void showGemPickupParticles(Vector3 position, int type)
@@ -1029,13 +1029,13 @@ public class globals : MonoBehaviour
         }
         // type indexes the gem pickup pools directly, so it must be within 0 and the pool count
         // minus 1.
-        GameObject gameObject = particlePool_gemPickup[type].getNextObject();
-        if (gameObject == null)
+        GameObject particle = particlePool_gemPickup[type].getNextObject();
+        if (particle == null)
         {
             return;
         }
-        gameObject.transform.position = position;
-        gameObject.SetActive(true);
+        particle.transform.position = position;
+        particle.SetActive(true);
     }
     
     public virtual IEnumerator Start()

@@ -206,31 +206,31 @@ public class levelGlobals : gLevelGlobals
 
 	public override void OnEnable()
 	{
-		GameObject gameObject = GameObject.FindWithTag("globals");
-		if (gameObject)
+		GameObject globalsObject = GameObject.FindWithTag("globals");
+		if (globalsObject)
 		{
-			global = gameObject.GetComponent(typeof(globals)) as globals;
+			global = globalsObject.GetComponent(typeof(globals)) as globals;
 		}
 		pririTo.Singleton<AchievementManager>.instance.messageTarget = base.gameObject;
 		soundBuffer = new Hashtable();
 		playerTransform = GameObject.FindWithTag("Player").transform;
-		GameObject gameObject2 = GameObject.FindWithTag("mainLight");
-		if (gameObject2 != null)
+		GameObject mainLight = GameObject.FindWithTag("mainLight");
+		if (mainLight != null)
 		{
-			Shader.SetGlobalVector("_LightVec", gameObject2.transform.forward);
-			Shader.SetGlobalColor("_LightColor", gameObject2.light.color * gameObject2.light.intensity);
+			Shader.SetGlobalVector("_LightVec", mainLight.transform.forward);
+			Shader.SetGlobalColor("_LightColor", mainLight.light.color * mainLight.light.intensity);
 			Shader.SetGlobalColor("_AmbientColor", RenderSettings.ambientLight);
-			gameObject2.light.shadows = LightShadows.None;
+			mainLight.light.shadows = LightShadows.None;
 			// The main light only affects layers 15 to 18 and 20 to 22. Layer 19 is left out.
-			int num = 1 << 15;
-			int num2 = 1 << 16;
-			int num3 = 1 << 17;
-			int num4 = 1 << 18;
-			int num5 = 1 << 20;
-			int num6 = 1 << 21;
-			int num7 = 1 << 22;
-			int num8 = num | num2 | num3 | num5 | num6 | num7 | num4;
-			gameObject2.light.cullingMask = num8;
+			int layer15Mask = 1 << 15;
+			int layer16Mask = 1 << 16;
+			int layer17Mask = 1 << 17;
+			int layer18Mask = 1 << 18;
+			int layer20Mask = 1 << 20;
+			int layer21Mask = 1 << 21;
+			int layer22Mask = 1 << 22;
+			int lightCullingMask = layer15Mask | layer16Mask | layer17Mask | layer20Mask | layer21Mask | layer22Mask | layer18Mask;
+			mainLight.light.cullingMask = lightCullingMask;
 		}
 		Shader.SetGlobalFloat("_Fade", 1f);
 		// -1 is Unity's SleepTimeout.NeverSleep, so the screen never dims during play.
@@ -239,87 +239,87 @@ public class levelGlobals : gLevelGlobals
 		bonusGem_2 = 0;
 		bonusGem_3 = 0;
 		enemyGemValue = 0;
-		Hashtable hashtable = gCodec.load("sval");
-		if (hashtable != null && global)
+		Hashtable savedValues = gCodec.load("sval");
+		if (savedValues != null && global)
 		{
 			gemCount = 0;
 			coinCount = 0;
 			achGemCount = 0;
-			if (hashtable.Contains("totalGemCount"))
+			if (savedValues.Contains("totalGemCount"))
 			{
-				totalGemCount = UnityBuiltins.parseInt(hashtable["totalGemCount"].ToString());
+				totalGemCount = UnityBuiltins.parseInt(savedValues["totalGemCount"].ToString());
 			}
-			if (hashtable.Contains("reachedLevel"))
+			if (savedValues.Contains("reachedLevel"))
 			{
-				reachedLevel = UnityBuiltins.parseInt(hashtable["reachedLevel"].ToString());
+				reachedLevel = UnityBuiltins.parseInt(savedValues["reachedLevel"].ToString());
 			}
-			if (hashtable.Contains("coinCountAch"))
+			if (savedValues.Contains("coinCountAch"))
 			{
-				ach_totalCoinCount = UnityBuiltins.parseInt(hashtable["coinCountAch"].ToString());
+				ach_totalCoinCount = UnityBuiltins.parseInt(savedValues["coinCountAch"].ToString());
 			}
-			if (hashtable.Contains("movesSt"))
+			if (savedValues.Contains("movesSt"))
 			{
-				movesStatus = UnityBuiltins.parseInt(hashtable["movesSt"].ToString());
+				movesStatus = UnityBuiltins.parseInt(savedValues["movesSt"].ToString());
 			}
-			if (hashtable.Contains("helmetSt"))
+			if (savedValues.Contains("helmetSt"))
 			{
-				helmetStatus = UnityBuiltins.parseInt(hashtable["helmetSt"].ToString());
+				helmetStatus = UnityBuiltins.parseInt(savedValues["helmetSt"].ToString());
 			}
-			if (hashtable.Contains("fistSt"))
+			if (savedValues.Contains("fistSt"))
 			{
-				fistStatus = UnityBuiltins.parseInt(hashtable["fistSt"].ToString());
+				fistStatus = UnityBuiltins.parseInt(savedValues["fistSt"].ToString());
 			}
 			if (pririTo.Singleton<ValueManagerIO>.instance.GetValue("useGoldenGloves") == 1)
 			{
 				global.levelG.fistStatus = 4;
 			}
-			if (hashtable.Contains("magnetSt"))
+			if (savedValues.Contains("magnetSt"))
 			{
-				magnetStatus = UnityBuiltins.parseInt(hashtable["magnetSt"].ToString());
+				magnetStatus = UnityBuiltins.parseInt(savedValues["magnetSt"].ToString());
 			}
-			if (hashtable.Contains("heartSt"))
+			if (savedValues.Contains("heartSt"))
 			{
-				heartStatus = UnityBuiltins.parseInt(hashtable["heartSt"].ToString());
+				heartStatus = UnityBuiltins.parseInt(savedValues["heartSt"].ToString());
 			}
-			if (hashtable.Contains("grabSt"))
+			if (savedValues.Contains("grabSt"))
 			{
-				grabStatus = UnityBuiltins.parseInt(hashtable["grabSt"].ToString());
+				grabStatus = UnityBuiltins.parseInt(savedValues["grabSt"].ToString());
 			}
-			if (hashtable.Contains("beltSt"))
+			if (savedValues.Contains("beltSt"))
 			{
-				beltStatus = UnityBuiltins.parseInt(hashtable["beltSt"].ToString());
+				beltStatus = UnityBuiltins.parseInt(savedValues["beltSt"].ToString());
 			}
-			if (hashtable.Contains("luckSt"))
+			if (savedValues.Contains("luckSt"))
 			{
-				luckStatus = UnityBuiltins.parseInt(hashtable["luckSt"].ToString());
+				luckStatus = UnityBuiltins.parseInt(savedValues["luckSt"].ToString());
 			}
-			if (hashtable.Contains("powerSlamSt"))
+			if (savedValues.Contains("powerSlamSt"))
 			{
-				powerSlamStatus = UnityBuiltins.parseInt(hashtable["powerSlamSt"].ToString());
+				powerSlamStatus = UnityBuiltins.parseInt(savedValues["powerSlamSt"].ToString());
 			}
-			if (hashtable.Contains("balloonSt"))
+			if (savedValues.Contains("balloonSt"))
 			{
-				balloonStatus = UnityBuiltins.parseInt(hashtable["balloonSt"].ToString());
+				balloonStatus = UnityBuiltins.parseInt(savedValues["balloonSt"].ToString());
 			}
-			if (hashtable.Contains("crazyPotionSt"))
+			if (savedValues.Contains("crazyPotionSt"))
 			{
-				crazyPotionStatus = UnityBuiltins.parseInt(hashtable["crazyPotionSt"].ToString());
+				crazyPotionStatus = UnityBuiltins.parseInt(savedValues["crazyPotionSt"].ToString());
 			}
-			if (hashtable.Contains("crazyPotionCount"))
+			if (savedValues.Contains("crazyPotionCount"))
 			{
-				crazyPotionCount = UnityBuiltins.parseInt(hashtable["crazyPotionCount"].ToString());
+				crazyPotionCount = UnityBuiltins.parseInt(savedValues["crazyPotionCount"].ToString());
 			}
-			if (hashtable.Contains("achMult"))
+			if (savedValues.Contains("achMult"))
 			{
 				// achMult is stored as tenths. For example, 15 loads as 1.5.
-				achMult = (float)UnityBuiltins.parseInt(hashtable["achMult"].ToString()) / 10f;
+				achMult = (float)UnityBuiltins.parseInt(savedValues["achMult"].ToString()) / 10f;
 			}
-			int num9 = 0;
-			if (hashtable.Contains("achHint"))
+			int achHint = 0;
+			if (savedValues.Contains("achHint"))
 			{
-				num9 = UnityBuiltins.parseInt(hashtable["achHint"].ToString());
+				achHint = UnityBuiltins.parseInt(savedValues["achHint"].ToString());
 			}
-			if (num9 == 1)
+			if (achHint == 1)
 			{
 				pririTo.Singleton<AchievementManager>.instance.activateAchievementManager();
 			}
@@ -327,20 +327,20 @@ public class levelGlobals : gLevelGlobals
 			{
 				pririTo.Singleton<AchievementManager>.instance.deactivateAchievementManager();
 			}
-			int num10 = 2;
-			if (num9 == 1)
+			int achIconLevelThreshold = 2;
+			if (achHint == 1)
 			{
-				num10 = 0;
+				achIconLevelThreshold = 0;
 			}
-			Debug.Log(RuntimeServices.op_Addition("achHint ", num9));
+			Debug.Log(RuntimeServices.op_Addition("achHint ", achHint));
 			int loadedLevel = LevelIndexManager.loadedLevel;
 			// The achievement HUD icon shows on levels above the threshold up to 35. The threshold
 			// is 2 until the hint has been seen once, then 0, and the hint flag is persisted the
 			// first time this triggers.
-			if (loadedLevel > num10 && loadedLevel <= 35)
+			if (loadedLevel > achIconLevelThreshold && loadedLevel <= 35)
 			{
 				pririTo.Singleton<AchievementManager>.instance.activateAchievementManager();
-				if (num9 == 0)
+				if (achHint == 0)
 				{
 					Debug.Log("achHint set!");
 					gCodec.createNewTable();
@@ -374,17 +374,17 @@ public class levelGlobals : gLevelGlobals
 			{
 				health = (int)Mathf.Round(maxHealth - 1);
 			}
-			if (hashtable.Contains(RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "c1")) && RuntimeServices.EqualityOperator(hashtable[RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "c1")], 1))
+			if (savedValues.Contains(RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "c1")) && RuntimeServices.EqualityOperator(savedValues[RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "c1")], 1))
 			{
 				coinCountRender++;
 				bonusGem_1 = 1;
 			}
-			if (hashtable.Contains(RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "c2")) && RuntimeServices.EqualityOperator(hashtable[RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "c2")], 1))
+			if (savedValues.Contains(RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "c2")) && RuntimeServices.EqualityOperator(savedValues[RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "c2")], 1))
 			{
 				coinCountRender++;
 				bonusGem_2 = 1;
 			}
-			if (hashtable.Contains(RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "c3")) && RuntimeServices.EqualityOperator(hashtable[RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "c3")], 1))
+			if (savedValues.Contains(RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "c3")) && RuntimeServices.EqualityOperator(savedValues[RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "c3")], 1))
 			{
 				coinCountRender++;
 				bonusGem_3 = 1;
@@ -397,28 +397,28 @@ public class levelGlobals : gLevelGlobals
 		}
 		if (bonusGem_1 == 1)
 		{
-			GameObject gameObject3 = GameObject.FindWithTag("bG_1");
-			if (gameObject3 != null)
+			GameObject bonusGem1Object = GameObject.FindWithTag("bG_1");
+			if (bonusGem1Object != null)
 			{
-				UnityEngine.Object.Destroy(gameObject3);
+				UnityEngine.Object.Destroy(bonusGem1Object);
 			}
 			scoreScreenCoinCount++;
 		}
 		if (bonusGem_2 == 1)
 		{
-			GameObject gameObject4 = GameObject.FindWithTag("bG_2");
-			if (gameObject4 != null)
+			GameObject bonusGem2Object = GameObject.FindWithTag("bG_2");
+			if (bonusGem2Object != null)
 			{
-				UnityEngine.Object.Destroy(gameObject4);
+				UnityEngine.Object.Destroy(bonusGem2Object);
 			}
 			scoreScreenCoinCount++;
 		}
 		if (bonusGem_3 == 1)
 		{
-			GameObject gameObject5 = GameObject.FindWithTag("bG_3");
-			if (gameObject5 != null)
+			GameObject bonusGem3Object = GameObject.FindWithTag("bG_3");
+			if (bonusGem3Object != null)
 			{
-				UnityEngine.Object.Destroy(gameObject5);
+				UnityEngine.Object.Destroy(bonusGem3Object);
 			}
 			scoreScreenCoinCount++;
 		}
@@ -441,11 +441,11 @@ public class levelGlobals : gLevelGlobals
 		// are removed.
 		if (destroyOnReplay.Length != 0)
 		{
-			Hashtable hashtable2 = gCodec.load("storyScore");
-			if (hashtable2 != null && hashtable2.Contains(RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "s")))
+			Hashtable storyScores = gCodec.load("storyScore");
+			if (storyScores != null && storyScores.Contains(RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "s")))
 			{
-				GameObject[] array = destroyOnReplay;
-				foreach (GameObject go in array)
+				GameObject[] replayObjects = destroyOnReplay;
+				foreach (GameObject go in replayObjects)
 				{
 					if (RuntimeServices.ToBool(go))
 					{
@@ -454,10 +454,10 @@ public class levelGlobals : gLevelGlobals
 				}
 			}
 		}
-		float num11 = LevelIndexManager.loadedLevel;
+		float levelIndex = LevelIndexManager.loadedLevel;
 		// Difficulty rises with the level index and is clamped to 0.45..0.825. Level 2 gives 0.45,
 		// level 4 gives 0.7, and level 5 and above gives 0.825.
-		diffLevel = Mathf.Clamp(0.2f + num11 / 8f, 0.45f, 0.825f);
+		diffLevel = Mathf.Clamp(0.2f + levelIndex / 8f, 0.45f, 0.825f);
 		calibrationZ = PlayerPrefs.GetFloat("calibration", -1f);
 		xAxisUsed = PlayerPrefs.GetInt("xAxisUsed", -1);
 		// PlayerPrefs returns -1 when no calibration was ever stored. A stored 0 is also treated
@@ -476,19 +476,19 @@ public class levelGlobals : gLevelGlobals
 		// This assumes a "SURVIVAL FIGHT" object exists.
 		if (global.arenaFight)
 		{
-			GameObject gameObject6 = GameObject.Find("SURVIVAL FIGHT");
-			sfScript = gameObject6.GetComponent(typeof(survivalFight)) as survivalFight;
-			if (hashtable != null && hashtable.Contains("arenaHealth"))
+			GameObject survivalFightObject = GameObject.Find("SURVIVAL FIGHT");
+			sfScript = survivalFightObject.GetComponent(typeof(survivalFight)) as survivalFight;
+			if (savedValues != null && savedValues.Contains("arenaHealth"))
 			{
-				health = UnityBuiltins.parseInt(hashtable["arenaHealth"].ToString());
+				health = UnityBuiltins.parseInt(savedValues["arenaHealth"].ToString());
 			}
 		}
 		if (pririTo.Singleton<AchievementManager>.instance.isLevelIndexAchievementIndex("gemCollectorAll") || pririTo.Singleton<AchievementManager>.instance.isLevelIndexAchievementIndex("gemCollectorAll2"))
 		{
-			GameObject[] array2 = GameObject.FindGameObjectsWithTag("gemA");
-			GameObject[] array3 = GameObject.FindGameObjectsWithTag("gemB");
-			GameObject[] array4 = GameObject.FindGameObjectsWithTag("gemC");
-			int endValue = array2.Length + array3.Length + array4.Length;
+			GameObject[] gemsA = GameObject.FindGameObjectsWithTag("gemA");
+			GameObject[] gemsB = GameObject.FindGameObjectsWithTag("gemB");
+			GameObject[] gemsC = GameObject.FindGameObjectsWithTag("gemC");
+			int endValue = gemsA.Length + gemsB.Length + gemsC.Length;
 			pririTo.Singleton<AchievementManager>.instance.setEndValue("gemCollectorAll", endValue);
 			pririTo.Singleton<AchievementManager>.instance.setEndValue("gemCollectorAll2", endValue);
 		}
@@ -504,14 +504,14 @@ public class levelGlobals : gLevelGlobals
 	/// </summary>
 	public override void SetGemValues()
 	{
-		int num = 1;
+		int gemMultiplier = 1;
 		if (pririTo.Singleton<ValueManagerIO>.instance.GetValue("gemDoublerFlag") == 1)
 		{
-			num = 2;
+			gemMultiplier = 2;
 		}
-		gemAValue = 1 * num;
-		gemBValue = 5 * num;
-		gemCValue = 10 * num;
+		gemAValue = 1 * gemMultiplier;
+		gemBValue = 5 * gemMultiplier;
+		gemCValue = 10 * gemMultiplier;
 	}
 
 	public override void setAchMult(float mult)
@@ -566,14 +566,14 @@ public class levelGlobals : gLevelGlobals
 				followSlot[i] = enemy;
 				return true;
 			}
-			GameObject gameObject = followSlot[i];
-			if (gameObject.GetInstanceID() == enemy.GetInstanceID())
+			GameObject slotOccupant = followSlot[i];
+			if (slotOccupant.GetInstanceID() == enemy.GetInstanceID())
 			{
 				return true;
 			}
 			// Compares squared distance against 32, which is a distance of about 5.66 units, and
 			// avoids a square root.
-			float sqrMagnitude = (playerTransform.position - gameObject.transform.position).sqrMagnitude;
+			float sqrMagnitude = (playerTransform.position - slotOccupant.transform.position).sqrMagnitude;
 			if (!(sqrMagnitude < 32f))
 			{
 				return true;
@@ -596,8 +596,8 @@ public class levelGlobals : gLevelGlobals
 		{
 			if (followSlot[i] != null)
 			{
-				GameObject gameObject = followSlot[i];
-				if (gameObject.GetInstanceID() == enemy.GetInstanceID())
+				GameObject slotOccupant = followSlot[i];
+				if (slotOccupant.GetInstanceID() == enemy.GetInstanceID())
 				{
 					followSlot[i] = null;
 				}
@@ -629,8 +629,8 @@ public class levelGlobals : gLevelGlobals
 		global.pauseOn();
 		calcLevelScore();
 		int round = sfScript.getRound();
-		int num = round % 10;
-		round -= num;
+		int roundRemainder = round % 10;
+		round -= roundRemainder;
 		saveArena(round, true);
 		StartCoroutine(global.openArenaGameScore(scoreScreenScore, scoreScreenLevelHighScore, 5000, scoreScreenCoinCount));
 	}
@@ -642,16 +642,16 @@ public class levelGlobals : gLevelGlobals
 	{
 		if (resetObjectBefore.Length != 0)
 		{
-			int num = 0;
-			GameObject[] array = resetObjectBefore;
-			while (num < array.Length)
+			int i = 0;
+			GameObject[] targets = resetObjectBefore;
+			while (i < targets.Length)
 			{
-				GameObject gameObject = array[num];
-				if (gameObject && gameObject.active)
+				GameObject target = targets[i];
+				if (target && target.active)
 				{
-					gameObject.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
+					target.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 				}
-				num++;
+				i++;
 			}
 		}
 	}
@@ -660,16 +660,16 @@ public class levelGlobals : gLevelGlobals
 	{
 		if (resetObject.Length != 0)
 		{
-			int num = 0;
-			GameObject[] array = resetObject;
-			while (num < array.Length)
+			int i = 0;
+			GameObject[] targets = resetObject;
+			while (i < targets.Length)
 			{
-				GameObject gameObject = array[num];
-				if (gameObject)
+				GameObject target = targets[i];
+				if (target)
 				{
-					gameObject.SetActiveRecursively(true);
+					target.SetActiveRecursively(true);
 				}
-				num++;
+				i++;
 			}
 		}
 		if (specialObjectsToActivate.length != 0)
@@ -677,12 +677,12 @@ public class levelGlobals : gLevelGlobals
 			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(specialObjectsToActivate);
 			while (enumerator.MoveNext())
 			{
-				object current = enumerator.Current;
-				if (RuntimeServices.ToBool(current))
+				object specialObject = enumerator.Current;
+				if (RuntimeServices.ToBool(specialObject))
 				{
-					GameObject gameObject2 = current as GameObject;
-					UnityRuntimeServices.Update(enumerator, current);
-					gameObject2.SetActiveRecursively(true);
+					GameObject specialTarget = specialObject as GameObject;
+					UnityRuntimeServices.Update(enumerator, specialObject);
+					specialTarget.SetActiveRecursively(true);
 				}
 			}
 		}
@@ -716,61 +716,61 @@ public class levelGlobals : gLevelGlobals
 	{
 		if (activateObject.Length != 0)
 		{
-			int num = 0;
-			GameObject[] array = activateObject;
-			while (num < array.Length)
+			int i = 0;
+			GameObject[] activateTargets = activateObject;
+			while (i < activateTargets.Length)
 			{
-				GameObject gameObject = array[num];
-				if (gameObject)
+				GameObject activateTarget = activateTargets[i];
+				if (activateTarget)
 				{
-					gameObject.SetActiveRecursively(true);
+					activateTarget.SetActiveRecursively(true);
 				}
-				num++;
+				i++;
 			}
 		}
 		if (specialObjectsToActivate.length != 0)
 		{
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(specialObjectsToActivate);
-			while (enumerator.MoveNext())
+			IEnumerator activateEnumerator = UnityRuntimeServices.GetEnumerator(specialObjectsToActivate);
+			while (activateEnumerator.MoveNext())
 			{
-				object current = enumerator.Current;
-				if (RuntimeServices.ToBool(current))
+				object specialActivateObject = activateEnumerator.Current;
+				if (RuntimeServices.ToBool(specialActivateObject))
 				{
-					GameObject gameObject2 = current as GameObject;
-					UnityRuntimeServices.Update(enumerator, current);
-					gameObject2.SetActiveRecursively(true);
+					GameObject specialActivateTarget = specialActivateObject as GameObject;
+					UnityRuntimeServices.Update(activateEnumerator, specialActivateObject);
+					specialActivateTarget.SetActiveRecursively(true);
 				}
 			}
 		}
 		if (resetObject.Length != 0)
 		{
-			int num2 = 0;
-			GameObject[] array2 = resetObject;
-			while (num2 < array2.Length)
+			int j = 0;
+			GameObject[] resetTargets = resetObject;
+			while (j < resetTargets.Length)
 			{
-				GameObject gameObject3 = array2[num2];
-				if (gameObject3 && gameObject3.active)
+				GameObject resetTarget = resetTargets[j];
+				if (resetTarget && resetTarget.active)
 				{
-					gameObject3.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
+					resetTarget.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 				}
-				num2++;
+				j++;
 			}
 		}
 		if (specialObjectsToReset.length != 0)
 		{
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(specialObjectsToReset);
-			while (enumerator2.MoveNext())
+			IEnumerator resetEnumerator = UnityRuntimeServices.GetEnumerator(specialObjectsToReset);
+			while (resetEnumerator.MoveNext())
 			{
-				object current2 = enumerator2.Current;
-				if (!RuntimeServices.ToBool(current2))
+				object specialResetObject = resetEnumerator.Current;
+				if (!RuntimeServices.ToBool(specialResetObject))
 				{
 					continue;
 				}
-				GameObject gameObject4 = current2 as GameObject;
-				UnityRuntimeServices.Update(enumerator2, current2);
-				if (gameObject4.active)
+				GameObject specialResetTarget = specialResetObject as GameObject;
+				UnityRuntimeServices.Update(resetEnumerator, specialResetObject);
+				if (specialResetTarget.active)
 				{
-					gameObject4.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
+					specialResetTarget.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 				}
 			}
 		}
@@ -814,16 +814,16 @@ public class levelGlobals : gLevelGlobals
 	{
 		if (resetObjectInstant.Length != 0)
 		{
-			int num = 0;
-			GameObject[] array = resetObjectInstant;
-			while (num < array.Length)
+			int i = 0;
+			GameObject[] targets = resetObjectInstant;
+			while (i < targets.Length)
 			{
-				GameObject gameObject = array[num];
-				if (gameObject)
+				GameObject target = targets[i];
+				if (target)
 				{
-					gameObject.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
+					target.BroadcastMessage("resetObject", SendMessageOptions.DontRequireReceiver);
 				}
-				num++;
+				i++;
 			}
 		}
 	}
@@ -984,13 +984,13 @@ public class levelGlobals : gLevelGlobals
 
 	public override void calcLevelProgress()
 	{
-		float num = 0f;
-		float num2 = 0f;
-		num = levelScore;
-		num2 = levelScoreMax;
-		if (num2 != 0f)
+		float score = 0f;
+		float maxScore = 0f;
+		score = levelScore;
+		maxScore = levelScoreMax;
+		if (maxScore != 0f)
 		{
-			levelProgress = (int)Mathf.Floor(num / num2 * 100f);
+			levelProgress = (int)Mathf.Floor(score / maxScore * 100f);
 		}
 	}
 
@@ -1110,21 +1110,21 @@ public class levelGlobals : gLevelGlobals
 	/// </summary>
 	public override int getTotalScore()
 	{
-		Hashtable hashtable = gCodec.load("storyScore");
-		if (hashtable != null)
+		Hashtable storyScores = gCodec.load("storyScore");
+		if (storyScores != null)
 		{
-			int num = 0;
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(hashtable.Keys);
+			int scoreSum = 0;
+			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(storyScores.Keys);
 			while (enumerator.MoveNext())
 			{
-				object current = enumerator.Current;
-				string key = current.ToString();
-				UnityRuntimeServices.Update(enumerator, current);
-				int num2 = UnityBuiltins.parseInt(hashtable[key].ToString());
-				num += num2;
-				print(RuntimeServices.op_Addition("scoreEntry: ", num2));
+				object keyObject = enumerator.Current;
+				string key = keyObject.ToString();
+				UnityRuntimeServices.Update(enumerator, keyObject);
+				int entryScore = UnityBuiltins.parseInt(storyScores[key].ToString());
+				scoreSum += entryScore;
+				print(RuntimeServices.op_Addition("scoreEntry: ", entryScore));
 			}
-			return num;
+			return scoreSum;
 		}
 		return 0;
 	}
@@ -1140,15 +1140,15 @@ public class levelGlobals : gLevelGlobals
 	/// </summary>
 	public override void saveGems()
 	{
-		Hashtable hashtable = gCodec.load("sval");
-		int num = 0;
-		if (hashtable != null && hashtable.Contains("totalGemCount"))
+		Hashtable savedValues = gCodec.load("sval");
+		int savedTotalGemCount = 0;
+		if (savedValues != null && savedValues.Contains("totalGemCount"))
 		{
-			num = UnityBuiltins.parseInt(hashtable["totalGemCount"].ToString());
+			savedTotalGemCount = UnityBuiltins.parseInt(savedValues["totalGemCount"].ToString());
 		}
-		num += gCodec.nD(gemCount, codecVal);
+		savedTotalGemCount += gCodec.nD(gemCount, codecVal);
 		gCodec.createNewTable();
-		gCodec.addValue("totalGemCount", num);
+		gCodec.addValue("totalGemCount", savedTotalGemCount);
 		gCodec.save("sval");
 	}
 
@@ -1157,13 +1157,13 @@ public class levelGlobals : gLevelGlobals
 	/// </summary>
 	public override void loadNextLevel()
 	{
-		GameObject gameObject = GameObject.Find("crazyPotion");
-		if (gameObject)
+		GameObject crazyPotionObject = GameObject.Find("crazyPotion");
+		if (crazyPotionObject)
 		{
 			return;
 		}
-		int num = LevelIndexManager.loadedLevel + 1;
-		string levelNameByIndex = pririTo.Singleton<LevelIndexManager>.instance.getLevelNameByIndex(num);
+		int nextLevelIndex = LevelIndexManager.loadedLevel + 1;
+		string levelNameByIndex = pririTo.Singleton<LevelIndexManager>.instance.getLevelNameByIndex(nextLevelIndex);
 		Application.LoadLevel(levelNameByIndex);
 	}
 
@@ -1180,99 +1180,99 @@ public class levelGlobals : gLevelGlobals
 		{
 			pririTo.Singleton<AchievementManager>.instance.synchAchievementsWithGameCenter();
 		}
-		Hashtable hashtable = gCodec.load("sval");
-		int num = 0;
-		int num2 = 0;
-		int num3 = 0;
-		int num4 = 1;
-		int num5 = 0;
-		int num6 = 0;
-		int num7 = 0;
-		int num8 = 0;
-		if (hashtable != null)
+		Hashtable savedValues = gCodec.load("sval");
+		int savedTotalGemCount = 0;
+		int savedCoinCount = 0;
+		int ncc = 0;
+		int savedReachedLevel = 1;
+		int fbMult = 0;
+		int csv = 0;
+		int levelsPlayed = 0;
+		int btS = 0;
+		if (savedValues != null)
 		{
-			if (hashtable.Contains("totalGemCount"))
+			if (savedValues.Contains("totalGemCount"))
 			{
-				num = UnityBuiltins.parseInt(hashtable["totalGemCount"].ToString());
+				savedTotalGemCount = UnityBuiltins.parseInt(savedValues["totalGemCount"].ToString());
 			}
-			if (hashtable.Contains("coinCount"))
+			if (savedValues.Contains("coinCount"))
 			{
-				num2 = UnityBuiltins.parseInt(hashtable["coinCount"].ToString());
+				savedCoinCount = UnityBuiltins.parseInt(savedValues["coinCount"].ToString());
 			}
-			if (hashtable.Contains("ncc"))
+			if (savedValues.Contains("ncc"))
 			{
-				num3 = UnityBuiltins.parseInt(hashtable["ncc"].ToString());
+				ncc = UnityBuiltins.parseInt(savedValues["ncc"].ToString());
 			}
-			if (hashtable.Contains("reachedLevel"))
+			if (savedValues.Contains("reachedLevel"))
 			{
-				num4 = UnityBuiltins.parseInt(hashtable["reachedLevel"].ToString());
+				savedReachedLevel = UnityBuiltins.parseInt(savedValues["reachedLevel"].ToString());
 			}
-			if (hashtable.Contains("fbMult"))
+			if (savedValues.Contains("fbMult"))
 			{
-				num5 = UnityBuiltins.parseInt(hashtable["fbMult"].ToString());
+				fbMult = UnityBuiltins.parseInt(savedValues["fbMult"].ToString());
 			}
-			if (hashtable.Contains("lPlayed"))
+			if (savedValues.Contains("lPlayed"))
 			{
-				num7 = UnityBuiltins.parseInt(hashtable["lPlayed"].ToString());
+				levelsPlayed = UnityBuiltins.parseInt(savedValues["lPlayed"].ToString());
 			}
-			if (hashtable.Contains("csv"))
+			if (savedValues.Contains("csv"))
 			{
-				num6 = UnityBuiltins.parseInt(hashtable["csv"].ToString());
+				csv = UnityBuiltins.parseInt(savedValues["csv"].ToString());
 			}
-			if (hashtable.Contains("btS"))
+			if (savedValues.Contains("btS"))
 			{
-				num8 = UnityBuiltins.parseInt(hashtable["btS"].ToString());
+				btS = UnityBuiltins.parseInt(savedValues["btS"].ToString());
 			}
 		}
-		num += gCodec.nD(gemCount, codecVal);
-		num2 += coinCount;
+		savedTotalGemCount += gCodec.nD(gemCount, codecVal);
+		savedCoinCount += coinCount;
 		scoreScreenCoinCount += coinCount;
-		num6++;
+		csv++;
 		// Tutorial and hub levels do not raise fbMult or the played-level count.
 		if (LevelIndexManager.loadedLevelName != "Tutorial" && LevelIndexManager.loadedLevelName != "Heimat" && LevelIndexManager.loadedLevelName != "Tutorial_Slide" && LevelIndexManager.loadedLevelName != "Tutorial_Grab" && LevelIndexManager.loadedLevelName != "Tutorial_Uppercut")
 		{
-			num5++;
-			num7++;
+			fbMult++;
+			levelsPlayed++;
 		}
 		// fbMult is capped at 30, so scoreScreenFbAmount ranges from 5000 to 5000 + 1500 × 30 =
 		// 50000.
-		if (num5 > 30)
+		if (fbMult > 30)
 		{
-			num5 = 30;
+			fbMult = 30;
 		}
-		scoreScreenFbAmount = 5000 + 1500 * num5;
+		scoreScreenFbAmount = 5000 + 1500 * fbMult;
 		gCodec.createNewTable();
 		if (LevelIndexManager.loadedLevelName == "Tutorial")
 		{
 			gCodec.addValue("btC", 1);
 			gCodec.addValue("nextLevel", 1);
-			if (num8 == 0)
+			if (btS == 0)
 			{
 				gCodec.addValue("btS", 1);
 			}
 		}
 		// On this level, while btS is 1, the stored gem total is lifted to at least 50 and btS
 		// advances to 2.
-		if (LevelIndexManager.loadedLevelName == "First_Spankos" && num8 == 1)
+		if (LevelIndexManager.loadedLevelName == "First_Spankos" && btS == 1)
 		{
-			if (num < 50)
+			if (savedTotalGemCount < 50)
 			{
-				num = 50;
+				savedTotalGemCount = 50;
 			}
 			gCodec.addValue("btS", 2);
 		}
-		gCodec.addValue("totalGemCount", num);
-		gCodec.addValue("coinCount", num2);
+		gCodec.addValue("totalGemCount", savedTotalGemCount);
+		gCodec.addValue("coinCount", savedCoinCount);
 		gCodec.addValue("crazyPotionCount", crazyPotionCount);
-		gCodec.addValue("fbMult", num5);
-		gCodec.addValue("lPlayed", num7);
-		gCodec.addValue("csv", num6);
+		gCodec.addValue("fbMult", fbMult);
+		gCodec.addValue("lPlayed", levelsPlayed);
+		gCodec.addValue("csv", csv);
 		gCodec.addValue("coinCountAch", ach_totalCoinCount);
 		if (LevelIndexManager.loadedLevelName != "Tutorial" && LevelIndexManager.loadedLevelName != "Heimat" && LevelIndexManager.loadedLevelName != "The_Last_Fight")
 		{
 			gCodec.addValue("nextLevel", LevelIndexManager.loadedLevel + 1);
 			// reachedLevel only moves forward. Replaying an earlier level leaves it unchanged.
-			if (LevelIndexManager.loadedLevel >= num4)
+			if (LevelIndexManager.loadedLevel >= savedReachedLevel)
 			{
 				gCodec.addValue("reachedLevel", LevelIndexManager.loadedLevel);
 			}
@@ -1285,16 +1285,16 @@ public class levelGlobals : gLevelGlobals
 		gCodec.save("sval");
 		pririTo.Singleton<ValueManagerIO>.instance.SetValue("useGoldenGloves", 0);
 		pririTo.Singleton<ValueManagerIO>.instance.SaveValues();
-		Hashtable hashtable2 = gCodec.load("storyScore");
-		if (hashtable2 != null && hashtable2.Contains(RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "s")))
+		Hashtable storyScores = gCodec.load("storyScore");
+		if (storyScores != null && storyScores.Contains(RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "s")))
 		{
-			int num9 = UnityBuiltins.parseInt(hashtable2[RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "s")].ToString());
+			int storedHighScore = UnityBuiltins.parseInt(storyScores[RuntimeServices.op_Addition(LevelIndexManager.loadedLevel.ToString(), "s")].ToString());
 			scoreScreenScore = gCodec.nD(gemCount, codecVal);
 			Debug.Log(RuntimeServices.op_Addition("scoreScreenScore1: ", scoreScreenScore));
-			scoreScreenLevelHighScore = num9;
+			scoreScreenLevelHighScore = storedHighScore;
 			// The stored best is kept unless this run beats it, and the early return then skips
 			// posting. A tie counts as not beating it.
-			if (gCodec.nD(gemCount, codecVal) <= num9)
+			if (gCodec.nD(gemCount, codecVal) <= storedHighScore)
 			{
 				return;
 			}
@@ -1308,7 +1308,7 @@ public class levelGlobals : gLevelGlobals
 			postStoryScore();
 			// The social score post happens only on the furthest reached level. getTotalScore runs
 			// after the new best is saved, so the total already includes it.
-			if (LevelIndexManager.loadedLevel >= num4)
+			if (LevelIndexManager.loadedLevel >= savedReachedLevel)
 			{
 				pririTo.Singleton<ChFbInterface>.instance.PostLevelScore(scoreScreenScore, getTotalScore(), LevelIndexManager.loadedLevel);
 			}
@@ -1325,9 +1325,9 @@ public class levelGlobals : gLevelGlobals
 		}
 		postStoryScore();
 		scoreScreenScore = gCodec.nD(gemCount, codecVal);
-		Debug.Log(RuntimeServices.op_Addition((hashtable2 != null) ? "scoreScreenScore2: " : "scoreScreenScore3: ", scoreScreenScore));
+		Debug.Log(RuntimeServices.op_Addition((storyScores != null) ? "scoreScreenScore2: " : "scoreScreenScore3: ", scoreScreenScore));
 		scoreScreenLevelHighScore = 0;
-		if (LevelIndexManager.loadedLevel >= num4)
+		if (LevelIndexManager.loadedLevel >= savedReachedLevel)
 		{
 			pririTo.Singleton<ChFbInterface>.instance.PostLevelScore(scoreScreenScore, getTotalScore(), LevelIndexManager.loadedLevel);
 		}
@@ -1344,56 +1344,56 @@ public class levelGlobals : gLevelGlobals
 		cAchievementDefinition.saveData();
 		TimerManager.saveTimers();
 		calcArenaGems();
-		Hashtable hashtable = gCodec.load("sval");
-		int num = 0;
-		int num2 = 0;
-		if (hashtable != null)
+		Hashtable savedValues = gCodec.load("sval");
+		int savedTotalGemCount = 0;
+		int savedCoinCount = 0;
+		if (savedValues != null)
 		{
-			if (hashtable.Contains("totalGemCount"))
+			if (savedValues.Contains("totalGemCount"))
 			{
-				num = UnityBuiltins.parseInt(hashtable["totalGemCount"].ToString());
+				savedTotalGemCount = UnityBuiltins.parseInt(savedValues["totalGemCount"].ToString());
 			}
-			if (hashtable.Contains("coinCount"))
+			if (savedValues.Contains("coinCount"))
 			{
-				num2 = UnityBuiltins.parseInt(hashtable["coinCount"].ToString());
+				savedCoinCount = UnityBuiltins.parseInt(savedValues["coinCount"].ToString());
 			}
 		}
-		num += gCodec.nD(arenaGemCount, codecVal);
-		num2 += coinCount;
+		savedTotalGemCount += gCodec.nD(arenaGemCount, codecVal);
+		savedCoinCount += coinCount;
 		// This is assignment, unlike the += in saveGame, so the arena screen shows only this run's
 		// coins.
 		scoreScreenCoinCount = coinCount;
 		gCodec.createNewTable();
-		gCodec.addValue("totalGemCount", num);
-		gCodec.addValue("coinCount", num2);
+		gCodec.addValue("totalGemCount", savedTotalGemCount);
+		gCodec.addValue("coinCount", savedCoinCount);
 		if (addHealth)
 		{
 			health = maxHealth;
 		}
 		gCodec.addValue("arenaHealth", health);
 		gCodec.addValue("crazyPotionCount", crazyPotionCount);
-		string text = RuntimeServices.op_Addition(LevelIndexManager.loadedLevelName, "R");
-		gCodec.addValue(text, cRound);
+		string roundKey = RuntimeServices.op_Addition(LevelIndexManager.loadedLevelName, "R");
+		gCodec.addValue(roundKey, cRound);
 		gCodec.save("sval");
-		Hashtable hashtable2 = gCodec.load(LevelIndexManager.loadedLevelName);
+		Hashtable roundScores = gCodec.load(LevelIndexManager.loadedLevelName);
 		// scoreScreenScore sums all stored round bests before this round is written, so a new best
 		// is not in the total shown.
-		if (hashtable2 != null)
+		if (roundScores != null)
 		{
 			scoreScreenScore = 0;
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(hashtable2.Keys);
+			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(roundScores.Keys);
 			while (enumerator.MoveNext())
 			{
-				object current = enumerator.Current;
-				string key = current.ToString();
-				UnityRuntimeServices.Update(enumerator, current);
-				int num3 = UnityBuiltins.parseInt(hashtable2[key].ToString());
-				scoreScreenScore += num3;
+				object keyObject = enumerator.Current;
+				string key = keyObject.ToString();
+				UnityRuntimeServices.Update(enumerator, keyObject);
+				int roundScore = UnityBuiltins.parseInt(roundScores[key].ToString());
+				scoreScreenScore += roundScore;
 			}
-			if (hashtable2.Contains(RuntimeServices.op_Addition(cRound.ToString(), "R")))
+			if (roundScores.Contains(RuntimeServices.op_Addition(cRound.ToString(), "R")))
 			{
-				int num4 = UnityBuiltins.parseInt(hashtable2[RuntimeServices.op_Addition(cRound.ToString(), "R")].ToString());
-				if (gCodec.nD(arenaGemCount, codecVal) > num4)
+				int storedRoundScore = UnityBuiltins.parseInt(roundScores[RuntimeServices.op_Addition(cRound.ToString(), "R")].ToString());
+				if (gCodec.nD(arenaGemCount, codecVal) > storedRoundScore)
 				{
 					gCodec.createNewTable();
 					gCodec.addValue(RuntimeServices.op_Addition(cRound.ToString(), "R"), gCodec.nD(arenaGemCount, codecVal));
@@ -1429,23 +1429,23 @@ public class levelGlobals : gLevelGlobals
 	/// </summary>
 	private string buildEntry(string vName, Hashtable ht)
 	{
-		string text = RuntimeServices.op_Addition(vName, "split2");
-		int num = 0;
+		string entry = RuntimeServices.op_Addition(vName, "split2");
+		int entryCount = 0;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(ht.Keys);
 		while (enumerator.MoveNext())
 		{
-			object current = enumerator.Current;
-			string text2 = current.ToString();
-			UnityRuntimeServices.Update(enumerator, current);
-			string text3 = ht[text2].ToString();
-			text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(text2, "split4"), text3));
-			num++;
-			if (num < ht.Count)
+			object keyObject = enumerator.Current;
+			string key = keyObject.ToString();
+			UnityRuntimeServices.Update(enumerator, keyObject);
+			string entryValue = ht[key].ToString();
+			entry = RuntimeServices.op_Addition(entry, RuntimeServices.op_Addition(RuntimeServices.op_Addition(key, "split4"), entryValue));
+			entryCount++;
+			if (entryCount < ht.Count)
 			{
-				text = RuntimeServices.op_Addition(text, "split3");
+				entry = RuntimeServices.op_Addition(entry, "split3");
 			}
 		}
-		return text;
+		return entry;
 	}
 
 	public override void calibrateDevice()
@@ -1492,29 +1492,29 @@ public class levelGlobals : gLevelGlobals
 	/// </summary>
 	private void setCalibration()
 	{
-		float num = 0f;
-		float num2 = 0f;
+		float xAverage = 0f;
+		float zAverage = 0f;
 		for (int i = 0; i < xAcceleration.Length; i++)
 		{
-			num += xAcceleration[i];
-			num2 += zAcceleration[i];
+			xAverage += xAcceleration[i];
+			zAverage += zAcceleration[i];
 		}
-		num /= (float)xAcceleration.Length;
-		num2 /= (float)zAcceleration.Length;
+		xAverage /= (float)xAcceleration.Length;
+		zAverage /= (float)zAcceleration.Length;
 		// LandscapeRight reports the x tilt with the opposite sign, so it is flipped before the
 		// range test. This keeps both landscape orientations on one threshold.
 		if (Screen.orientation == ScreenOrientation.LandscapeRight)
 		{
-			num *= -1f;
+			xAverage *= -1f;
 		}
-		if (num >= 0f || num <= -0.7f)
+		if (xAverage >= 0f || xAverage <= -0.7f)
 		{
-			calibrationZ = num2 + 0.05f;
+			calibrationZ = zAverage + 0.05f;
 			xAxisUsed = 0;
 		}
 		else
 		{
-			calibrationZ = num - 0.05f;
+			calibrationZ = xAverage - 0.05f;
 			xAxisUsed = 1;
 		}
 		PlayerPrefs.SetFloat("calibration", calibrationZ);
@@ -1553,8 +1553,8 @@ public class levelGlobals : gLevelGlobals
 	{
 		if (soundBuffer.Contains(soundId))
 		{
-			int num = UnityBuiltins.parseInt(soundBuffer[soundId].ToString());
-			if (num == soundIndex)
+			int lastSoundIndex = UnityBuiltins.parseInt(soundBuffer[soundId].ToString());
+			if (lastSoundIndex == soundIndex)
 			{
 				return false;
 			}
