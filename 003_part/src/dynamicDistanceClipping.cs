@@ -130,16 +130,7 @@ public class dynamicDistanceClipping :  MonoBehaviour
 					GameObject combineObject0 = combineObjectArray[0] as GameObject;
 					// Each copy takes the first copy's material of the group's name, so copies with
 					// the same material name share one material; their other materials stay.
-					Material[] mats = combineObject.renderer.sharedMaterials;
-					foreach ( Material mat0 in combineObject0.renderer.sharedMaterials ){
-						if ( mat0 != null && mat0.name == key as string ){
-							for ( int j = 0; j < mats.Length; j++ ){
-								if ( mats[j] != null && mats[j].name == mat0.name ){ mats[j] = mat0; }
-							}
-							break;
-						}
-					}
-					combineObject.renderer.sharedMaterials = mats;
+					staticDistanceClipping.shareGroupMaterial(combineObject.renderer, combineObject0.renderer, key as string);
 				}
 			}
 		}

@@ -152,17 +152,7 @@ private Array htKeyList;
      GameObject builder1 = (GameObject)tGameObjArr[i];
      GameObject builder0 = (GameObject)tGameObjArr[0];
      
-     Material[] mats1 = builder1.renderer.sharedMaterials;
-     foreach(Material mat0 in builder0.renderer.sharedMaterials) {
-      if(mat0 != null && mat0.name == tKey) {
-       for(int j = 0; j < mats1.Length; j++) {
-        if(mats1[j] != null && mats1[j].name == tKey)
-         mats1[j] = mat0;
-       }
-       break;
-      }
-     }
-     builder1.renderer.sharedMaterials = mats1;
+     shareGroupMaterial(builder1.renderer, builder0.renderer, tKey);
     }
    }
   }
@@ -224,6 +214,25 @@ private Array htKeyList;
  
  public virtual void Update () {
   clipRenderableObjects();
+ }
+ 
+ /*
+  * The clone takes the head's material of this name in every slot holding a material of that
+  * name, so clones share one material; their other materials stay. dynamicDistanceClipping uses
+  * it too.
+  */
+ public static void shareGroupMaterial(Renderer clone, Renderer head, string materialName) {
+  Material[] mats = clone.sharedMaterials;
+  foreach(Material mat0 in head.sharedMaterials) {
+   if(mat0 != null && mat0.name == materialName) {
+    for(int j = 0; j < mats.Length; j++) {
+     if(mats[j] != null && mats[j].name == materialName)
+      mats[j] = mat0;
+    }
+    break;
+   }
+  }
+  clone.sharedMaterials = mats;
  }
  
  public virtual void Main () {
