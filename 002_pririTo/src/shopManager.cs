@@ -537,12 +537,7 @@ public class shopManager : MonoBehaviour, IDataProvider
     }
     currentItem = currentIndex;
     listViewSlider.SlideBackward();
-    // Items with no prices keep the previous iStatus and cost.
-    if (iEntry[currentItem].cost.Length > 0)
-    {
-      iStatus = Mathf.Min(iEntry[currentItem].status, iEntry[currentItem].cost.Length - 1);
-      cost = iEntry[currentItem].cost[iStatus];
-    }
+    selectItemPrice();
   }
   public void nextItem()
   {
@@ -556,11 +551,7 @@ public class shopManager : MonoBehaviour, IDataProvider
     }
     currentItem = currentIndex;
     listViewSlider.SlideForward();
-    if (iEntry[currentItem].cost.Length > 0)
-    {	
-      iStatus = Mathf.Min(iEntry[currentItem].status, iEntry[currentItem].cost.Length - 1);
-      cost = iEntry[currentItem].cost[iStatus];
-    }
+    selectItemPrice();
   }
 
   /// <summary>
@@ -570,11 +561,7 @@ public class shopManager : MonoBehaviour, IDataProvider
   {
     currentIndex = 0;
     currentItem = currentIndex;
-    if (iEntry[currentItem].cost.Length > 0)
-    {
-      iStatus = Mathf.Min(iEntry[currentItem].status, iEntry[currentItem].cost.Length - 1);
-      cost = iEntry[currentItem].cost[iStatus];
-    }
+    selectItemPrice();
   }
 
   public void jumpToItem(int index)
@@ -583,6 +570,12 @@ public class shopManager : MonoBehaviour, IDataProvider
       return;
     currentIndex = index;
     currentItem = currentIndex;
+    selectItemPrice();
+  }
+
+  // Items with no prices keep the previous iStatus and cost.
+  void selectItemPrice()
+  {
     if (iEntry[currentItem].cost.Length > 0)
     {
       iStatus = Mathf.Min(iEntry[currentItem].status, iEntry[currentItem].cost.Length - 1);
@@ -596,11 +589,7 @@ public class shopManager : MonoBehaviour, IDataProvider
       return;
     currentIndex = param.paramInt[0];
     currentItem = currentIndex;
-    if (iEntry[currentItem].cost.Length > 0)
-    {
-      iStatus = Mathf.Min(iEntry[currentItem].status, iEntry[currentItem].cost.Length - 1);
-      cost = iEntry[currentItem].cost[iStatus];
-    }
+    selectItemPrice();
   }
 
   public strengthBarData getStrengthBarValues(int strengthBarID)
