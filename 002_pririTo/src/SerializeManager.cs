@@ -12,31 +12,30 @@ public class SerializeManager : MonoBehaviour {
         foreach(object t in targets) {
             MonoBehaviour target = t as MonoBehaviour;
             if(target != null) {
-
-                // A name of the form "field:label" reads the named field of the source as the data
-                // object and renames the GameObject to the label part; later passes read the same
-                // field through the remembered prefix.
-                if(target.gameObject.name.IndexOf(":") != -1) {
-                    string[] hlp = target.gameObject.name.Split(new char[] { ':' });
-                    target.gameObject.name = hlp[1];
-                    fieldPrefixes[target.gameObject] = hlp[0];
-                    // This uses the public-only GetField, so a private or missing field gives null
-                    // and the next line throws.
-                    FieldInfo fInfo = source.GetType().GetField(hlp[0]);
-                    serializeGUI(t, fInfo.GetValue(source));
-                }
-                else {
-                    string prefix;
-                    if(fieldPrefixes.TryGetValue(target.gameObject, out prefix)) {
-                        serializeGUI(t, source.GetType().GetField(prefix).GetValue(source));
-                    }
-                    else {
-                        serializeGUI(t, source);
-                    }
-                }
+                serializeGUI(t, dataObject(target, source));
             }
         }
 
+    }
+
+    /// <summary>
+    /// A name of the form "field:label" reads the named field of the source as the data object and
+    /// renames the GameObject to the label part; later passes read the same field through the
+    /// remembered prefix. This uses the public-only GetField, so a private or missing field gives
+    /// null and GetValue throws.
+    /// </summary>
+    static object dataObject(MonoBehaviour target, object source) {
+        if(target.gameObject.name.IndexOf(":") != -1) {
+            string[] hlp = target.gameObject.name.Split(new char[] { ':' });
+            target.gameObject.name = hlp[1];
+            fieldPrefixes[target.gameObject] = hlp[0];
+        }
+        string prefix;
+        if(fieldPrefixes.TryGetValue(target.gameObject, out prefix)) {
+            FieldInfo fInfo = source.GetType().GetField(prefix);
+            return fInfo.GetValue(source);
+        }
+        return source;
     }
 
     public static void serializeGUI(object target, object source) {
@@ -109,23 +108,7 @@ public class SerializeManager : MonoBehaviour {
         foreach(object t in targets) {
             MonoBehaviour target = t as MonoBehaviour;
             if(target != null) {
-
-                if(target.gameObject.name.IndexOf(":") != -1) {
-                    string[] hlp = target.gameObject.name.Split(new char[] { ':' });
-                    target.gameObject.name = hlp[1];
-                    fieldPrefixes[target.gameObject] = hlp[0];
-                    FieldInfo fInfo = source.GetType().GetField(hlp[0]);
-                    serializeSource(t, fInfo.GetValue(source));
-                }
-                else {
-                    string prefix;
-                    if(fieldPrefixes.TryGetValue(target.gameObject, out prefix)) {
-                        serializeSource(t, source.GetType().GetField(prefix).GetValue(source));
-                    }
-                    else {
-                        serializeSource(t, source);
-                    }
-                }
+                serializeSource(t, dataObject(target, source));
             }
         }
     }
