@@ -40,6 +40,18 @@ public class GUIManager : MessageDispatcher
 		DiagnosticManager.StartEnd(this);
 	}
 	
+	// Destroys what an action instantiated; the list is cleared so destroyed objects are not
+	// destroyed again on the next switch.
+	static void destroyInstantiated( GuiAction action )
+	{
+		foreach( GameObject go in action.instObjectsList )
+		{
+			if( go )
+				GameObject.Destroy( go ) ;
+		}
+		action.instObjectsList.Clear() ;
+	}
+	
 	public void showGUI( string actionName )
 	{
 		foreach ( GuiAction action in guiActionList.Values )
@@ -53,13 +65,7 @@ public class GUIManager : MessageDispatcher
 					go.SetActive( false ) ;
 				}
 				
-				foreach( GameObject go in action.instObjectsList )
-				{
-					if( go )
-						GameObject.Destroy( go ) ;
-				}
-				// Cleared so destroyed objects are not destroyed again on the next switch.
-				action.instObjectsList.Clear() ;
+				destroyInstantiated( action ) ;
 				
 				dispatchMessage( action.messageOnDeactivation ) ;
 			}
@@ -74,12 +80,7 @@ public class GUIManager : MessageDispatcher
 				go.SetActive( true ) ;
 			}
 			
-			foreach( GameObject go in action.instObjectsList )
-			{
-				if( go )
-					GameObject.Destroy( go ) ;
-			}
-			action.instObjectsList.Clear() ;
+			destroyInstantiated( action ) ;
 			
 			foreach( GameObject go in action.instantiateObjectsByReference )
 			{
