@@ -56,7 +56,6 @@ public class ballisticMovement : MonoBehaviour
 		this.fireRotation = this.fireRotation + randomRotation;
 		this.finalDirectionBuffer = this.fireDirection;
 		this.transform.localPosition = this.startPosition;
-		this.transform.localRotation = this.startRotation;
 		// With initOnEnable the object is switched off, so re-enabling it fires again through
 		// OnEnable.
 		if (this.initOnEnable) this.gameObject.active = false;
