@@ -24,7 +24,7 @@ public class GameServiceTests : EngineTest, IDisposable
 		var m = go.AddComponent<GameServiceManager>();
 		m.standartLeaderboardForAndroidFriends = "crazyhedgy_story";
 		go.AddComponent<NameValueMapper>().nameValueLists = new[] {
-			new NameValueMapper.NameValueList { identifier = "androidScoreKeys", nameValueCollection = { new NameValueMapper.NameValuePair { name = "crazyhedgy_story", values = "CgkStory" } } },
+			new NameValueMapper.NameValueList { identifier = "androidScoreKeys", nameValueCollection = { new NameValueMapper.NameValuePair { name = "crazyhedgy_story", values = "CgkStory" }, new NameValueMapper.NameValuePair { name = "crazyhedgy_survival", values = "CgkSurvival" } } },
 			new NameValueMapper.NameValueList { identifier = "androidAchKeys", nameValueCollection = { new NameValueMapper.NameValuePair { name = "ach1", values = "CgkAch1" } } } };
 		go.SetActive(true);
 		return m;
@@ -44,6 +44,10 @@ public class GameServiceTests : EngineTest, IDisposable
 		List<GameServiceScore> scores = null;
 		m.GetScores(false, "crazyhedgy_story", s => scores = s);
 		Assert.Equal(500, Assert.Single(scores).value);
+		// The cache holds the story board's scores; another board is asked for its own.
+		m.PostScore(900, "crazyhedgy_survival");
+		m.GetScores(true, "crazyhedgy_survival", s => scores = s);
+		Assert.Equal(900, Assert.Single(scores).value);
 		List<GameServicePlayer> friends = null;
 		m.GetFriends(false, f => friends = f);
 		Assert.Equal("p1", Assert.Single(friends).id);

@@ -21,6 +21,7 @@ public class GameServiceManager : Singleton<GameServiceManager> {
 	private Action<List<GameServicePlayer>> friendsCallback;
 	
 	private bool scoresLoaded = false;
+	private string scoresLeaderboard;
 	private Action<List<GameServiceScore>> scoreCallback;
 	
 	private List<GameServiceScore> scores = new List<GameServiceScore>();
@@ -130,17 +131,18 @@ public class GameServiceManager : Singleton<GameServiceManager> {
 	}
 	
 	/// <summary>
-	/// A cached result is returned for any leaderboard name, not just the one that filled the
-	/// cache.
+	/// A cached result is returned only for the leaderboard that filled the cache.
 	/// </summary>
 	public void GetScores( bool getFromCacheIfPossible, string leaderboard, Action<List<GameServiceScore>> _scoreCallback ){
-		if(getFromCacheIfPossible && scoresLoaded ){
+		if(getFromCacheIfPossible && scoresLoaded && scoresLeaderboard == leaderboard ){
 			if(_scoreCallback!=null){
 				_scoreCallback(scores);
 			}
 			return;
 		}
 		scoreCallback = _scoreCallback;
+		scoresLoaded = false;
+		scoresLeaderboard = leaderboard;
 		gameService?.GetScores(leaderboard);
 	}
 	
