@@ -234,6 +234,25 @@ public class PlayerTests : EngineTest
 		Assert.True(rb.velocity.z > 0);
 	}
 
+	// On an iPhone a finger resting on a HUD button is one press; the button answers again once every finger has lifted.
+	[Fact]
+	public void ARestingFingerPressesAHudButtonOnce()
+	{
+		PlayerScene.Rolling();
+		gameHud2 h = GameObject.FindWithTag("globals").GetComponent<globals>().gHud;
+		EngineHost.Platform = RuntimePlatform.IPhonePlayer;
+		h.showStrike();
+		Rect r = h.guiStrike.pixelInset;
+		Touch finger = new Touch { fingerId = 1, position = new Vector2(r.x + r.width / 2, r.y + r.height / 2) };
+		EngineHost.SetTouches(finger);
+		Assert.True(h.getStrike(true));
+		Assert.False(h.getStrike(true));
+		EngineHost.SetTouches();
+		Assert.False(h.getStrike(true));
+		EngineHost.SetTouches(finger);
+		Assert.True(h.getStrike(true));
+	}
+
 	static GameObject Body(string name, int layer, Vector3 pos)
 	{
 		GameObject b = new GameObject(name); b.layer = layer; b.AddComponent<SphereCollider>().radius = 0.1f; b.transform.position = pos; return b;

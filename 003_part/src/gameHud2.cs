@@ -1011,8 +1011,8 @@ public virtual void switchButtons(){
 	
 /// <summary>
 /// heldDown is not read. Off iPhone this only reports a press in the frame the mouse button goes
-/// down. On iPhone any touch inside the inset counts while touchReleased is true, which this method
-/// only sets; it is never cleared here, so holding a finger on a button reports it every call.
+/// down. On iPhone a touch inside the inset counts while touchReleased is true; a press clears it,
+/// so no button reports again until every finger has lifted.
 /// </summary>
 public virtual bool getButtonTouch(GUITexture hudButton, bool heldDown){
 		//Mouse input
@@ -1033,6 +1033,7 @@ public virtual bool getButtonTouch(GUITexture hudButton, bool heldDown){
 						Color tmpC =hudButton.color;tmpC.a =tmpA;hudButton.color = tmpC;
 
 						global.sController.playSound("bTouch");
+						touchReleased = false;
 						return true;
 					}
 				}
@@ -1067,6 +1068,7 @@ public virtual bool getButtonTouch(GUITexture hudButton, bool heldDown){
 				for(int i=0;i<Input.touches.Length;i++){
 					if(hudRect.Contains(Input.touches[i].position)){
 						global.sController.playSound("bTouch");
+						touchReleased = false;
 						return true;
 					}
 				}
