@@ -131,6 +131,20 @@ public class PropTests : EngineTest
 		Assert.False(d.rbObjects[0]);
 	}
 
+	// A thrown object flies from its start and a reset puts it back; the random spread stays around the set values.
+	[Fact]
+	public void AThrownObjectFliesAndKeepsItsSpreadOverResets()
+	{
+		ballisticMovement b = Make<ballisticMovement>(m => { m.initOnStart = true; m.fireDirection = new Vector3(0f, 5f, 10f); m.addRandomDirection = m.addRandomRotation = Vector3.one; });
+		Frames(10);
+		Assert.True(b.transform.localPosition.z > 1f);
+		for (int i = 0; i < 1000; i++) b.SendMessage("resetObject");
+		Assert.Equal(Vector3.zero, b.transform.localPosition);
+		Assert.InRange(b.fireDirection.y, 4f, 6f);
+		Assert.InRange(b.fireRotation.x, -1f, 1f);
+		Assert.InRange(b.fireRotation.z, -1f, 1f);
+	}
+
 	[Fact]
 	public void ABombEmitterDropsBombsAndMarksWhereTheyFall()
 	{

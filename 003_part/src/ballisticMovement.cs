@@ -25,11 +25,15 @@ public class ballisticMovement : MonoBehaviour
 	private bool updateActive = false;
 	private Vector3 startPosition;
 	private Quaternion startRotation;
+	private Vector3 startFireDirection;
+	private Vector3 startFireRotation;
 
 	public virtual void Start()
 	{
 		this.startPosition = this.transform.localPosition;
 		this.startRotation = this.transform.localRotation;
+		this.startFireDirection = this.fireDirection;
+		this.startFireRotation = this.fireRotation;
 		// Reset runs before init so the random spread and the start pose are applied before the
 		// first launch.
 		this.resetObject();
@@ -50,10 +54,10 @@ public class ballisticMovement : MonoBehaviour
 		randomRotation = new Vector3(Random.Range(- this.addRandomRotation.x, this.addRandomRotation.x), Random.Range(- this.addRandomRotation.y, this.addRandomRotation.y), Random.Range(- this.addRandomRotation.z, this.addRandomRotation.z));
 		this.transform.localRotation = this.startRotation;
 		// fireDirection and fireRotation are overwritten; in the non-forward case the random
-		// offsets accumulate on every reset.
+		// offsets are added to the values set at Start, so they don't pile up over resets.
 		if (this.fireInTransformForward) this.fireDirection = Vector3.Scale(this.transform.forward + this.addDirection, this.multDirection) + randomDirection;
-		else this.fireDirection = this.fireDirection + randomDirection;
-		this.fireRotation = this.fireRotation + randomRotation;
+		else this.fireDirection = this.startFireDirection + randomDirection;
+		this.fireRotation = this.startFireRotation + randomRotation;
 		this.finalDirectionBuffer = this.fireDirection;
 		this.transform.localPosition = this.startPosition;
 		// With initOnEnable the object is switched off, so re-enabling it fires again through
